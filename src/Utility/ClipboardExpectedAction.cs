@@ -1,0 +1,12 @@
+namespace Com.TalmeRex.Launcher.WinX.Utility
+{
+    /// <summary>
+    /// Pending clipboard operation for files.
+    /// </summary>
+    public enum ClipboardExpectedAction
+    {
+        None,
+        Cut,
+        Copy
+    }
+}
