@@ -30,7 +30,6 @@ using Android.Views.InputMethods;
 using Android.Views.Animations;
 using static Android.Views.View;
 using Java.Text;
-using Com.TalmeRex.Launcher.WinX.Controls;
 using Android.Telephony;
 using Android.Database;
 using Encoding = System.Text.Encoding;
@@ -412,7 +411,7 @@ namespace Com.TalmeRex.Launcher.WinX
 
 		// Returns true only when the framework accepted the launch. On failure, an optional toast
 		// and error email are sent, and false is returned.
-		public bool TryStartActivityForResult(Intent intent, int requestCode, int? errorMessageResource, string additionalMessageToLog, bool sendEmailForError = true)
+		public bool TryStartActivityForResult(Intent intent, int requestCode, int? errorMessageResource = null, string additionalMessageToLog = null, bool sendEmailForError = true)
 		{
 			try
 			{
@@ -433,7 +432,7 @@ namespace Com.TalmeRex.Launcher.WinX
 		}
 
 
-		public bool TryStartActivity(Intent intent, int? errorMessageResource, string additionalMessageToLog, bool sendEmailForError = true)
+		public bool TryStartActivity(Intent intent, int? errorMessageResource = null, string additionalMessageToLog = null, bool sendEmailForError = true)
 		{
 			Exception permissionException = null;
 			try

@@ -34,7 +34,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data
             {
                 // If no location is set and there is no end corner (X2 or Y2 is 0), the window
                 // counts as Center, so a new default shows centered.
-                if (windowLocation == WindowLocation.None && (X2 == 0 || Y2 == 0))
+                if (windowLocation == WindowLocation.FreeFlow && (X2 == 0 || Y2 == 0))
                 {
                     return WindowLocation.Center;
                 }

@@ -101,7 +101,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             }
         }
 
-        internal async Task<List<DesktopApp>> GetListOfFoldersOrFilesAsync(StorageMediaType mediaType, string relativePath, string windowViewId, FilesSortOption sortOption)
+        internal async Task<List<DesktopApp>> GetListOfFoldersOrFilesAsync(StorageMediaType mediaType, string relativePath, string windowViewId = null, FilesSortOption sortOption = FilesSortOption.NameAscending)
         {
             try
             {
@@ -300,7 +300,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         {
             if (mediaType == StorageMediaType.FolderAppControl)
             {
-                if (selectedFiles.Any(t => t.AppType != AppType.Application))
+                if (selectedFiles.Any(t => t.AppType != AppType.App))
                 {
                     Utilities.ShowToast(mainActivity, Resource.String.messageSharingFoldersNotSupported);
                     return;
@@ -1033,7 +1033,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             return FileActionState.Failed;
         }
 
-        internal void ZipOrUnzipFile(IAppUniqueInfo selectedFile, bool zip)
+        internal void ZipOrUnzipFile(IAppUniqueInfo selectedFile, bool zip = true)
         {
             bool result = false;
             if (zip)

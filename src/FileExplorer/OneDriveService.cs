@@ -2,7 +2,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using AndroidX.Fragment.App;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Startup.SubActivities;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Microsoft.Extensions.Caching.Memory;
@@ -44,7 +43,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         private readonly MemoryCache memoryCache;
         private IAccount userAccount;
         private readonly string[] scopes = new string[] { "User.Read", "Files.ReadWrite.All" };
-        public string OnedriveFolderName => mainActivity.GetString(GoogleCloudStorageManagerActivity.fragmentPairs.FirstOrDefault(a => a.storageMediaType == StorageMediaType.OneDrive).fragmentResourceId);
+        public string OnedriveFolderName => mainActivity.GetString(Resource.String.folder_onedrive_name);
 
         public OneDriveService(MainActivity mainActivity)
         {
@@ -274,7 +273,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             return fileExplorerApps;
         }
 
-        public async Task<FileActionState> CreateFileOrFolderAsync(string filePath, string newFileOrFolderName, bool folder, bool raiseEvent)
+        public async Task<FileActionState> CreateFileOrFolderAsync(string filePath, string newFileOrFolderName, bool folder, bool raiseEvent = true)
         {
             if (string.IsNullOrEmpty(newFileOrFolderName))
                 return FileActionState.NA;
@@ -413,7 +412,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             return string.Empty;
         }
 
-        internal async Task<List<string>> CreateSharableLinksAsync(List<App> selectedFiles, bool readonlyLink)
+        internal async Task<List<string>> CreateSharableLinksAsync(List<App> selectedFiles, bool readonlyLink = true)
         {
             List<string> resultList = new List<string>();
 
@@ -472,7 +471,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         {
             try
             {
-                if (expectedAction == ClipboardExpectedAction.NA)
+                if (expectedAction == ClipboardExpectedAction.None)
                     return FileActionState.NA;
 
                 await InitConnectorAsync();
@@ -519,9 +518,9 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         }
 
-        internal async Task<FileActionState> UploadFileOrFolderAsync(string sourceFilePath, string targetFolderPath, ClipboardExpectedAction expectedAction, string newFileName, bool isFolder)
+        internal async Task<FileActionState> UploadFileOrFolderAsync(string sourceFilePath, string targetFolderPath, ClipboardExpectedAction expectedAction, string newFileName, bool isClipboardItemsAFolder)
         {
-            if (isFolder)
+            if (isClipboardItemsAFolder)
                 return await UploadFolderAsync(sourceFilePath, targetFolderPath, expectedAction, newFileName);
             else
                 return await UploadFileAsync(sourceFilePath, targetFolderPath, expectedAction, newFileName);
@@ -531,7 +530,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         {
             try
             {
-                if (expectedAction == ClipboardExpectedAction.NA)
+                if (expectedAction == ClipboardExpectedAction.None)
                     return FileActionState.NA;
 
                 string[] sourceFolderSplits = sourceFolderPath.Split("/");
@@ -568,7 +567,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         {
             try
             {
-                if (expectedAction == ClipboardExpectedAction.NA)
+                if (expectedAction == ClipboardExpectedAction.None)
                     return FileActionState.NA;
 
                 //Get the new file name
@@ -654,9 +653,9 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             }
         }
 
-        internal async Task<FileActionState> DownloadFileOrFolderAsync(string sourceFilePath, string targetFolderPath, ClipboardExpectedAction expectedAction, string newFileName, bool isFolder)
+        internal async Task<FileActionState> DownloadFileOrFolderAsync(string sourceFilePath, string targetFolderPath, ClipboardExpectedAction expectedAction, string newFileName, bool isClipboardItemsAFolder)
         {
-            if (isFolder)
+            if (isClipboardItemsAFolder)
                 return await DownloadFolderAsync(sourceFilePath, targetFolderPath, expectedAction, newFileName);
             else
                 return await DownloadFileAsync(sourceFilePath, targetFolderPath, expectedAction, newFileName);
@@ -666,7 +665,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         {
             try
             {
-                if (expectedAction == ClipboardExpectedAction.NA)
+                if (expectedAction == ClipboardExpectedAction.None)
                     return FileActionState.NA;
 
                 string[] sourceFolderSplits = sourceFolderPath.Split("/");
@@ -702,7 +701,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         private async Task<FileActionState> DownloadFileAsync(string sourceFilePath, string targetFolderPath, ClipboardExpectedAction expectedAction, string newFileName)
         {
-            if (expectedAction == ClipboardExpectedAction.NA)
+            if (expectedAction == ClipboardExpectedAction.None)
                 return FileActionState.NA;
 
             string[] sourceFileSplits = sourceFilePath.Split("/");

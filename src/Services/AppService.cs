@@ -11,17 +11,8 @@ using Android.Views;
 using AndroidX.Core.Content;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Fragments;
-using Com.TalmeRex.Launcher.WinX.GraphicsProvider;
-using Com.TalmeRex.Launcher.WinX.OneDrive;
-using Com.TalmeRex.Launcher.WinX.Popups;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.Files;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.Folders;
-using Com.TalmeRex.Launcher.WinX.Views.Controls.Images;
-using Com.TalmeRex.Launcher.WinX.Views.Folders;
-using Com.TalmeRex.Launcher.WinX.Views.Windowing;
 using Java.Util;
 using System;
 using System.Collections.Generic;
@@ -1060,7 +1051,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             this.OnDesktopAppsRemoved(appUniqueInfoList);
         }
 
-        internal void MoveAppsToNewFolder(IEnumerable<IAppUniqueInfo> appUniqueInfoList, string newFolderId)
+        internal void MoveAppsToNewFolder(IEnumerable<IAppUniqueInfo> appUniqueInfoList, string newFolderId = null)
         {
             List<DesktopApp> desktopApps = this.GetDesktopApps();
             string originalFolderId = string.Empty;
@@ -1650,7 +1641,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 {
                     return string.Empty;
                 }
-                FileOrFolderMetaData fileOrFolderMetaData = await mainActivity.FileExplorerService.GetFileOrFolderMetaDataAsync(mediaType, app.AppType, app.PackageName, null, false, 0);
+                FileMetadata fileOrFolderMetaData = await mainActivity.FileExplorerService.GetFileOrFolderMetaDataAsync(mediaType, app.AppType, app.PackageName, null, false, 0);
                 return fileOrFolderMetaData.Icon;
             }
             return string.Empty;

@@ -363,7 +363,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             catch { }
         }
 
-        public bool DoesUserHaveActiveSubscription(bool showBuyDialogIfNot)
+        public bool DoesUserHaveActiveSubscription(bool userInitiated = true)
         {
             if (bypassPaymentConditionForDebugging)
             {
@@ -372,7 +372,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             bool userHasPaid = mainActivity.LauncherSettings.HasUserPaid;
             // Uses non-short-circuit &, which is harmless here because both operands are plain
             // bools.
-            if (!userHasPaid & showBuyDialogIfNot)
+            if (!userHasPaid & userInitiated)
             {
                 ShowPurchaseSubscriptionDialogForConfirmation();
             }

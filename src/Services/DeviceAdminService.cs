@@ -1,9 +1,7 @@
 using System;
 using Android.App.Admin;
 using Android.Content;
-using Com.TalmeRex.Launcher.WinX.App.AppWindows;
 using Com.TalmeRex.Launcher.WinX.Data.App;
-using Com.TalmeRex.Launcher.WinX.Support.AppWindows;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Java.Lang;
 
@@ -68,8 +66,8 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 }
                 else
                 {
-                    mainActivity.WindowsManager.CreateNewWindowAsync(nameof(AppWindowType.Personalize),
-                        "HelpPage", BoolActionType.AdminIsNotEnabled);
+                    mainActivity.WindowsManager.CreateNewWindowAsync(WindowsManager.PersonalizeWindow,
+                        "HelpPage", Views.PersonalizeView.RibbonButtonId_Launcher);
                     Utilities.ShowToast(mainActivity, Resource.String.toast_message_should_enable_lock_while_beginning);
                 }
             }

@@ -150,7 +150,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             return CheckPermission(CameraPermissions, (int)BuildVersionCodes.M, -1, permisisonRequestId);
         }
 
-        internal bool CheckReadCalendarPermission(int permisisonRequestId)
+        internal bool CheckReadCalendarPermission(int permisisonRequestId = ReadCalendarPermissionRequestIdFromTimeSettings)
         {
             return CheckPermission(ReadCalendarPermissions, (int)BuildVersionCodes.M, -1, permisisonRequestId);
         }

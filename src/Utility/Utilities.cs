@@ -18,7 +18,6 @@ using AndroidX.Fragment.App;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Data.Wifi;
-using Com.TalmeRex.Launcher.WinX.Models;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Views;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
@@ -37,7 +36,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using Color = Android.Graphics.Color;
-using Font = Com.TalmeRex.Launcher.WinX.Data.Font;
 using ProgressDialog = Com.TalmeRex.Launcher.WinX.Views.Controls.ProgressDialog;
 using Task = System.Threading.Tasks.Task;
 using View = Android.Views.View;
@@ -105,6 +103,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			// maps to None.
 			return Enum.TryParse(storageMediaType, out StorageMediaType result) ? result : StorageMediaType.None;
 		}
+
+		public static void ShowDialogForConfirmation(MainActivity context, int titleResource, int messageResource, int posButtonResource, int negButtonResource, Action okCallback, Action cancelCallback) => ShowDialogForConfirmation(context, okCallback, cancelCallback, titleResource, messageResource, posButtonResource, negButtonResource);
 
 		public static void ShowDialogForConfirmation(MainActivity mainActivity, Action okAction, Action cancelAction, int titleResource, int messageResource, int okButtonResource = 0, int cancelButtonResource = 0, string messageString = null)
 		{
@@ -178,7 +178,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			progressBar.Visibility = progressPercentage == 100 ? ViewStates.Gone : ViewStates.Visible;
 		}
 
-		public static void ConfigureAsyncButtonHandlers(View button, MainActivity activity, int? viewId, Func<MainActivity, View, int?, Task> function)
+		public static void ConfigureAsyncButtonHandlers(View button, MainActivity activity, int? parentButtonId = null, Func<MainActivity, View, int?, Task> clickCallbackAsync = null)
 		{
 			// Adds the click handler only once, so repeated setup calls do not run the action
 			// several times per tap.
@@ -193,7 +193,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 					if (button.Enabled)
 					{
 						await ShowPressEffectAsync(view);
-						await function(activity, button, viewId);
+						await clickCallbackAsync(activity, button, parentButtonId);
 					}
 				};
 			}
@@ -537,16 +537,16 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		/// The handler is passed by ref so a disposed one can be replaced for the caller, with
 		/// later posts going to the new main-looper handler.
 		/// </summary>
-		public static void TriggerRunnableAfterDelay(ref Android.OS.Handler handler, Action runnable, int delayInMS)
+		public static void TriggerRunnableAfterDelay(ref Android.OS.Handler handler, Action runnable, int respondAfterMilliSeconds)
 		{
 			try
 			{
-				handler.PostDelayed(runnable, delayInMS);
+				handler.PostDelayed(runnable, respondAfterMilliSeconds);
 			}
 			catch (ObjectDisposedException)
 			{
 				handler = new Android.OS.Handler(Android.OS.Looper.MainLooper);
-				handler.PostDelayed(runnable, delayInMS);
+				handler.PostDelayed(runnable, respondAfterMilliSeconds);
 			}
 		}
 
@@ -910,11 +910,11 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			return false;
 		}
 
-		public static bool IsTimeWithinThreshold(DateTime initialTime, int thresholdInMS, bool isUtc = false)
+		public static bool IsTimeWithinThreshold(DateTime initialTime, int thresholdInMS, bool addToGivenTime = false)
 		{
 			// thresholdInMS is milliseconds. For example, 1500 gives 1.5 seconds.
 			var timeSpanThreshold = new TimeSpan(0, 0, 0, 0, thresholdInMS);
-			return IsTimeWithinThreshold(initialTime, timeSpanThreshold, isUtc);
+			return IsTimeWithinThreshold(initialTime, timeSpanThreshold, addToGivenTime);
 		}
 
 		public static bool IsTimeWithinThreshold(DateTime initialTime, TimeSpan threshholdTimeSpan, bool isUtc = false)

@@ -77,7 +77,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             await Utilities.OpenBrowserAsync(mainActivity, url, false);
         }
 
-        public static async Task OnHelpButtonClickAsync(MainActivity mainActivity, View button, int? ViewToOpen)
+        public static async Task OnHelpButtonClickAsync(MainActivity mainActivity, View button = null, int? ViewToOpen = null)
         {
             // Other dynamic views are updated before the help page opens as a new window.
             Utilities.UpdateDynamicViewsVisibility(mainActivity, ViewToOpen, out _, false);

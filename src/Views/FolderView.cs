@@ -604,7 +604,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private async Task OnBredcrumSegmentChange(int? breadCrumSegmentIndex)
         {
             string breadCrumPath;
-            StorageMediaType storageMediaType = navigationStep.MediaType;
+            StorageMediaType storageMediaType = this.navigationStep.MediaType;
 
             // A null index means the root: an empty path with media type None, which shows the
             // memory container in UpdateVisualElementsOnNavigationChange.
@@ -1394,7 +1394,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 // Donnot allow to rename system foldered apps
                 DesktopApp selectedDesktopApp = selectedAppsOrOneAppControl[0];
-                return selectedDesktopApp.AppType == AppType.None || selectedDesktopApp.AppType == AppType.File || selectedDesktopApp.AppType == AppType.Folder || selectedDesktopApp.AppType == AppType.Shortcut;
+                return selectedDesktopApp.AppType == AppType.App || selectedDesktopApp.AppType == AppType.File || selectedDesktopApp.AppType == AppType.Folder || selectedDesktopApp.AppType == AppType.Shortcut;
             }
             else if (navigationStep.MediaType == StorageMediaType.Files)
             {
@@ -1521,8 +1521,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void UpdateUninstallButtonVisibility()
         {
-            // Uninstall is offered only for a single item of AppType None in a desktop folder.
-            ribbonButtonViewDictionary[RibbonButtonId_Uninstall].Visibility = navigationStep.MediaType == StorageMediaType.FolderAppControl && selectedFiles.Count == 1 && selectedFiles.ToList()[0].AppType == AppType.None ?
+            // Uninstall is offered only for a single item of AppType App in a desktop folder.
+            ribbonButtonViewDictionary[RibbonButtonId_Uninstall].Visibility = navigationStep.MediaType == StorageMediaType.FolderAppControl && selectedFiles.Count == 1 && selectedFiles.ToList()[0].AppType == AppType.App ?
                 ViewStates.Visible : ViewStates.Gone;
         }
 

@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Util;
+using Android.Views;
 using AndroidX.ViewPager.Widget;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;

@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Com.TalmeRex.Launcher.WinX.Fragments;
 using IME = Android.Views.InputMethods;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
@@ -45,7 +44,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             inflater.Inflate(Resource.Layout.PersonalizePremiumSettings, this);
 
             this.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-            this.Orientation = Orientation.Vertical;
+            this.Orientation = Android.Widget.Orientation.Vertical;
         }
 
         RadioButton radioWin10LegacyStyle;

@@ -47,7 +47,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             var inflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
             var view = inflater.Inflate(Resource.Layout.PersonalizeSearchSettingsLayout, this);
             LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
-            Orientation = Orientation.Vertical;
+            Orientation = Android.Widget.Orientation.Vertical;
         }
 
         protected override void InitializeView()

@@ -302,7 +302,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
         }
     }
 
-    public async Task OnResizeButtonClicked(MainActivity mainActivity, View button, int? currentViewId)
+    public async Task OnResizeButtonClicked(MainActivity mainActivity, View button = null, int? currentViewId = null)
     {
         // The zero delay only makes the method asynchronous; the dialog is still shown on the
         // calling thread.

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
-using Com.TalmeRex.Launcher.WinX.Desktop;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views;
@@ -27,6 +26,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 {
     public partial class SearchViewLayout : DynamicViewLayoutBase, SearchView.IOnQueryTextListener, IResizableControl
     {
+        private const string QuerySuggestionUrlFormat = "https://suggestqueries.google.com/complete/search?output=toolbar&q={0}";
         private LinearLayout extraSearchOptions;
         private SearchView searchTextView;
         private ListView resultListView;
@@ -224,6 +224,19 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     querySuggestionsLayout.Visibility = ViewStates.Gone;
                     verticalDivider.Visibility = ViewStates.Gone;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Runs on the worker thread: downloads the suggest feed (toolbar XML) for the query passed
+        /// as the worker argument, and hands its text on as the result.
+        /// </summary>
+        private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            string url = string.Format(QuerySuggestionUrlFormat, System.Uri.EscapeDataString((string)e.Argument));
+            using (var reader = new System.IO.StreamReader(new Java.Net.URL(url).OpenStream()))
+            {
+                e.Result = reader.ReadToEnd();
             }
         }
 
@@ -461,7 +474,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// </summary>
         public void OnPressDownArrow()
         {
-            LayoutParams layoutParams = LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = LayoutParameters;
             int newHeight = Math.Max(minSearchViewSize, mainActivity.LauncherSettings.SearchViewHeight - sizeChangeStep);
             layoutParams.Height = newHeight;
             LayoutParameters = layoutParams;
@@ -470,7 +483,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public void OnPressRightArrow()
         {
-            LayoutParams layoutParams = LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = LayoutParameters;
             // Only the lower bound is enforced; the width can grow with no upper limit.
             int newWidth = Math.Max(minSearchViewSize, mainActivity.LauncherSettings.SearchViewWidth + sizeChangeStep);
             layoutParams.Width = newWidth;
@@ -480,7 +493,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public void OnPressLeftArrow()
         {
-            LayoutParams layoutParams = LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = LayoutParameters;
             int newWidth = Math.Max(minSearchViewSize, mainActivity.LauncherSettings.SearchViewWidth - sizeChangeStep);
             layoutParams.Width = newWidth;
             LayoutParameters = layoutParams;
@@ -489,7 +502,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public void OnPressUpArrow()
         {
-            LayoutParams layoutParams = LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = LayoutParameters;
             int newHeight = Math.Max(minSearchViewSize, mainActivity.LauncherSettings.SearchViewHeight + sizeChangeStep);
             layoutParams.Height = newHeight;
             LayoutParameters = layoutParams;
@@ -501,7 +514,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// </summary>
         public void OnResetSize()
         {
-            LayoutParams layoutParams = LayoutParameters;
+            ViewGroup.LayoutParams layoutParams = LayoutParameters;
             int height = mainActivity.DeviceConstants.DefaultSearchViewHeight, width = mainActivity.DeviceConstants.DefaultSearchViewWidth;
             layoutParams.Height = height;
             layoutParams.Width = width;

@@ -139,7 +139,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             switch (currentViewId)
             {
                 case SettingsButtonId:
-                    mainActivity.WindowsManager.CreateNewWindowAsync("Personalize", typeof(Controls.HelpPage).Name, (int)HelpPage.HelpPagesEnum.TimeCalenderPage);
+                    mainActivity.WindowsManager.CreateNewWindowAsync("Personalize", Services.WindowsManager.HelpPageWindow, PersonalizeView.RibbonButtonId_Time);
                     break;
                 case TodayButtonId:
                     try

@@ -81,7 +81,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             Connected = wifiConnection.WifiConnected;
             WifiConnection = wifiConnection;
 
-            if (wifiConnection.Security == WifiNetwork.SecurityType.None)
+            if (wifiConnection.Security == WifiSecurity.Open)
             {
                 additionalDescription += mainActivity.GetString(Resource.String.wifi_network_layout_description_unencrypted);
             }
@@ -92,7 +92,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // The shield icon is shown only for open networks. Encrypted networks get an empty
             // string, which clears any icon left from an earlier call.
-            FindViewById<IconTextView>(Resource.Id.WifiSettingsImageView).Text = wifiConnection.Security == WifiNetwork.SecurityType.None ? "{ic_fluent_shield_dismiss_24_regular #FFFFFF}" : string.Empty;
+            FindViewById<IconTextView>(Resource.Id.WifiSettingsImageView).Text = wifiConnection.Security == WifiSecurity.Open ? "{ic_fluent_shield_dismiss_24_regular #FFFFFF}" : string.Empty;
             FindViewById<TextView>(Resource.Id.WifiSettingsLayoutAdditionalInformationTextView).Text = additionalDescription;
             FindViewById<IconTextView>(Resource.Id.WifiSignalStrengthImageView).Text = Utilities.GetIconTextForWifiSignal(wifiConnection.SignalStrength);
 

@@ -221,7 +221,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private void HiddenApps_Click(object sender, EventArgs e)
         {
             _ = mainActivity.WindowsManager.CreateNewWindowAsync("Personalize",
-                "HelpPage", HelpPageType.HiddenApps);
+                "HelpPage", PersonalizeView.RibbonButtonId_Apps);
         }
 
         private void AppService_RecentlyUsedAppsChanged(object sender, EventArgs e)
@@ -491,7 +491,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         // The device is silenced only if the permission check passes; otherwise
                         // nothing happens here.
                         if (mainActivity.PermissionsManager.CheckDontDisurbPermission(
-                            RequestCode.GoAllRelatedPermissionsCheckupFlow_DND))
+                            PermissionsManager.DoNotDisturbPermissionRequestId))
                         {
                             await mainActivity.LauncherAudioService.MakeDeviceSilentAsync();
                         }
@@ -523,7 +523,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             menu.Show();
         }
 
-        public static async Task OnPersonalizeButtonClickAsync(MainActivity mainActivity, View button, int? ViewToOpen)
+        public static async Task OnPersonalizeButtonClickAsync(MainActivity mainActivity, View button = null, int? ViewToOpen = null)
         {
             Utilities.UpdateDynamicViewsVisibility(mainActivity, ViewToOpen, out bool hasAddedMainPanelView);
             await mainActivity.WindowsManager.CreateNewWindowAsync("Personalize", "HelpPage", null);
@@ -595,7 +595,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// Settings opens through TryStartActivityForResult, which takes a toast resource and a
         /// label for the call site.
         /// </summary>
-        public static async Task OnSettingsButtonClick(MainActivity mainActivity, View button, int? ViewToOpen)
+        public static async Task OnSettingsButtonClick(MainActivity mainActivity, View button = null, int? ViewToOpen = null)
         {
             Utilities.UpdateDynamicViewsVisibility(mainActivity, ViewToOpen, out bool hasAddedMainPanelView);
 

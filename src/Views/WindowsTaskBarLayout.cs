@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Util;
 using Android.Widget;
-using Com.TalmeRex.Launcher.WinX.Adapters;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;

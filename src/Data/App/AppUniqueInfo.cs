@@ -9,7 +9,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
 
         public string Name { get; }
 
-        public AppUniqueInfo(string packageName, string name)
+        public AppUniqueInfo(string packageName, string name = null)
         {
             PackageName = packageName;
             Name = name;

@@ -3,7 +3,6 @@ using Android.Widget;
 using Com.Androidquery;
 using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
-using Com.TalmeRex.Launcher.WinX.Views.Layouts;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using static Android.Widget.AdapterView;

@@ -209,7 +209,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
         }
 
-        public override Orientation Orientation
+        public override Android.Widget.Orientation Orientation
         {
             get => base.Orientation;
             set
@@ -250,7 +250,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             // Click and long-click listeners are attached only from Initialize, so a control that
             // only went through InitializeLight does not respond to taps.
-            Orientation = Orientation.Horizontal;
+            Orientation = Android.Widget.Orientation.Horizontal;
             SetGravity(GravityFlags.Start);
             SetOnLongClickListener(this);
             SetOnClickListener(this);

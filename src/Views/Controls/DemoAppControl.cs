@@ -5,6 +5,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using Com.TalmeRex.Launcher.WinX.Data.App;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {
@@ -39,6 +40,18 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
         } 
+
+        /// <summary>
+        /// Initializes the preview; with onClickDisabled a tap on it opens nothing.
+        /// </summary>
+        public void Initialize(App app, bool onClickDisabled)
+        {
+            Initialize(app);
+            if (onClickDisabled)
+            {
+                SetOnClickListener(null);
+            }
+        }
 
         public override bool OnLongClick(View v)
         {

@@ -129,7 +129,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 this.LayoutParameters.Width = width;
                 RequestLayout();
 
-                if (Orientation == Orientation.Vertical)
+                if (Orientation == Android.Widget.Orientation.Vertical)
                 {
                     labelTextView.SetMaxWidth(width);
                 }
@@ -437,13 +437,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             if (mainActivity.LauncherSettings.KeepLabelAlwaysBelowIcon)
             {
-                Orientation = Orientation.Vertical;
+                Orientation = Android.Widget.Orientation.Vertical;
                 SetTextViewGravity(Android.Content.Res.Orientation.Portrait);
             }
             else
             {
-                Orientation = orientation == Android.Content.Res.Orientation.Landscape ? Orientation.Vertical : Orientation.Horizontal;
-                Orientation = orientation == Android.Content.Res.Orientation.Landscape ? Orientation.Horizontal : Orientation.Vertical;
+                Orientation = orientation == Android.Content.Res.Orientation.Landscape ? Android.Widget.Orientation.Vertical : Android.Widget.Orientation.Horizontal;
+                Orientation = orientation == Android.Content.Res.Orientation.Landscape ? Android.Widget.Orientation.Horizontal : Android.Widget.Orientation.Vertical;
                 SetTextViewGravity(orientation);
             }
 

@@ -6,7 +6,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
     using Android.Views;
     using Android.Widget;
     using Com.TalmeRex.Launcher.WinX.Data.App;
-    using Com.TalmeRex.Launcher.WinX.Managers;
     using Com.TalmeRex.Launcher.WinX.Utility;
 
     using System;

@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Util;
 using Android.Widget;
 using static Com.TalmeRex.Launcher.WinX.Utility.Utilities;
-using static Com.TalmeRex.Launcher.WinX.Data.User.AccountRelatedFactory;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {

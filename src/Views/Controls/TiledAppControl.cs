@@ -54,6 +54,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
             return new Point(width, height);
         }
+
+        /// <summary>
+        /// Initializes the control for the start tiles; this control is always laid out as a tile.
+        /// </summary>
+        public void Initialize(App app, bool isTile) => Initialize(app, loadImage: true);
         #endregion
 
 
