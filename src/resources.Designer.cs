@@ -312,136 +312,49 @@ namespace Com.TalmeRex.Launcher.WinX {
         {
             
             // aapt resource value: 0x7f080000
-            public const int baseline_desktop_windows_white_24 = 2131230720;
+            public const int borderless_button = 2131230720;
             
             // aapt resource value: 0x7f080001
-            public const int baseline_documents_white_24 = 2131230721;
+            public const int button_style = 2131230721;
             
             // aapt resource value: 0x7f080002
-            public const int baseline_download_white_24 = 2131230722;
+            public const int buttonshape = 2131230722;
             
             // aapt resource value: 0x7f080003
-            public const int baseline_folder_locked_empty_white_24 = 2131230723;
+            public const int ic_recycle_bin_files = 2131230723;
             
             // aapt resource value: 0x7f080004
-            public const int baseline_folder_locked_white_24 = 2131230724;
+            public const int ic_recycle_bin_files_empty = 2131230724;
             
             // aapt resource value: 0x7f080005
-            public const int baseline_folder_open_white_24 = 2131230725;
+            public const int no_border_background = 2131230725;
             
             // aapt resource value: 0x7f080006
-            public const int baseline_folder_white_24 = 2131230726;
+            public const int outline1dp = 2131230726;
             
             // aapt resource value: 0x7f080007
-            public const int baseline_image_white_24 = 2131230727;
+            public const int OutlineRoundedRectangleForPopup = 2131230727;
             
             // aapt resource value: 0x7f080008
-            public const int baseline_music_note_white_24 = 2131230728;
+            public const int recycle_bin_empty_with_bg = 2131230728;
             
             // aapt resource value: 0x7f080009
-            public const int baseline_ondemand_video_white_24 = 2131230729;
+            public const int recycle_bin_full_with_bg = 2131230729;
             
             // aapt resource value: 0x7f08000a
-            public const int borderless_button = 2131230730;
+            public const int ribbon_button_background = 2131230730;
             
             // aapt resource value: 0x7f08000b
-            public const int button_style = 2131230731;
+            public const int this_pc_icon_white = 2131230731;
             
             // aapt resource value: 0x7f08000c
-            public const int buttonshape = 2131230732;
+            public const int this_pc_thumb = 2131230732;
             
             // aapt resource value: 0x7f08000d
-            public const int Entypo_cloud = 2131230733;
+            public const int TileBackground = 2131230733;
             
             // aapt resource value: 0x7f08000e
-            public const int Feather_download = 2131230734;
-            
-            // aapt resource value: 0x7f08000f
-            public const int Feather_file_text = 2131230735;
-            
-            // aapt resource value: 0x7f080010
-            public const int Feather_Folder = 2131230736;
-            
-            // aapt resource value: 0x7f080011
-            public const int ic_onedrive_white_24px = 2131230737;
-            
-            // aapt resource value: 0x7f080012
-            public const int ic_open_in_browser_w_24px = 2131230738;
-            
-            // aapt resource value: 0x7f080013
-            public const int ic_recycle_bin_files = 2131230739;
-            
-            // aapt resource value: 0x7f080014
-            public const int ic_recycle_bin_files_empty = 2131230740;
-            
-            // aapt resource value: 0x7f080015
-            public const int icons8_more = 2131230741;
-            
-            // aapt resource value: 0x7f080016
-            public const int icons8_thin_left = 2131230742;
-            
-            // aapt resource value: 0x7f080017
-            public const int icons8_thin_right = 2131230743;
-            
-            // aapt resource value: 0x7f080018
-            public const int Material_headset = 2131230744;
-            
-            // aapt resource value: 0x7f080019
-            public const int Material_image = 2131230745;
-            
-            // aapt resource value: 0x7f08001a
-            public const int Material_monitor = 2131230746;
-            
-            // aapt resource value: 0x7f08001b
-            public const int Material_video_camera = 2131230747;
-            
-            // aapt resource value: 0x7f08001c
-            public const int no_border_background = 2131230748;
-            
-            // aapt resource value: 0x7f08001d
-            public const int outline1dp = 2131230749;
-            
-            // aapt resource value: 0x7f08001e
-            public const int OutlineRoundedRectangleForPopup = 2131230750;
-            
-            // aapt resource value: 0x7f08001f
-            public const int recycle_bin_empty_with_bg = 2131230751;
-            
-            // aapt resource value: 0x7f080020
-            public const int recycle_bin_full_with_bg = 2131230752;
-            
-            // aapt resource value: 0x7f080021
-            public const int ribbon_button_background = 2131230753;
-            
-            // aapt resource value: 0x7f080022
-            public const int search_icon_amazon = 2131230754;
-            
-            // aapt resource value: 0x7f080023
-            public const int search_icon_bing = 2131230755;
-            
-            // aapt resource value: 0x7f080024
-            public const int search_icon_facbeook = 2131230756;
-            
-            // aapt resource value: 0x7f080025
-            public const int search_icon_google = 2131230757;
-            
-            // aapt resource value: 0x7f080026
-            public const int search_icon_google_play = 2131230758;
-            
-            // aapt resource value: 0x7f080027
-            public const int search_icon_youtube = 2131230759;
-            
-            // aapt resource value: 0x7f080028
-            public const int this_pc_icon_white = 2131230760;
-            
-            // aapt resource value: 0x7f080029
-            public const int this_pc_thumb = 2131230761;
-            
-            // aapt resource value: 0x7f08002a
-            public const int TileBackground = 2131230762;
-            
-            // aapt resource value: 0x7f08002b
-            public const int user_avtar = 2131230763;
+            public const int user_avtar = 2131230734;
             
             // aapt resource value: 0x7f08009d
             public const int wallpaper_1 = 2131230877;
@@ -500,1729 +413,1621 @@ namespace Com.TalmeRex.Launcher.WinX {
             public const int airplaneModeButton = 2131361802;
             
             // aapt resource value: 0x7f0a000b
-            public const int aliasesLayout = 2131361803;
+            public const int allPaymentsLoadingProgress = 2131361803;
             
             // aapt resource value: 0x7f0a000c
-            public const int allPaymentsLoadingProgress = 2131361804;
+            public const int altitudeView = 2131361804;
             
             // aapt resource value: 0x7f0a000d
-            public const int altitudeView = 2131361805;
+            public const int appClearButton = 2131361805;
             
             // aapt resource value: 0x7f0a000e
-            public const int apexLegendsToolLayout = 2131361806;
+            public const int appControlLayout = 2131361806;
             
             // aapt resource value: 0x7f0a000f
-            public const int appClearButton = 2131361807;
+            public const int appIconPackCustomizationsListLayout = 2131361807;
             
             // aapt resource value: 0x7f0a0010
-            public const int appControlLayout = 2131361808;
+            public const int appIconRadioButton = 2131361808;
             
             // aapt resource value: 0x7f0a0011
-            public const int appIconPackCustomizationsListLayout = 2131361809;
+            public const int appInfoLayout = 2131361809;
             
             // aapt resource value: 0x7f0a0012
-            public const int appIconRadioButton = 2131361810;
+            public const int appLabelCustomizationsListLayout = 2131361810;
             
             // aapt resource value: 0x7f0a0013
-            public const int appInfoLayout = 2131361811;
+            public const int appListLabelTextView = 2131361811;
             
             // aapt resource value: 0x7f0a0014
-            public const int appLabelCustomizationsListLayout = 2131361812;
+            public const int appNotificationsContainer = 2131361812;
             
             // aapt resource value: 0x7f0a0015
-            public const int appListLabelTextView = 2131361813;
+            public const int AppsNotificationsSettings = 2131361813;
             
             // aapt resource value: 0x7f0a0016
-            public const int appNotificationsContainer = 2131361814;
+            public const int appsWithMatchLayout = 2131361814;
             
             // aapt resource value: 0x7f0a0017
-            public const int AppsNotificationsSettings = 2131361815;
+            public const int appText = 2131361815;
             
             // aapt resource value: 0x7f0a0018
-            public const int appsWithMatchLayout = 2131361816;
+            public const int appTilesLayout = 2131361816;
             
             // aapt resource value: 0x7f0a0019
-            public const int appText = 2131361817;
+            public const int arg_menuIcon = 2131361817;
             
             // aapt resource value: 0x7f0a001a
-            public const int appTilesLayout = 2131361818;
+            public const int arg_menuLabel = 2131361818;
             
             // aapt resource value: 0x7f0a001b
-            public const int arg_menuIcon = 2131361819;
+            public const int arg_menuView = 2131361819;
             
             // aapt resource value: 0x7f0a001c
-            public const int arg_menuLabel = 2131361820;
+            public const int arg_selectorLayout = 2131361820;
             
             // aapt resource value: 0x7f0a001d
-            public const int arg_menuView = 2131361821;
+            public const int arg_thumbnailImage = 2131361821;
             
             // aapt resource value: 0x7f0a001e
-            public const int arg_selectorLayout = 2131361822;
+            public const int arg_volumeBar = 2131361822;
             
             // aapt resource value: 0x7f0a001f
-            public const int arg_thumbnailImage = 2131361823;
+            public const int arg_volumeIcon = 2131361823;
             
             // aapt resource value: 0x7f0a0020
-            public const int arg_volumeBar = 2131361824;
+            public const int arg_volumeLabel = 2131361824;
             
             // aapt resource value: 0x7f0a0021
-            public const int arg_volumeIcon = 2131361825;
+            public const int arg_windowPegIcon = 2131361825;
             
             // aapt resource value: 0x7f0a0022
-            public const int arg_volumeLabel = 2131361826;
+            public const int autoBrightnessOnOffSwitch = 2131361826;
             
             // aapt resource value: 0x7f0a0023
-            public const int arg_windowPegIcon = 2131361827;
+            public const int background = 2131361827;
             
             // aapt resource value: 0x7f0a0024
-            public const int authorComments = 2131361828;
+            public const int backupLauncherSettingsButton = 2131361828;
             
             // aapt resource value: 0x7f0a0025
-            public const int autoBrightnessOnOffSwitch = 2131361829;
+            public const int backupProgressBar = 2131361829;
             
             // aapt resource value: 0x7f0a0026
-            public const int background = 2131361830;
+            public const int badgeIconView = 2131361830;
             
             // aapt resource value: 0x7f0a0027
-            public const int backupLauncherSettingsButton = 2131361831;
+            public const int badgeTextView = 2131361831;
             
             // aapt resource value: 0x7f0a0028
-            public const int backupProgressBar = 2131361832;
+            public const int batteryButton = 2131361832;
             
             // aapt resource value: 0x7f0a0029
-            public const int badgeIconView = 2131361833;
+            public const int batteryIconUpdate = 2131361833;
             
             // aapt resource value: 0x7f0a002a
-            public const int badgeTextView = 2131361834;
+            public const int batteryPercentIcon = 2131361834;
             
             // aapt resource value: 0x7f0a002b
-            public const int batteryArea = 2131361835;
+            public const int batteryPercentView = 2131361835;
             
             // aapt resource value: 0x7f0a002c
-            public const int batteryButton = 2131361836;
+            public const int batteryTextUpdate = 2131361836;
             
             // aapt resource value: 0x7f0a002d
-            public const int batteryIconUpdate = 2131361837;
+            public const int batteryView = 2131361837;
             
             // aapt resource value: 0x7f0a002e
-            public const int batteryPercentIcon = 2131361838;
+            public const int bigIconContainer = 2131361838;
             
             // aapt resource value: 0x7f0a002f
-            public const int batteryPercentView = 2131361839;
+            public const int bluetoothButton = 2131361839;
             
             // aapt resource value: 0x7f0a0030
-            public const int batteryTextUpdate = 2131361840;
+            public const int bottomView = 2131361840;
             
             // aapt resource value: 0x7f0a0031
-            public const int batteryView = 2131361841;
+            public const int brad_crum_container = 2131361841;
             
             // aapt resource value: 0x7f0a0032
-            public const int batteryViewLayout = 2131361842;
+            public const int breadCrumContainer = 2131361842;
             
             // aapt resource value: 0x7f0a0033
-            public const int bigIconContainer = 2131361843;
+            public const int breadCrumScrollView = 2131361843;
             
             // aapt resource value: 0x7f0a0034
-            public const int bluetoothButton = 2131361844;
+            public const int breadCrumSegmentText = 2131361844;
             
             // aapt resource value: 0x7f0a0035
-            public const int bottomView = 2131361845;
+            public const int breadCrumThisPC = 2131361845;
             
             // aapt resource value: 0x7f0a0036
-            public const int brad_crum_container = 2131361846;
+            public const int brightnessBar = 2131361846;
             
             // aapt resource value: 0x7f0a0037
-            public const int breadCrumContainer = 2131361847;
+            public const int brightnessBarContainer = 2131361847;
             
             // aapt resource value: 0x7f0a0038
-            public const int breadCrumScrollView = 2131361848;
+            public const int brightnessButton = 2131361848;
             
             // aapt resource value: 0x7f0a0039
-            public const int breadCrumSegmentText = 2131361849;
+            public const int brightnessPercentageTextView = 2131361849;
             
             // aapt resource value: 0x7f0a003a
-            public const int breadCrumThisPC = 2131361850;
+            public const int btnVoiceSearch = 2131361850;
             
             // aapt resource value: 0x7f0a003b
-            public const int brightnessBar = 2131361851;
+            public const int button_cancel = 2131361851;
             
             // aapt resource value: 0x7f0a003c
-            public const int brightnessBarContainer = 2131361852;
+            public const int button_remove_from_desktop = 2131361852;
             
             // aapt resource value: 0x7f0a003d
-            public const int brightnessButton = 2131361853;
+            public const int button_text = 2131361853;
             
             // aapt resource value: 0x7f0a003e
-            public const int brightnessPercentageTextView = 2131361854;
+            public const int buttonCloseSearch = 2131361854;
             
             // aapt resource value: 0x7f0a003f
-            public const int btnVoiceSearch = 2131361855;
+            public const int CalendarResizeButton = 2131361855;
             
             // aapt resource value: 0x7f0a0040
-            public const int button_cancel = 2131361856;
+            public const int calendarText = 2131361856;
             
             // aapt resource value: 0x7f0a0041
-            public const int button_remove_from_desktop = 2131361857;
+            public const int cancel_button = 2131361857;
             
             // aapt resource value: 0x7f0a0042
-            public const int button_text = 2131361858;
+            public const int cancelButton = 2131361858;
             
             // aapt resource value: 0x7f0a0043
-            public const int buttonCloseSearch = 2131361859;
+            public const int cellSignalButton = 2131361859;
             
             // aapt resource value: 0x7f0a0044
-            public const int buttonDnd = 2131361860;
+            public const int cellSignalView = 2131361860;
             
             // aapt resource value: 0x7f0a0045
-            public const int buttonFlashlight = 2131361861;
+            public const int changeColorButton = 2131361861;
             
             // aapt resource value: 0x7f0a0046
-            public const int buttonLocation = 2131361862;
+            public const int changeIconInfoTextView = 2131361862;
             
             // aapt resource value: 0x7f0a0047
-            public const int buttonMemory = 2131361863;
+            public const int changeLauncher_menuItem = 2131361863;
             
             // aapt resource value: 0x7f0a0048
-            public const int buttonSimExampleComCell = 2131361864;
+            public const int chargingView = 2131361864;
             
             // aapt resource value: 0x7f0a0049
-            public const int buttonWifiSSID = 2131361865;
+            public const int checkBox = 2131361865;
             
             // aapt resource value: 0x7f0a004a
-            public const int CalendarResizeButton = 2131361866;
+            public const int clearAllNotificationsButton = 2131361866;
             
             // aapt resource value: 0x7f0a004b
-            public const int calendarText = 2131361867;
+            public const int clockWidget = 2131361867;
             
             // aapt resource value: 0x7f0a004c
-            public const int cancel_button = 2131361868;
+            public const int close_end_icon = 2131361868;
             
             // aapt resource value: 0x7f0a004d
-            public const int cancelButton = 2131361869;
+            public const int closeButton = 2131361869;
             
             // aapt resource value: 0x7f0a004e
-            public const int cellSignalButton = 2131361870;
+            public const int closeWindowsOnHomeButtonPressSwitch = 2131361870;
             
             // aapt resource value: 0x7f0a004f
-            public const int cellSignalView = 2131361871;
+            public const int collapseExpandButton = 2131361871;
             
             // aapt resource value: 0x7f0a0050
-            public const int changeColorButton = 2131361872;
+            public const int color = 2131361872;
             
             // aapt resource value: 0x7f0a0051
-            public const int changeIconInfoTextView = 2131361873;
+            public const int colorPickerBlueCurr = 2131361873;
             
             // aapt resource value: 0x7f0a0052
-            public const int changeLauncher_menuItem = 2131361874;
+            public const int colorPickerCancelButton = 2131361874;
             
             // aapt resource value: 0x7f0a0053
-            public const int chargingView = 2131361875;
+            public const int colorPickerControlView = 2131361875;
             
             // aapt resource value: 0x7f0a0054
-            public const int checkBox = 2131361876;
+            public const int colorPickerDialogBackground = 2131361876;
             
             // aapt resource value: 0x7f0a0055
-            public const int clearAllNotificationsButton = 2131361877;
+            public const int colorPickerDoneButton = 2131361877;
             
             // aapt resource value: 0x7f0a0056
-            public const int clockPanelBackground = 2131361878;
+            public const int colorPickerGreenCurr = 2131361878;
             
             // aapt resource value: 0x7f0a0057
-            public const int clockWidget = 2131361879;
+            public const int colorPickerMainPalette = 2131361879;
             
             // aapt resource value: 0x7f0a0058
-            public const int close_end_icon = 2131361880;
+            public const int colorPickerRedCurr = 2131361880;
             
             // aapt resource value: 0x7f0a0059
-            public const int closeButton = 2131361881;
+            public const int colorSchemeRadioDarkMode = 2131361881;
             
             // aapt resource value: 0x7f0a005a
-            public const int closeWindowsOnHomeButtonPressSwitch = 2131361882;
+            public const int colorSchemeRadioLightMode = 2131361882;
             
             // aapt resource value: 0x7f0a005b
-            public const int collapseExpandButton = 2131361883;
+            public const int colorSchemeRadioSystemMode = 2131361883;
             
             // aapt resource value: 0x7f0a005c
-            public const int color = 2131361884;
+            public const int colorSettingHeaderText = 2131361884;
             
             // aapt resource value: 0x7f0a005d
-            public const int colorPickerBlueCurr = 2131361885;
+            public const int colorSettingIconPalette = 2131361885;
             
             // aapt resource value: 0x7f0a005e
-            public const int colorPickerCancelButton = 2131361886;
+            public const int colorSettingSelectedColorPalette = 2131361886;
             
             // aapt resource value: 0x7f0a005f
-            public const int colorPickerControlView = 2131361887;
+            public const int colorSettingsLayout = 2131361887;
             
             // aapt resource value: 0x7f0a0060
-            public const int colorPickerDialogBackground = 2131361888;
+            public const int compoundButtonContainer = 2131361888;
             
             // aapt resource value: 0x7f0a0061
-            public const int colorPickerDoneButton = 2131361889;
+            public const int compoundButtonControlDragIndicator = 2131361889;
             
             // aapt resource value: 0x7f0a0062
-            public const int colorPickerGreenCurr = 2131361890;
+            public const int CompoundButtonControlIconTextView = 2131361890;
             
             // aapt resource value: 0x7f0a0063
-            public const int colorPickerMainPalette = 2131361891;
+            public const int CompoundButtonControlRoot = 2131361891;
             
             // aapt resource value: 0x7f0a0064
-            public const int colorPickerRedCurr = 2131361892;
+            public const int compoundButtonControlRootLayout = 2131361892;
             
             // aapt resource value: 0x7f0a0065
-            public const int colorSchemeRadioDarkMode = 2131361893;
+            public const int CompoundButtonControlTextView = 2131361893;
             
             // aapt resource value: 0x7f0a0066
-            public const int colorSchemeRadioLightMode = 2131361894;
+            public const int compressExpandButton = 2131361894;
             
             // aapt resource value: 0x7f0a0067
-            public const int colorSchemeRadioSystemMode = 2131361895;
+            public const int confirmation_dialog_container = 2131361895;
             
             // aapt resource value: 0x7f0a0068
-            public const int colorSettingHeaderText = 2131361896;
+            public const int container = 2131361896;
             
             // aapt resource value: 0x7f0a0069
-            public const int colorSettingIconPalette = 2131361897;
+            public const int containerLinearLayout = 2131361897;
             
             // aapt resource value: 0x7f0a006a
-            public const int colorSettingSelectedColorPalette = 2131361898;
+            public const int contentRemoteViewContainer = 2131361898;
             
             // aapt resource value: 0x7f0a006b
-            public const int colorSettingsLayout = 2131361899;
+            public const int controlColorPickerBlueSlider = 2131361899;
             
             // aapt resource value: 0x7f0a006c
-            public const int communityLayout = 2131361900;
+            public const int controlColorPickerCustomColorCode = 2131361900;
             
             // aapt resource value: 0x7f0a006d
-            public const int compoundButtonContainer = 2131361901;
+            public const int controlColorPickerGreenSlider = 2131361901;
             
             // aapt resource value: 0x7f0a006e
-            public const int compoundButtonControlDragIndicator = 2131361902;
+            public const int controlColorPickerRedSlider = 2131361902;
             
             // aapt resource value: 0x7f0a006f
-            public const int CompoundButtonControlIconTextView = 2131361903;
+            public const int controlColorPickerUserPalette = 2131361903;
             
             // aapt resource value: 0x7f0a0070
-            public const int CompoundButtonControlRoot = 2131361904;
+            public const int copy_control_sub_menu = 2131361904;
             
             // aapt resource value: 0x7f0a0071
-            public const int compoundButtonControlRootLayout = 2131361905;
+            public const int cortanaButton = 2131361905;
             
             // aapt resource value: 0x7f0a0072
-            public const int CompoundButtonControlTextView = 2131361906;
+            public const int cortanaView = 2131361906;
             
             // aapt resource value: 0x7f0a0073
-            public const int compressExpandButton = 2131361907;
+            public const int create_desktop_shortcut_control_sub_menu = 2131361907;
             
             // aapt resource value: 0x7f0a0074
-            public const int confirmation_dialog_container = 2131361908;
+            public const int create_live_tile_control_sub_menu = 2131361908;
             
             // aapt resource value: 0x7f0a0075
-            public const int container = 2131361909;
+            public const int create_shortcut_control_sub_menu = 2131361909;
             
             // aapt resource value: 0x7f0a0076
-            public const int containerLinearLayout = 2131361910;
+            public const int createCustomExt = 2131361910;
             
             // aapt resource value: 0x7f0a0077
-            public const int contentRemoteViewContainer = 2131361911;
+            public const int createNewExcelFileMenuItem = 2131361911;
             
             // aapt resource value: 0x7f0a0078
-            public const int controlColorPickerBlueSlider = 2131361912;
+            public const int createNewFolderMenuItem = 2131361912;
             
             // aapt resource value: 0x7f0a0079
-            public const int controlColorPickerCustomColorCode = 2131361913;
+            public const int createNewPowerpointFileMenuItem = 2131361913;
             
             // aapt resource value: 0x7f0a007a
-            public const int controlColorPickerGreenSlider = 2131361914;
+            public const int createNewTextFileMenuItem = 2131361914;
             
             // aapt resource value: 0x7f0a007b
-            public const int controlColorPickerRedSlider = 2131361915;
+            public const int createNewWordFileMenuItem = 2131361915;
             
             // aapt resource value: 0x7f0a007c
-            public const int controlColorPickerUserPalette = 2131361916;
+            public const int customizedIconPacksAppManageHeaderLayout = 2131361916;
             
             // aapt resource value: 0x7f0a007d
-            public const int copy_control_sub_menu = 2131361917;
+            public const int customizedIconPacksAppNotFoundMessageTextView = 2131361917;
             
             // aapt resource value: 0x7f0a007e
-            public const int cortanaButton = 2131361918;
+            public const int customizedLabelsAppManageHeaderLayout = 2131361918;
             
             // aapt resource value: 0x7f0a007f
-            public const int cortanaView = 2131361919;
+            public const int customizedLabelsAppNotFoundMessageTextView = 2131361919;
             
             // aapt resource value: 0x7f0a0080
-            public const int create_desktop_shortcut_control_sub_menu = 2131361920;
+            public const int cut_control_sub_menu = 2131361920;
             
             // aapt resource value: 0x7f0a0081
-            public const int create_live_tile_control_sub_menu = 2131361921;
+            public const int darkAppLabelsSwitch = 2131361921;
             
             // aapt resource value: 0x7f0a0082
-            public const int create_shortcut_control_sub_menu = 2131361922;
+            public const int dateAndTimeButton = 2131361922;
             
             // aapt resource value: 0x7f0a0083
-            public const int createCustomExt = 2131361923;
+            public const int dateAndTimeView = 2131361923;
             
             // aapt resource value: 0x7f0a0084
-            public const int createNewExcelFileMenuItem = 2131361924;
+            public const int dateTimeLayoutBack = 2131361924;
             
             // aapt resource value: 0x7f0a0085
-            public const int createNewFolderMenuItem = 2131361925;
+            public const int DateTimeViewCurrentDateTextView = 2131361925;
             
             // aapt resource value: 0x7f0a0086
-            public const int createNewPowerpointFileMenuItem = 2131361926;
+            public const int decreaseIconLabelSizeButton = 2131361926;
             
             // aapt resource value: 0x7f0a0087
-            public const int createNewTextFileMenuItem = 2131361927;
+            public const int decreaseIconSizeButton = 2131361927;
             
             // aapt resource value: 0x7f0a0088
-            public const int createNewWordFileMenuItem = 2131361928;
+            public const int Delete = 2131361928;
             
             // aapt resource value: 0x7f0a0089
-            public const int customizedIconPacksAppManageHeaderLayout = 2131361929;
+            public const int delete_control_sub_menu = 2131361929;
             
             // aapt resource value: 0x7f0a008a
-            public const int customizedIconPacksAppNotFoundMessageTextView = 2131361930;
+            public const int desktop_page_strip = 2131361930;
             
             // aapt resource value: 0x7f0a008b
-            public const int customizedLabelsAppManageHeaderLayout = 2131361931;
+            public const int desktopPager = 2131361931;
             
             // aapt resource value: 0x7f0a008c
-            public const int customizedLabelsAppNotFoundMessageTextView = 2131361932;
+            public const int desktopView = 2131361932;
             
             // aapt resource value: 0x7f0a008d
-            public const int cut_control_sub_menu = 2131361933;
+            public const int dialog_header_description = 2131361933;
             
             // aapt resource value: 0x7f0a008e
-            public const int darkAppLabelsSwitch = 2131361934;
+            public const int dialog_header_title = 2131361934;
             
             // aapt resource value: 0x7f0a008f
-            public const int dateAndTimeButton = 2131361935;
+            public const int displayDaysInYearViewSwitch = 2131361935;
             
             // aapt resource value: 0x7f0a0090
-            public const int dateAndTimeView = 2131361936;
+            public const int divider_line = 2131361936;
             
             // aapt resource value: 0x7f0a0091
-            public const int dateTimeLayoutBack = 2131361937;
+            public const int dnd_menuItem = 2131361937;
             
             // aapt resource value: 0x7f0a0092
-            public const int dateTimeLayoutParent = 2131361938;
+            public const int doneEditingQuickActionsButton = 2131361938;
             
             // aapt resource value: 0x7f0a0093
-            public const int DateTimeViewCurrentDateTextView = 2131361939;
+            public const int doNotDisturbSwitch = 2131361939;
             
             // aapt resource value: 0x7f0a0094
-            public const int decreaseIconLabelSizeButton = 2131361940;
+            public const int Edit = 2131361940;
             
             // aapt resource value: 0x7f0a0095
-            public const int decreaseIconSizeButton = 2131361941;
+            public const int Edit_Shortcut_Menu = 2131361941;
             
             // aapt resource value: 0x7f0a0096
-            public const int Delete = 2131361942;
+            public const int EditName = 2131361942;
             
             // aapt resource value: 0x7f0a0097
-            public const int delete_control_sub_menu = 2131361943;
+            public const int editQuickActionsButton = 2131361943;
             
             // aapt resource value: 0x7f0a0098
-            public const int desktop_page_strip = 2131361944;
+            public const int editText = 2131361944;
             
             // aapt resource value: 0x7f0a0099
-            public const int desktopPager = 2131361945;
+            public const int empty_folder_message = 2131361945;
             
             // aapt resource value: 0x7f0a009a
-            public const int desktopView = 2131361946;
+            public const int enable_fingerprint_protection_switch = 2131361946;
             
             // aapt resource value: 0x7f0a009b
-            public const int dialog_header_description = 2131361947;
+            public const int enableDoubleClickSwitch = 2131361947;
             
             // aapt resource value: 0x7f0a009c
-            public const int dialog_header_title = 2131361948;
+            public const int enableGesturesSwitch = 2131361948;
             
             // aapt resource value: 0x7f0a009d
-            public const int dialogframe_colorpicker = 2131361949;
+            public const int expandableControl = 2131361949;
             
             // aapt resource value: 0x7f0a009e
-            public const int displayDaysInYearViewSwitch = 2131361950;
+            public const int expandableListView = 2131361950;
             
             // aapt resource value: 0x7f0a009f
-            public const int divider_line = 2131361951;
+            public const int expandContractButton = 2131361951;
             
             // aapt resource value: 0x7f0a00a0
-            public const int dnd_menuItem = 2131361952;
+            public const int extraSearchOptions = 2131361952;
             
             // aapt resource value: 0x7f0a00a1
-            public const int doneEditingQuickActionsButton = 2131361953;
+            public const int file_explorer_date = 2131361953;
             
             // aapt resource value: 0x7f0a00a2
-            public const int doNotDisturbSwitch = 2131361954;
+            public const int file_explorer_size = 2131361954;
             
             // aapt resource value: 0x7f0a00a3
-            public const int Edit = 2131361955;
+            public const int file_view_footer_buttons_container = 2131361955;
             
             // aapt resource value: 0x7f0a00a4
-            public const int Edit_Shortcut_Menu = 2131361956;
+            public const int file_view_footer_container = 2131361956;
             
             // aapt resource value: 0x7f0a00a5
-            public const int EditName = 2131361957;
+            public const int file_view_footer_select_all_button = 2131361957;
             
             // aapt resource value: 0x7f0a00a6
-            public const int editQuickActionsButton = 2131361958;
+            public const int file_view_footer_text_box = 2131361958;
             
             // aapt resource value: 0x7f0a00a7
-            public const int editText = 2131361959;
+            public const int file_view_footer_unselect_all_button = 2131361959;
             
             // aapt resource value: 0x7f0a00a8
-            public const int emailAppLayout = 2131361960;
+            public const int file_view_header = 2131361960;
             
             // aapt resource value: 0x7f0a00a9
-            public const int empty_folder_message = 2131361961;
+            public const int file_view_header_icon_buttons = 2131361961;
             
             // aapt resource value: 0x7f0a00aa
-            public const int enable_fingerprint_protection_switch = 2131361962;
+            public const int file_view_list_header_date_section = 2131361962;
             
             // aapt resource value: 0x7f0a00ab
-            public const int enableDoubleClickSwitch = 2131361963;
+            public const int file_view_list_header_date_section_sort_buton = 2131361963;
             
             // aapt resource value: 0x7f0a00ac
-            public const int enableGesturesSwitch = 2131361964;
+            public const int file_view_list_header_header_check_box = 2131361964;
             
             // aapt resource value: 0x7f0a00ad
-            public const int expandableControl = 2131361965;
+            public const int file_view_list_header_name_section = 2131361965;
             
             // aapt resource value: 0x7f0a00ae
-            public const int expandableListView = 2131361966;
+            public const int file_view_list_header_name_section_sort_buton = 2131361966;
             
             // aapt resource value: 0x7f0a00af
-            public const int expandContractButton = 2131361967;
+            public const int file_view_list_header_size_section = 2131361967;
             
             // aapt resource value: 0x7f0a00b0
-            public const int extraSearchOptions = 2131361968;
+            public const int file_view_list_header_size_section_sort_buton = 2131361968;
             
             // aapt resource value: 0x7f0a00b1
-            public const int file_explorer_date = 2131361969;
+            public const int file_view_ribbon_container = 2131361969;
             
             // aapt resource value: 0x7f0a00b2
-            public const int file_explorer_size = 2131361970;
+            public const int folder_view_bottom_border = 2131361970;
             
             // aapt resource value: 0x7f0a00b3
-            public const int file_view_footer_buttons_container = 2131361971;
+            public const int folder_view_left_border = 2131361971;
             
             // aapt resource value: 0x7f0a00b4
-            public const int file_view_footer_container = 2131361972;
+            public const int folder_view_list_header = 2131361972;
             
             // aapt resource value: 0x7f0a00b5
-            public const int file_view_footer_select_all_button = 2131361973;
+            public const int folder_view_right_border = 2131361973;
             
             // aapt resource value: 0x7f0a00b6
-            public const int file_view_footer_text_box = 2131361974;
+            public const int folder_view_top_border = 2131361974;
             
             // aapt resource value: 0x7f0a00b7
-            public const int file_view_footer_unselect_all_button = 2131361975;
+            public const int folderSecurityDemoAppControl = 2131361975;
             
             // aapt resource value: 0x7f0a00b8
-            public const int file_view_header = 2131361976;
+            public const int generalBackground = 2131361976;
             
             // aapt resource value: 0x7f0a00b9
-            public const int file_view_header_icon_buttons = 2131361977;
+            public const int gridXCellCountBar = 2131361977;
             
             // aapt resource value: 0x7f0a00ba
-            public const int file_view_list_header_date_section = 2131361978;
+            public const int gridXCellCountTitle = 2131361978;
             
             // aapt resource value: 0x7f0a00bb
-            public const int file_view_list_header_date_section_sort_buton = 2131361979;
+            public const int gridYCellCountBar = 2131361979;
             
             // aapt resource value: 0x7f0a00bc
-            public const int file_view_list_header_header_check_box = 2131361980;
+            public const int gridYCellCountTitle = 2131361980;
             
             // aapt resource value: 0x7f0a00bd
-            public const int file_view_list_header_name_section = 2131361981;
+            public const int headerBar = 2131361981;
             
             // aapt resource value: 0x7f0a00be
-            public const int file_view_list_header_name_section_sort_buton = 2131361982;
+            public const int helpButton = 2131361982;
             
             // aapt resource value: 0x7f0a00bf
-            public const int file_view_list_header_size_section = 2131361983;
+            public const int helpKeyboardSettingControl = 2131361983;
             
             // aapt resource value: 0x7f0a00c0
-            public const int file_view_list_header_size_section_sort_buton = 2131361984;
+            public const int hidden_appsList = 2131361984;
             
             // aapt resource value: 0x7f0a00c1
-            public const int file_view_ribbon_container = 2131361985;
+            public const int hiddenApps = 2131361985;
             
             // aapt resource value: 0x7f0a00c2
-            public const int folder_view_bottom_border = 2131361986;
+            public const int hideWhenNoNotificationSwitch = 2131361986;
             
             // aapt resource value: 0x7f0a00c3
-            public const int folder_view_left_border = 2131361987;
+            public const int highlightWeekendColumnsSwitch = 2131361987;
             
             // aapt resource value: 0x7f0a00c4
-            public const int folder_view_list_header = 2131361988;
+            public const int homeButton = 2131361988;
             
             // aapt resource value: 0x7f0a00c5
-            public const int folder_view_right_border = 2131361989;
+            public const int ic_Icon = 2131361989;
             
             // aapt resource value: 0x7f0a00c6
-            public const int folder_view_top_border = 2131361990;
+            public const int icon = 2131361990;
             
             // aapt resource value: 0x7f0a00c7
-            public const int folderBreadCrumLayout = 2131361991;
+            public const int icon_change_options_group = 2131361991;
             
             // aapt resource value: 0x7f0a00c8
-            public const int folderSecurityDemoAppControl = 2131361992;
+            public const int icon_packs_radio_group = 2131361992;
             
             // aapt resource value: 0x7f0a00c9
-            public const int footballGame = 2131361993;
+            public const int iconChangeControl = 2131361993;
             
             // aapt resource value: 0x7f0a00ca
-            public const int generalBackground = 2131361994;
+            public const int iconChangePage = 2131361994;
             
             // aapt resource value: 0x7f0a00cb
-            public const int gridXCellCountBar = 2131361995;
+            public const int iconLabelSizeTextView = 2131361995;
             
             // aapt resource value: 0x7f0a00cc
-            public const int gridXCellCountTitle = 2131361996;
+            public const int iconPackIconChangeConfigContainer = 2131361996;
             
             // aapt resource value: 0x7f0a00cd
-            public const int gridYCellCountBar = 2131361997;
+            public const int iconPackIconRadioButton = 2131361997;
             
             // aapt resource value: 0x7f0a00ce
-            public const int gridYCellCountTitle = 2131361998;
+            public const int iconPackListLoadingProgress = 2131361998;
             
             // aapt resource value: 0x7f0a00cf
-            public const int headerBar = 2131361999;
+            public const int iconPacks_resetAll = 2131361999;
             
             // aapt resource value: 0x7f0a00d0
-            public const int helpButton = 2131362000;
+            public const int iconPacks_selectAll = 2131362000;
             
             // aapt resource value: 0x7f0a00d1
-            public const int helpKeyboardSettingControl = 2131362001;
+            public const int iconPacks_unselectAll = 2131362001;
             
             // aapt resource value: 0x7f0a00d2
-            public const int hidden_appsList = 2131362002;
+            public const int iconSizeTextView = 2131362002;
             
             // aapt resource value: 0x7f0a00d3
-            public const int hiddenApps = 2131362003;
+            public const int iconView = 2131362003;
             
             // aapt resource value: 0x7f0a00d4
-            public const int hideWhenNoNotificationSwitch = 2131362004;
+            public const int increaseIconLabelSizeButton = 2131362004;
             
             // aapt resource value: 0x7f0a00d5
-            public const int highlightWeekendColumnsSwitch = 2131362005;
+            public const int increaseIconSizeButton = 2131362005;
             
             // aapt resource value: 0x7f0a00d6
-            public const int homeButton = 2131362006;
+            public const int innerLayout = 2131362006;
             
             // aapt resource value: 0x7f0a00d7
-            public const int homeView = 2131362007;
+            public const int item_rename = 2131362007;
             
             // aapt resource value: 0x7f0a00d8
-            public const int ic_Icon = 2131362008;
+            public const int keyboardMouseDemoAppControl = 2131362008;
             
             // aapt resource value: 0x7f0a00d9
-            public const int icon = 2131362009;
+            public const int labels_resetAll = 2131362009;
             
             // aapt resource value: 0x7f0a00da
-            public const int icon_change_options_group = 2131362010;
+            public const int labels_selectAll = 2131362010;
             
             // aapt resource value: 0x7f0a00db
-            public const int icon_packs_radio_group = 2131362011;
+            public const int labels_unselectAll = 2131362011;
             
             // aapt resource value: 0x7f0a00dc
-            public const int iconChangeControl = 2131362012;
+            public const int labelTextView = 2131362012;
             
             // aapt resource value: 0x7f0a00dd
-            public const int iconChangePage = 2131362013;
+            public const int languageSettingsControl = 2131362013;
             
             // aapt resource value: 0x7f0a00de
-            public const int iconLabelSizeTextView = 2131362014;
+            public const int languageSettingsControlLayout = 2131362014;
             
             // aapt resource value: 0x7f0a00df
-            public const int iconPackIconChangeConfigContainer = 2131362015;
+            public const int latitudeView = 2131362015;
             
             // aapt resource value: 0x7f0a00e0
-            public const int iconPackIconRadioButton = 2131362016;
+            public const int Launch = 2131362016;
             
             // aapt resource value: 0x7f0a00e1
-            public const int iconPackListLoadingProgress = 2131362017;
+            public const int launch_iconpack_settings_button = 2131362017;
             
             // aapt resource value: 0x7f0a00e2
-            public const int iconPacks_resetAll = 2131362018;
+            public const int leftSideView = 2131362018;
             
             // aapt resource value: 0x7f0a00e3
-            public const int iconPacks_selectAll = 2131362019;
+            public const int listenToNotificationsSwitch = 2131362019;
             
             // aapt resource value: 0x7f0a00e4
-            public const int iconPacks_unselectAll = 2131362020;
+            public const int locationProgress = 2131362020;
             
             // aapt resource value: 0x7f0a00e5
-            public const int iconSizeTextView = 2131362021;
+            public const int locationProgressTextView = 2131362021;
             
             // aapt resource value: 0x7f0a00e6
-            public const int iconView = 2131362022;
+            public const int lockDevice_menuItem = 2131362022;
             
             // aapt resource value: 0x7f0a00e7
-            public const int increaseIconLabelSizeButton = 2131362023;
+            public const int lockDeviceOnDoubleTapSwitch = 2131362023;
             
             // aapt resource value: 0x7f0a00e8
-            public const int increaseIconSizeButton = 2131362024;
+            public const int longitudeView = 2131362024;
             
             // aapt resource value: 0x7f0a00e9
-            public const int innerLayout = 2131362025;
+            public const int low_warning_label = 2131362025;
             
             // aapt resource value: 0x7f0a00ea
-            public const int item_rename = 2131362026;
+            public const int main_layout = 2131362026;
             
             // aapt resource value: 0x7f0a00eb
-            public const int keyboardMouseDemoAppControl = 2131362027;
+            public const int makeMeAdminSwitch = 2131362027;
             
             // aapt resource value: 0x7f0a00ec
-            public const int labels_resetAll = 2131362028;
+            public const int makeMondayStartOfTheWeekSwitch = 2131362028;
             
             // aapt resource value: 0x7f0a00ed
-            public const int labels_selectAll = 2131362029;
+            public const int manageSubscriptionsButton = 2131362029;
             
             // aapt resource value: 0x7f0a00ee
-            public const int labels_unselectAll = 2131362030;
+            public const int memory_container = 2131362030;
             
             // aapt resource value: 0x7f0a00ef
-            public const int labelTextView = 2131362031;
+            public const int memory_control_layout = 2131362031;
             
             // aapt resource value: 0x7f0a00f0
-            public const int languageSettingsControl = 2131362032;
+            public const int memoryConsumptionProgress = 2131362032;
             
             // aapt resource value: 0x7f0a00f1
-            public const int languageSettingsControlLayout = 2131362033;
+            public const int memoryImage = 2131362033;
             
             // aapt resource value: 0x7f0a00f2
-            public const int latitudeView = 2131362034;
+            public const int memoryTitle = 2131362034;
             
             // aapt resource value: 0x7f0a00f3
-            public const int Launch = 2131362035;
+            public const int memoryUsageInfo = 2131362035;
             
             // aapt resource value: 0x7f0a00f4
-            public const int launch_iconpack_settings_button = 2131362036;
+            public const int menu_folder_security_add = 2131362036;
             
             // aapt resource value: 0x7f0a00f5
-            public const int leftSideView = 2131362037;
+            public const int menu_folder_security_remove = 2131362037;
             
             // aapt resource value: 0x7f0a00f6
-            public const int listenToNotificationsSwitch = 2131362038;
+            public const int menu_item_cut = 2131362038;
             
             // aapt resource value: 0x7f0a00f7
-            public const int locationProgress = 2131362039;
+            public const int menu_item_open = 2131362039;
             
             // aapt resource value: 0x7f0a00f8
-            public const int locationProgressTextView = 2131362040;
+            public const int menu_item_permissions = 2131362040;
             
             // aapt resource value: 0x7f0a00f9
-            public const int lockDevice_menuItem = 2131362041;
+            public const int menu_item_properties = 2131362041;
             
             // aapt resource value: 0x7f0a00fa
-            public const int lockDeviceOnDoubleTapSwitch = 2131362042;
+            public const int menu_item_put_in_folder = 2131362042;
             
             // aapt resource value: 0x7f0a00fb
-            public const int longitudeView = 2131362043;
+            public const int menu_item_remove_from_directory = 2131362043;
             
             // aapt resource value: 0x7f0a00fc
-            public const int low_warning_label = 2131362044;
+            public const int menu_item_run = 2131362044;
             
             // aapt resource value: 0x7f0a00fd
-            public const int main_layout = 2131362045;
+            public const int menu_item_tile = 2131362045;
             
             // aapt resource value: 0x7f0a00fe
-            public const int makeMeAdminSwitch = 2131362046;
+            public const int menu_pincontrol_appinfo = 2131362046;
             
             // aapt resource value: 0x7f0a00ff
-            public const int makeMondayStartOfTheWeekSwitch = 2131362047;
+            public const int menu_pincontrol_openapp = 2131362047;
             
             // aapt resource value: 0x7f0a0100
-            public const int manageSubscriptionsButton = 2131362048;
+            public const int menu_pincontrol_shareApk = 2131362048;
             
             // aapt resource value: 0x7f0a0101
-            public const int memory_container = 2131362049;
+            public const int menu_pincontrol_uninstallapp = 2131362049;
             
             // aapt resource value: 0x7f0a0102
-            public const int memory_control_layout = 2131362050;
+            public const int menu_start_unpin = 2131362050;
             
             // aapt resource value: 0x7f0a0103
-            public const int memoryConsumptionProgress = 2131362051;
+            public const int menuAddToDesktop = 2131362051;
             
             // aapt resource value: 0x7f0a0104
-            public const int memoryImage = 2131362052;
+            public const int menuAppInfo = 2131362052;
             
             // aapt resource value: 0x7f0a0105
-            public const int memoryTitle = 2131362053;
+            public const int menuChangeIcon = 2131362053;
             
             // aapt resource value: 0x7f0a0106
-            public const int memoryUsageInfo = 2131362054;
+            public const int menuClose = 2131362054;
             
             // aapt resource value: 0x7f0a0107
-            public const int menu_folder_security_add = 2131362055;
+            public const int menuHideApp = 2131362055;
             
             // aapt resource value: 0x7f0a0108
-            public const int menu_folder_security_remove = 2131362056;
+            public const int menuLocateApp = 2131362056;
             
             // aapt resource value: 0x7f0a0109
-            public const int menu_item_cut = 2131362057;
+            public const int menuPintoBottomPanel = 2131362057;
             
             // aapt resource value: 0x7f0a010a
-            public const int menu_item_open = 2131362058;
+            public const int menuPintoTile = 2131362058;
             
             // aapt resource value: 0x7f0a010b
-            public const int menu_item_permissions = 2131362059;
+            public const int menuRename = 2131362059;
             
             // aapt resource value: 0x7f0a010c
-            public const int menu_item_properties = 2131362060;
+            public const int menuShare = 2131362060;
             
             // aapt resource value: 0x7f0a010d
-            public const int menu_item_put_in_folder = 2131362061;
+            public const int menuUninstall = 2131362061;
             
             // aapt resource value: 0x7f0a010e
-            public const int menu_item_remove_from_directory = 2131362062;
+            public const int middleListViewLayout = 2131362062;
             
             // aapt resource value: 0x7f0a010f
-            public const int menu_item_run = 2131362063;
+            public const int minimizeButton = 2131362063;
             
             // aapt resource value: 0x7f0a0110
-            public const int menu_item_tile = 2131362064;
+            public const int Move_left_menu = 2131362064;
             
             // aapt resource value: 0x7f0a0111
-            public const int menu_pincontrol_appinfo = 2131362065;
+            public const int moveAppLabelOnReorientationSwitch = 2131362065;
             
             // aapt resource value: 0x7f0a0112
-            public const int menu_pincontrol_openapp = 2131362066;
+            public const int MoveToNextDesktop = 2131362066;
             
             // aapt resource value: 0x7f0a0113
-            public const int menu_pincontrol_shareApk = 2131362067;
+            public const int MoveToPreviousDesktop = 2131362067;
             
             // aapt resource value: 0x7f0a0114
-            public const int menu_pincontrol_uninstallapp = 2131362068;
+            public const int MoveToSecureFolder = 2131362068;
             
             // aapt resource value: 0x7f0a0115
-            public const int menu_start_unpin = 2131362069;
+            public const int moveWindowsFreelySwitch = 2131362069;
             
             // aapt resource value: 0x7f0a0116
-            public const int menuAddToDesktop = 2131362070;
+            public const int networkListHeadingTextView = 2131362070;
             
             // aapt resource value: 0x7f0a0117
-            public const int menuAppInfo = 2131362071;
+            public const int neutral_action = 2131362071;
             
             // aapt resource value: 0x7f0a0118
-            public const int menuChangeIcon = 2131362072;
+            public const int newWidgetDynamicView = 2131362072;
             
             // aapt resource value: 0x7f0a0119
-            public const int menuClose = 2131362073;
+            public const int normalRadioButton = 2131362073;
             
             // aapt resource value: 0x7f0a011a
-            public const int menuHideApp = 2131362074;
+            public const int notificationActionIcon = 2131362074;
             
             // aapt resource value: 0x7f0a011b
-            public const int menuLocateApp = 2131362075;
+            public const int notificationActionText = 2131362075;
             
             // aapt resource value: 0x7f0a011c
-            public const int menuPintoBottomPanel = 2131362076;
+            public const int notificationEmptyMessage = 2131362076;
             
             // aapt resource value: 0x7f0a011d
-            public const int menuPintoTile = 2131362077;
+            public const int notificationItemActionButtonsContainer = 2131362077;
             
             // aapt resource value: 0x7f0a011e
-            public const int menuRename = 2131362078;
+            public const int notificationItemAppIcon = 2131362078;
             
             // aapt resource value: 0x7f0a011f
-            public const int menuShare = 2131362079;
+            public const int notificationItemAppName = 2131362079;
             
             // aapt resource value: 0x7f0a0120
-            public const int menuUninstall = 2131362080;
+            public const int notificationItemBadgeCount = 2131362080;
             
             // aapt resource value: 0x7f0a0121
-            public const int middleListViewLayout = 2131362081;
+            public const int notificationItemBadgeCountContainer = 2131362081;
             
             // aapt resource value: 0x7f0a0122
-            public const int minimizeButton = 2131362082;
+            public const int notificationItemCloseIcon = 2131362082;
             
             // aapt resource value: 0x7f0a0123
-            public const int mostUsedLayout = 2131362083;
+            public const int notificationItemContent = 2131362083;
             
             // aapt resource value: 0x7f0a0124
-            public const int Move_left_menu = 2131362084;
+            public const int notificationItemHeader = 2131362084;
             
             // aapt resource value: 0x7f0a0125
-            public const int moveAppLabelOnReorientationSwitch = 2131362085;
+            public const int NotificationItemIconTextView = 2131362085;
             
             // aapt resource value: 0x7f0a0126
-            public const int MoveToNextDesktop = 2131362086;
+            public const int notificationItemLargeBitmapContainer = 2131362086;
             
             // aapt resource value: 0x7f0a0127
-            public const int MoveToPreviousDesktop = 2131362087;
+            public const int notificationItemProgressBar = 2131362087;
             
             // aapt resource value: 0x7f0a0128
-            public const int MoveToSecureFolder = 2131362088;
+            public const int notificationItemRemoteViewContainer = 2131362088;
             
             // aapt resource value: 0x7f0a0129
-            public const int moveWindowsFreelySwitch = 2131362089;
+            public const int notificationItemTime = 2131362089;
             
             // aapt resource value: 0x7f0a012a
-            public const int networkListHeadingTextView = 2131362090;
+            public const int notificationsContainer = 2131362090;
             
             // aapt resource value: 0x7f0a012b
-            public const int neutral_action = 2131362091;
+            public const int notificationSettingsButton = 2131362091;
             
             // aapt resource value: 0x7f0a012c
-            public const int newLaunchIntentLayout = 2131362092;
+            public const int notificationsList = 2131362092;
             
             // aapt resource value: 0x7f0a012d
-            public const int newWidgetDynamicView = 2131362093;
+            public const int notificationTime = 2131362093;
             
             // aapt resource value: 0x7f0a012e
-            public const int normalRadioButton = 2131362094;
+            public const int okay_button = 2131362094;
             
             // aapt resource value: 0x7f0a012f
-            public const int notificationActionIcon = 2131362095;
+            public const int okButton = 2131362095;
             
             // aapt resource value: 0x7f0a0130
-            public const int notificationActionText = 2131362096;
+            public const int onDateSettingsButton = 2131362096;
             
             // aapt resource value: 0x7f0a0131
-            public const int notificationEmptyMessage = 2131362097;
+            public const int open_diskspace_settings = 2131362097;
             
             // aapt resource value: 0x7f0a0132
-            public const int notificationItemActionButtonsContainer = 2131362098;
+            public const int OpenFolderLocation = 2131362098;
             
             // aapt resource value: 0x7f0a0133
-            public const int notificationItemAppIcon = 2131362099;
+            public const int openMinimizedWindowsOnDoubleTapOnHomeButtonSwitch = 2131362099;
             
             // aapt resource value: 0x7f0a0134
-            public const int notificationItemAppName = 2131362100;
+            public const int optionsButton = 2131362100;
             
             // aapt resource value: 0x7f0a0135
-            public const int notificationItemBadgeCount = 2131362101;
+            public const int paste_control_sub_menu = 2131362101;
             
             // aapt resource value: 0x7f0a0136
-            public const int notificationItemBadgeCountContainer = 2131362102;
+            public const int paymentControl = 2131362102;
             
             // aapt resource value: 0x7f0a0137
-            public const int notificationItemCloseIcon = 2131362103;
+            public const int paymentPage = 2131362103;
             
             // aapt resource value: 0x7f0a0138
-            public const int notificationItemContent = 2131362104;
+            public const int personalize_background_addwinxwallpaper_button = 2131362104;
             
             // aapt resource value: 0x7f0a0139
-            public const int notificationItemHeader = 2131362105;
+            public const int personalize_background_bingwallpaperchangedatetime_label = 2131362105;
             
             // aapt resource value: 0x7f0a013a
-            public const int NotificationItemIconTextView = 2131362106;
+            public const int personalize_background_bingwallpapercopyright_label = 2131362106;
             
             // aapt resource value: 0x7f0a013b
-            public const int notificationItemLargeBitmapContainer = 2131362107;
+            public const int personalize_background_bingwallpapers_container = 2131362107;
             
             // aapt resource value: 0x7f0a013c
-            public const int notificationItemProgressBar = 2131362108;
+            public const int personalize_background_bingwallpapertitle_label = 2131362108;
             
             // aapt resource value: 0x7f0a013d
-            public const int notificationItemRemoteViewContainer = 2131362109;
+            public const int personalize_background_changebingwallpaperdaily_switch = 2131362109;
             
             // aapt resource value: 0x7f0a013e
-            public const int notificationItemTime = 2131362110;
+            public const int personalize_background_configurewallpaper_button = 2131362110;
             
             // aapt resource value: 0x7f0a013f
-            public const int notificationsContainer = 2131362111;
+            public const int personalize_background_desktopcolor_control = 2131362111;
             
             // aapt resource value: 0x7f0a0140
-            public const int notificationSettingsButton = 2131362112;
+            public const int personalize_background_lastrefresh_label = 2131362112;
             
             // aapt resource value: 0x7f0a0141
-            public const int notificationsList = 2131362113;
+            public const int personalize_background_radio_bingwallpaper = 2131362113;
             
             // aapt resource value: 0x7f0a0142
-            public const int notificationTime = 2131362114;
+            public const int personalize_background_radio_color = 2131362114;
             
             // aapt resource value: 0x7f0a0143
-            public const int okay_button = 2131362115;
+            public const int personalize_background_radio_systemwallpaper = 2131362115;
             
             // aapt resource value: 0x7f0a0144
-            public const int okButton = 2131362116;
+            public const int personalize_background_radio_winxwallpaper = 2131362116;
             
             // aapt resource value: 0x7f0a0145
-            public const int onDateSettingsButton = 2131362117;
+            public const int personalize_background_slideshowtimerhours_bar = 2131362117;
             
             // aapt resource value: 0x7f0a0146
-            public const int open_diskspace_settings = 2131362118;
+            public const int personalize_background_slideshowtimerhours_label = 2131362118;
             
             // aapt resource value: 0x7f0a0147
-            public const int OpenFolderLocation = 2131362119;
+            public const int personalize_background_startslideshow_switch = 2131362119;
             
             // aapt resource value: 0x7f0a0148
-            public const int openMinimizedWindowsOnDoubleTapOnHomeButtonSwitch = 2131362120;
+            public const int personalize_background_themecolorchangedatetime_label = 2131362120;
             
             // aapt resource value: 0x7f0a0149
-            public const int optionsButton = 2131362121;
+            public const int personalize_background_winxwallpaperprefs_container = 2131362121;
             
             // aapt resource value: 0x7f0a014a
-            public const int paste_control_sub_menu = 2131362122;
+            public const int personalize_background_winxwallpapers_container = 2131362122;
             
             // aapt resource value: 0x7f0a014b
-            public const int paymentControl = 2131362123;
+            public const int personalize_background_winxwallpaperthumbnails_container = 2131362123;
             
             // aapt resource value: 0x7f0a014c
-            public const int paymentPage = 2131362124;
+            public const int personalize_hamburger_button_container = 2131362124;
             
             // aapt resource value: 0x7f0a014d
-            public const int personalize_background_addwinxwallpaper_button = 2131362125;
+            public const int personalize_icons_geticonpacks_button = 2131362125;
             
             // aapt resource value: 0x7f0a014e
-            public const int personalize_background_bingwallpaperchangedatetime_label = 2131362126;
+            public const int personalize_icons_iconpacks_container = 2131362126;
             
             // aapt resource value: 0x7f0a014f
-            public const int personalize_background_bingwallpapercopyright_label = 2131362127;
+            public const int personalize_icons_iconpacks_label = 2131362127;
             
             // aapt resource value: 0x7f0a0150
-            public const int personalize_background_bingwallpapers_container = 2131362128;
+            public const int personalize_settings_left_container = 2131362128;
             
             // aapt resource value: 0x7f0a0151
-            public const int personalize_background_bingwallpapertitle_label = 2131362129;
+            public const int personalize_settings_right_container = 2131362129;
             
             // aapt resource value: 0x7f0a0152
-            public const int personalize_background_changebingwallpaperdaily_switch = 2131362130;
+            public const int personalize_view_divider = 2131362130;
             
             // aapt resource value: 0x7f0a0153
-            public const int personalize_background_configurewallpaper_button = 2131362131;
+            public const int personalize_view_ribbon_container = 2131362131;
             
             // aapt resource value: 0x7f0a0154
-            public const int personalize_background_desktopcolor_control = 2131362132;
+            public const int personalizestart_adjustvisibletilesorder_columnscount = 2131362132;
             
             // aapt resource value: 0x7f0a0155
-            public const int personalize_background_lastrefresh_label = 2131362133;
+            public const int personalizestart_adjustvisibletilesorder_columnscount_view = 2131362133;
             
             // aapt resource value: 0x7f0a0156
-            public const int personalize_background_radio_bingwallpaper = 2131362134;
+            public const int personalizestart_lazyloadicons = 2131362134;
             
             // aapt resource value: 0x7f0a0157
-            public const int personalize_background_radio_color = 2131362135;
+            public const int personalizestart_lockTiledApps = 2131362135;
             
             // aapt resource value: 0x7f0a0158
-            public const int personalize_background_radio_systemwallpaper = 2131362136;
+            public const int personalizestart_recentviewapps_count = 2131362136;
             
             // aapt resource value: 0x7f0a0159
-            public const int personalize_background_radio_winxwallpaper = 2131362137;
+            public const int personalizestart_recentviewapps_count_view = 2131362137;
             
             // aapt resource value: 0x7f0a015a
-            public const int personalize_background_slideshowtimerhours_bar = 2131362138;
+            public const int personalizestart_resize_button = 2131362138;
             
             // aapt resource value: 0x7f0a015b
-            public const int personalize_background_slideshowtimerhours_label = 2131362139;
+            public const int personalizestart_showAppIndex = 2131362139;
             
             // aapt resource value: 0x7f0a015c
-            public const int personalize_background_startslideshow_switch = 2131362140;
+            public const int personalizestart_showAppSearchView = 2131362140;
             
             // aapt resource value: 0x7f0a015d
-            public const int personalize_background_themecolorchangedatetime_label = 2131362141;
+            public const int personalizestart_showHiddenAppsButton = 2131362141;
             
             // aapt resource value: 0x7f0a015e
-            public const int personalize_background_winxwallpaperprefs_container = 2131362142;
+            public const int personalizestart_showPinningAppsLabel = 2131362142;
             
             // aapt resource value: 0x7f0a015f
-            public const int personalize_background_winxwallpapers_container = 2131362143;
+            public const int personalizetaskbar_hidetaskbar = 2131362143;
             
             // aapt resource value: 0x7f0a0160
-            public const int personalize_background_winxwallpaperthumbnails_container = 2131362144;
+            public const int personalizetaskbar_showBatteryButton = 2131362144;
             
             // aapt resource value: 0x7f0a0161
-            public const int personalize_hamburger_button_container = 2131362145;
+            public const int personalizetaskbar_showBluetoothButton = 2131362145;
             
             // aapt resource value: 0x7f0a0162
-            public const int personalize_icons_geticonpacks_button = 2131362146;
+            public const int personalizetaskbar_showCellSignalButton = 2131362146;
             
             // aapt resource value: 0x7f0a0163
-            public const int personalize_icons_iconpacks_container = 2131362147;
+            public const int personalizetaskbar_showCortanaButton = 2131362147;
             
             // aapt resource value: 0x7f0a0164
-            public const int personalize_icons_iconpacks_label = 2131362148;
+            public const int personalizetaskbar_showDateTimeButton = 2131362148;
             
             // aapt resource value: 0x7f0a0165
-            public const int personalize_settings_left_container = 2131362149;
+            public const int personalizetaskbar_showHomeButton = 2131362149;
             
             // aapt resource value: 0x7f0a0166
-            public const int personalize_settings_right_container = 2131362150;
+            public const int personalizetaskbar_showRecentApps = 2131362150;
             
             // aapt resource value: 0x7f0a0167
-            public const int personalize_view_divider = 2131362151;
+            public const int personalizetaskbar_showVolumeButton = 2131362151;
             
             // aapt resource value: 0x7f0a0168
-            public const int personalize_view_ribbon_container = 2131362152;
+            public const int personalizetaskbar_showWifiButton = 2131362152;
             
             // aapt resource value: 0x7f0a0169
-            public const int personalizestart_adjustvisibletilesorder_columnscount = 2131362153;
+            public const int Pin_to_start_as_tile_menu = 2131362153;
             
             // aapt resource value: 0x7f0a016a
-            public const int personalizestart_adjustvisibletilesorder_columnscount_view = 2131362154;
+            public const int Pin_to_taskbar_menu = 2131362154;
             
             // aapt resource value: 0x7f0a016b
-            public const int personalizestart_lazyloadicons = 2131362155;
+            public const int pinnedAppsView = 2131362155;
             
             // aapt resource value: 0x7f0a016c
-            public const int personalizestart_lockTiledApps = 2131362156;
+            public const int powerSaverButton = 2131362156;
             
             // aapt resource value: 0x7f0a016d
-            public const int personalizestart_recentviewapps_count = 2131362157;
+            public const int powerSaverPercentIcon = 2131362157;
             
             // aapt resource value: 0x7f0a016e
-            public const int personalizestart_recentviewapps_count_view = 2131362158;
+            public const int previewIconContainer = 2131362158;
             
             // aapt resource value: 0x7f0a016f
-            public const int personalizestart_resize_button = 2131362159;
+            public const int programIcon = 2131362159;
             
             // aapt resource value: 0x7f0a0170
-            public const int personalizestart_showAppIndex = 2131362160;
+            public const int programName = 2131362160;
             
             // aapt resource value: 0x7f0a0171
-            public const int personalizestart_showAppSearchView = 2131362161;
+            public const int progress_bar = 2131362161;
             
             // aapt resource value: 0x7f0a0172
-            public const int personalizestart_showHiddenAppsButton = 2131362162;
+            public const int progress_dialog_container = 2131362162;
             
             // aapt resource value: 0x7f0a0173
-            public const int personalizestart_showPinningAppsLabel = 2131362163;
+            public const int progressDialogHeaderTextView = 2131362163;
             
             // aapt resource value: 0x7f0a0174
-            public const int personalizetaskbar_hidetaskbar = 2131362164;
+            public const int progressDialogProgressBar = 2131362164;
             
             // aapt resource value: 0x7f0a0175
-            public const int personalizetaskbar_showBatteryButton = 2131362165;
+            public const int properties_control_sub_menu = 2131362165;
             
             // aapt resource value: 0x7f0a0176
-            public const int personalizetaskbar_showBluetoothButton = 2131362166;
+            public const int providerTitle = 2131362166;
             
             // aapt resource value: 0x7f0a0177
-            public const int personalizetaskbar_showCellSignalButton = 2131362167;
+            public const int querySuggestionsLayout = 2131362167;
             
             // aapt resource value: 0x7f0a0178
-            public const int personalizetaskbar_showCortanaButton = 2131362168;
+            public const int quickActionButtonView = 2131362168;
             
             // aapt resource value: 0x7f0a0179
-            public const int personalizetaskbar_showDateTimeButton = 2131362169;
+            public const int quickActionOptionsButton = 2131362169;
             
             // aapt resource value: 0x7f0a017a
-            public const int personalizetaskbar_showHomeButton = 2131362170;
+            public const int quickActionsContainer = 2131362170;
             
             // aapt resource value: 0x7f0a017b
-            public const int personalizetaskbar_showRecentApps = 2131362171;
+            public const int quickActionsSettingsDetails = 2131362171;
             
             // aapt resource value: 0x7f0a017c
-            public const int personalizetaskbar_showVolumeButton = 2131362172;
+            public const int radioWin10LegacyStyle = 2131362172;
             
             // aapt resource value: 0x7f0a017d
-            public const int personalizetaskbar_showWifiButton = 2131362173;
+            public const int radioWin10ModernStyle = 2131362173;
             
             // aapt resource value: 0x7f0a017e
-            public const int Pin_to_start_as_tile_menu = 2131362174;
+            public const int rateUsKeyboardSettingControl = 2131362174;
             
             // aapt resource value: 0x7f0a017f
-            public const int Pin_to_taskbar_menu = 2131362175;
+            public const int redditSettingControl = 2131362175;
             
             // aapt resource value: 0x7f0a0180
-            public const int pinnedAppsView = 2131362176;
+            public const int redditStatsKeyboardSettingControl = 2131362176;
             
             // aapt resource value: 0x7f0a0181
-            public const int powerButtonLayout = 2131362177;
+            public const int refresh_hidden_apps_message_textview = 2131362177;
             
             // aapt resource value: 0x7f0a0182
-            public const int powerSaverButton = 2131362178;
+            public const int registeredCalendarExandableControl = 2131362178;
             
             // aapt resource value: 0x7f0a0183
-            public const int powerSaverPercentIcon = 2131362179;
+            public const int registeredCalendarLayout = 2131362179;
             
             // aapt resource value: 0x7f0a0184
-            public const int previewIconContainer = 2131362180;
+            public const int registeredOnedriveAccountsLayout = 2131362180;
             
             // aapt resource value: 0x7f0a0185
-            public const int programIcon = 2131362181;
+            public const int registerNewOneDriveAccount = 2131362181;
             
             // aapt resource value: 0x7f0a0186
-            public const int programName = 2131362182;
+            public const int remove_control_sub_menu = 2131362182;
             
             // aapt resource value: 0x7f0a0187
-            public const int progress_bar = 2131362183;
+            public const int remove_live_tile_control_sub_menu = 2131362183;
             
             // aapt resource value: 0x7f0a0188
-            public const int progress_dialog_container = 2131362184;
+            public const int RemoveFromSecureFolder = 2131362184;
             
             // aapt resource value: 0x7f0a0189
-            public const int progressDialogHeaderTextView = 2131362185;
+            public const int rename_control_sub_menu = 2131362185;
             
             // aapt resource value: 0x7f0a018a
-            public const int progressDialogProgressBar = 2131362186;
+            public const int requestNewIconPacksIconButton = 2131362186;
             
             // aapt resource value: 0x7f0a018b
-            public const int properties_control_sub_menu = 2131362187;
+            public const int resetCalendarViewOnCloseSwitch = 2131362187;
             
             // aapt resource value: 0x7f0a018c
-            public const int providerTitle = 2131362188;
+            public const int resetLauncherSettingsButton = 2131362188;
             
             // aapt resource value: 0x7f0a018d
-            public const int querySuggestionsLayout = 2131362189;
+            public const int resetSearchWindowSize = 2131362189;
             
             // aapt resource value: 0x7f0a018e
-            public const int quickActionButtonView = 2131362190;
+            public const int Resize = 2131362190;
             
             // aapt resource value: 0x7f0a018f
-            public const int quickActionOptionsButton = 2131362191;
+            public const int resizeButton = 2131362191;
             
             // aapt resource value: 0x7f0a0190
-            public const int quickActionsContainer = 2131362192;
+            public const int resizeButtonClose = 2131362192;
             
             // aapt resource value: 0x7f0a0191
-            public const int quickActionsSettingsDetails = 2131362193;
+            public const int resizeButtonDownArrow = 2131362193;
             
             // aapt resource value: 0x7f0a0192
-            public const int quickActionViewLayout = 2131362194;
+            public const int resizeButtonLeftArrow = 2131362194;
             
             // aapt resource value: 0x7f0a0193
-            public const int quickActionViewLayoutParent = 2131362195;
+            public const int resizeButtonResetToDefault = 2131362195;
             
             // aapt resource value: 0x7f0a0194
-            public const int quickLaunchLayout = 2131362196;
+            public const int resizeButtonRightArrow = 2131362196;
             
             // aapt resource value: 0x7f0a0195
-            public const int radioWin10LegacyStyle = 2131362197;
+            public const int resizeButtonUpArrow = 2131362197;
             
             // aapt resource value: 0x7f0a0196
-            public const int radioWin10ModernStyle = 2131362198;
+            public const int resizeControlWrapper = 2131362198;
             
             // aapt resource value: 0x7f0a0197
-            public const int rateUsKeyboardSettingControl = 2131362199;
+            public const int resizeNotificationCenterButton = 2131362199;
             
             // aapt resource value: 0x7f0a0198
-            public const int redditSettingControl = 2131362200;
+            public const int restart_menuItem = 2131362200;
             
             // aapt resource value: 0x7f0a0199
-            public const int redditStatsKeyboardSettingControl = 2131362201;
+            public const int restore_control_sub_menu = 2131362201;
             
             // aapt resource value: 0x7f0a019a
-            public const int refresh_hidden_apps_message_textview = 2131362202;
+            public const int restoreLauncherSettingsButton = 2131362202;
             
             // aapt resource value: 0x7f0a019b
-            public const int registeredCalendarExandableControl = 2131362203;
+            public const int restoreProgressBar = 2131362203;
             
             // aapt resource value: 0x7f0a019c
-            public const int registeredCalendarLayout = 2131362204;
+            public const int result_list_view = 2131362204;
             
             // aapt resource value: 0x7f0a019d
-            public const int registeredOnedriveAccountsLayout = 2131362205;
+            public const int resultListView = 2131362205;
             
             // aapt resource value: 0x7f0a019e
-            public const int registerNewOneDriveAccount = 2131362206;
+            public const int ribbonAbout = 2131362206;
             
             // aapt resource value: 0x7f0a019f
-            public const int remove_control_sub_menu = 2131362207;
+            public const int ribbonHamburger = 2131362207;
             
             // aapt resource value: 0x7f0a01a0
-            public const int remove_live_tile_control_sub_menu = 2131362208;
+            public const int ribbonHorizontalButtonIconView = 2131362208;
             
             // aapt resource value: 0x7f0a01a1
-            public const int RemoveFromSecureFolder = 2131362209;
+            public const int ribbonHorizontalButtonTextView = 2131362209;
             
             // aapt resource value: 0x7f0a01a2
-            public const int rename_control_sub_menu = 2131362210;
+            public const int ribbonNotifications = 2131362210;
             
             // aapt resource value: 0x7f0a01a3
-            public const int requestNewIconPacksIconButton = 2131362211;
+            public const int ribbonPayment = 2131362211;
             
             // aapt resource value: 0x7f0a01a4
-            public const int resetCalendarViewOnCloseSwitch = 2131362212;
+            public const int ribbonPersonalize = 2131362212;
             
             // aapt resource value: 0x7f0a01a5
-            public const int resetLauncherSettingsButton = 2131362213;
+            public const int ribbonPower = 2131362213;
             
             // aapt resource value: 0x7f0a01a6
-            public const int resetSearchWindowSize = 2131362214;
+            public const int ribbonResize = 2131362214;
             
             // aapt resource value: 0x7f0a01a7
-            public const int Resize = 2131362215;
+            public const int ribbonSettings = 2131362215;
             
             // aapt resource value: 0x7f0a01a8
-            public const int resizeButton = 2131362216;
+            public const int riceUpCommunity = 2131362216;
             
             // aapt resource value: 0x7f0a01a9
-            public const int resizeButtonClose = 2131362217;
+            public const int search_result = 2131362217;
             
             // aapt resource value: 0x7f0a01aa
-            public const int resizeButtonDownArrow = 2131362218;
+            public const int search_textview = 2131362218;
             
             // aapt resource value: 0x7f0a01ab
-            public const int resizeButtonLeftArrow = 2131362219;
+            public const int searchBox = 2131362219;
             
             // aapt resource value: 0x7f0a01ac
-            public const int resizeButtonResetToDefault = 2131362220;
+            public const int select_app_icon_from_image_button = 2131362220;
             
             // aapt resource value: 0x7f0a01ad
-            public const int resizeButtonRightArrow = 2131362221;
+            public const int share_control_sub_menu = 2131362221;
             
             // aapt resource value: 0x7f0a01ae
-            public const int resizeButtonUpArrow = 2131362222;
+            public const int shareTheLoveKeyboardSettingControl = 2131362222;
             
             // aapt resource value: 0x7f0a01af
-            public const int resizeControlWrapper = 2131362223;
+            public const int shortcutIconView = 2131362223;
             
             // aapt resource value: 0x7f0a01b0
-            public const int resizeNotificationCenterButton = 2131362224;
+            public const int shortcutKey = 2131362224;
             
             // aapt resource value: 0x7f0a01b1
-            public const int restart_menuItem = 2131362225;
+            public const int shortcutKeyIcon = 2131362225;
             
             // aapt resource value: 0x7f0a01b2
-            public const int restore_control_sub_menu = 2131362226;
+            public const int show_app_icon_preview = 2131362226;
             
             // aapt resource value: 0x7f0a01b3
-            public const int restoreLauncherSettingsButton = 2131362227;
+            public const int show_apps_button = 2131362227;
             
             // aapt resource value: 0x7f0a01b4
-            public const int restoreProgressBar = 2131362228;
+            public const int show_desktop_control_sub_menu = 2131362228;
             
             // aapt resource value: 0x7f0a01b5
-            public const int result_list_view = 2131362229;
+            public const int showAgendaViewSwitch = 2131362229;
             
             // aapt resource value: 0x7f0a01b6
-            public const int resultListView = 2131362230;
+            public const int showAndroidNavigationBarSwitch = 2131362230;
             
             // aapt resource value: 0x7f0a01b7
-            public const int ribbonAbout = 2131362231;
+            public const int showAndroidStatusBarSwitch = 2131362231;
             
             // aapt resource value: 0x7f0a01b8
-            public const int ribbonHamburger = 2131362232;
+            public const int showCheckboxesSwitch = 2131362232;
             
             // aapt resource value: 0x7f0a01b9
-            public const int ribbonHorizontalButtonIconView = 2131362233;
+            public const int showDesktopAppsLabelSwitch = 2131362233;
             
             // aapt resource value: 0x7f0a01ba
-            public const int ribbonHorizontalButtonTextView = 2131362234;
+            public const int showDesktopFoldersLabelSwitch = 2131362234;
             
             // aapt resource value: 0x7f0a01bb
-            public const int ribbonNotifications = 2131362235;
+            public const int showEventOriginalColorSwitch = 2131362235;
             
             // aapt resource value: 0x7f0a01bc
-            public const int ribbonPayment = 2131362236;
+            public const int showEventsInCalendarSwitch = 2131362236;
             
             // aapt resource value: 0x7f0a01bd
-            public const int ribbonPersonalize = 2131362237;
+            public const int showFilesFooterSwitch = 2131362237;
             
             // aapt resource value: 0x7f0a01be
-            public const int ribbonPower = 2131362238;
+            public const int showFilesHeaderSwitch = 2131362238;
             
             // aapt resource value: 0x7f0a01bf
-            public const int ribbonResize = 2131362239;
+            public const int showOneDriveShortcutSwitch = 2131362239;
             
             // aapt resource value: 0x7f0a01c0
-            public const int ribbonSettings = 2131362240;
+            public const int showQuickActionPanelOnRightSwipeUpSwitch = 2131362240;
             
             // aapt resource value: 0x7f0a01c1
-            public const int riceUpCommunity = 2131362241;
+            public const int showRibbonControlSwitch = 2131362241;
             
             // aapt resource value: 0x7f0a01c2
-            public const int search_layout = 2131362242;
+            public const int showTilesInThemeColorSwitch = 2131362242;
             
             // aapt resource value: 0x7f0a01c3
-            public const int search_result = 2131362243;
+            public const int sign_out_control_sub_menu = 2131362243;
             
             // aapt resource value: 0x7f0a01c4
-            public const int search_textview = 2131362244;
+            public const int signal_status_value = 2131362244;
             
             // aapt resource value: 0x7f0a01c5
-            public const int searchBox = 2131362245;
+            public const int signOutOneDriveAccount = 2131362245;
             
             // aapt resource value: 0x7f0a01c6
-            public const int select_app_icon_from_image_button = 2131362246;
+            public const int silentRadioButton = 2131362246;
             
             // aapt resource value: 0x7f0a01c7
-            public const int share_control_sub_menu = 2131362247;
+            public const int skuDescription = 2131362247;
             
             // aapt resource value: 0x7f0a01c8
-            public const int shareTheLoveKeyboardSettingControl = 2131362248;
+            public const int skuRadioGroup = 2131362248;
             
             // aapt resource value: 0x7f0a01c9
-            public const int shortcutIconView = 2131362249;
+            public const int startButtonIcon = 2131362249;
             
             // aapt resource value: 0x7f0a01ca
-            public const int shortcutKey = 2131362250;
+            public const int startview_move_down_arrow_button = 2131362250;
             
             // aapt resource value: 0x7f0a01cb
-            public const int shortcutKeyIcon = 2131362251;
+            public const int startview_move_left_arrow_button = 2131362251;
             
             // aapt resource value: 0x7f0a01cc
-            public const int shortcutsButton1 = 2131362252;
+            public const int startview_move_right_arrow_button = 2131362252;
             
             // aapt resource value: 0x7f0a01cd
-            public const int show_app_icon_preview = 2131362253;
+            public const int startview_move_tile_left_button = 2131362253;
             
             // aapt resource value: 0x7f0a01ce
-            public const int show_apps_button = 2131362254;
+            public const int startview_move_tile_right_button = 2131362254;
             
             // aapt resource value: 0x7f0a01cf
-            public const int show_desktop_control_sub_menu = 2131362255;
+            public const int startview_move_up_arrow_button = 2131362255;
             
             // aapt resource value: 0x7f0a01d0
-            public const int showAgendaViewSwitch = 2131362256;
+            public const int startview_resize_close_button = 2131362256;
             
             // aapt resource value: 0x7f0a01d1
-            public const int showAndroidNavigationBarSwitch = 2131362257;
+            public const int startview_resize_default_button = 2131362257;
             
             // aapt resource value: 0x7f0a01d2
-            public const int showAndroidStatusBarSwitch = 2131362258;
+            public const int storage_memory_info_container = 2131362258;
             
             // aapt resource value: 0x7f0a01d3
-            public const int showCheckboxesSwitch = 2131362259;
+            public const int suggestionsLayout = 2131362259;
             
             // aapt resource value: 0x7f0a01d4
-            public const int showDesktopAppsLabelSwitch = 2131362260;
+            public const int superDarkModeSwitch = 2131362260;
             
             // aapt resource value: 0x7f0a01d5
-            public const int showDesktopFoldersLabelSwitch = 2131362261;
+            public const int swipeVerticallyToChangeMonthSwitch = 2131362261;
             
             // aapt resource value: 0x7f0a01d6
-            public const int showEventOriginalColorSwitch = 2131362262;
+            public const int switch_keep_query_text = 2131362262;
             
             // aapt resource value: 0x7f0a01d7
-            public const int showEventsInCalendarSwitch = 2131362263;
+            public const int switch_show_suggestions = 2131362263;
             
             // aapt resource value: 0x7f0a01d8
-            public const int showFilesFooterSwitch = 2131362264;
+            public const int switchView = 2131362264;
             
             // aapt resource value: 0x7f0a01d9
-            public const int showFilesHeaderSwitch = 2131362265;
+            public const int takeThemeColorFromWallpaperSwitch = 2131362265;
             
             // aapt resource value: 0x7f0a01da
-            public const int showOneDriveShortcutSwitch = 2131362266;
+            public const int taskbar_layout = 2131362266;
             
             // aapt resource value: 0x7f0a01db
-            public const int showQuickActionPanelOnRightSwipeUpSwitch = 2131362267;
+            public const int taskbarAppMenuButtonFrameLayout = 2131362267;
             
             // aapt resource value: 0x7f0a01dc
-            public const int showRibbonControlSwitch = 2131362268;
+            public const int taskbarFileExplorerButtonFrameLayout = 2131362268;
             
             // aapt resource value: 0x7f0a01dd
-            public const int showTilesInThemeColorSwitch = 2131362269;
+            public const int taskbarWindowsHelpFrameLayout = 2131362269;
             
             // aapt resource value: 0x7f0a01de
-            public const int sign_out_control_sub_menu = 2131362270;
+            public const int telephony_call_mode = 2131362270;
             
             // aapt resource value: 0x7f0a01df
-            public const int signal_status_value = 2131362271;
+            public const int telephony_carrier_value = 2131362271;
             
             // aapt resource value: 0x7f0a01e0
-            public const int signOutOneDriveAccount = 2131362272;
+            public const int telephony_roaming_value = 2131362272;
             
             // aapt resource value: 0x7f0a01e1
-            public const int silentRadioButton = 2131362273;
+            public const int textEditFrame = 2131362273;
             
             // aapt resource value: 0x7f0a01e2
-            public const int skuDescription = 2131362274;
+            public const int textIconView = 2131362274;
             
             // aapt resource value: 0x7f0a01e3
-            public const int skuRadioGroup = 2131362275;
+            public const int textview_description = 2131362275;
             
             // aapt resource value: 0x7f0a01e4
-            public const int soundArea = 2131362276;
+            public const int textViewDescription = 2131362276;
             
             // aapt resource value: 0x7f0a01e5
-            public const int startButtonIcon = 2131362277;
+            public const int textViewWidget = 2131362277;
             
             // aapt resource value: 0x7f0a01e6
-            public const int startview_move_down_arrow_button = 2131362278;
+            public const int thisPCText = 2131362278;
             
             // aapt resource value: 0x7f0a01e7
-            public const int startview_move_left_arrow_button = 2131362279;
+            public const int tilesLayout = 2131362279;
             
             // aapt resource value: 0x7f0a01e8
-            public const int startview_move_right_arrow_button = 2131362280;
+            public const int tilesRootContainer = 2131362280;
             
             // aapt resource value: 0x7f0a01e9
-            public const int startview_move_tile_left_button = 2131362281;
+            public const int TimeTextView = 2131362281;
             
             // aapt resource value: 0x7f0a01ea
-            public const int startview_move_tile_right_button = 2131362282;
+            public const int TimeViewSettingsButton = 2131362282;
             
             // aapt resource value: 0x7f0a01eb
-            public const int startview_move_up_arrow_button = 2131362283;
+            public const int timeWidgetContainer = 2131362283;
             
             // aapt resource value: 0x7f0a01ec
-            public const int startview_resize_close_button = 2131362284;
+            public const int TodayTextView = 2131362284;
             
             // aapt resource value: 0x7f0a01ed
-            public const int startview_resize_default_button = 2131362285;
+            public const int topView = 2131362285;
             
             // aapt resource value: 0x7f0a01ee
-            public const int storage_memory_info_container = 2131362286;
+            public const int transarencyScoreView = 2131362286;
             
             // aapt resource value: 0x7f0a01ef
-            public const int suggestionsLayout = 2131362287;
+            public const int transparencyBar = 2131362287;
             
             // aapt resource value: 0x7f0a01f0
-            public const int superDarkModeSwitch = 2131362288;
+            public const int tv_Text = 2131362288;
             
             // aapt resource value: 0x7f0a01f1
-            public const int swipeVerticallyToChangeMonthSwitch = 2131362289;
+            public const int twitterSettingControl = 2131362289;
             
             // aapt resource value: 0x7f0a01f2
-            public const int switch_keep_query_text = 2131362290;
+            public const int unhide_control_sub_menu = 2131362290;
             
             // aapt resource value: 0x7f0a01f3
-            public const int switch_show_suggestions = 2131362291;
+            public const int Uninstall = 2131362291;
             
             // aapt resource value: 0x7f0a01f4
-            public const int switchView = 2131362292;
+            public const int uninstall = 2131362292;
             
             // aapt resource value: 0x7f0a01f5
-            public const int takeThemeColorFromWallpaperSwitch = 2131362293;
+            public const int uninstall_control_sub_menu = 2131362293;
             
             // aapt resource value: 0x7f0a01f6
-            public const int taskbar = 2131362294;
+            public const int unpin_control_sub_menu = 2131362294;
             
             // aapt resource value: 0x7f0a01f7
-            public const int taskbar_layout = 2131362295;
+            public const int Unpin_menu = 2131362295;
             
             // aapt resource value: 0x7f0a01f8
-            public const int taskbarAppMenuButtonFrameLayout = 2131362296;
+            public const int unzip_control_sub_menu = 2131362296;
             
             // aapt resource value: 0x7f0a01f9
-            public const int taskbarFileExplorerButtonFrameLayout = 2131362297;
+            public const int updatedTimeStampTextView = 2131362297;
             
             // aapt resource value: 0x7f0a01fa
-            public const int taskbarWindowsHelpFrameLayout = 2131362298;
+            public const int useOneDriveForBackupAndRestoreSwitch = 2131362298;
             
             // aapt resource value: 0x7f0a01fb
-            public const int telephony_call_mode = 2131362299;
+            public const int versionText = 2131362299;
             
             // aapt resource value: 0x7f0a01fc
-            public const int telephony_carrier_value = 2131362300;
+            public const int verticalDivider = 2131362300;
             
             // aapt resource value: 0x7f0a01fd
-            public const int telephony_roaming_value = 2131362301;
+            public const int vibrateRadioButton = 2131362301;
             
             // aapt resource value: 0x7f0a01fe
-            public const int textEditFrame = 2131362302;
+            public const int view_original_location_control_sub_menu = 2131362302;
             
             // aapt resource value: 0x7f0a01ff
-            public const int textIconView = 2131362303;
+            public const int volumeButton = 2131362303;
             
             // aapt resource value: 0x7f0a0200
-            public const int textview_description = 2131362304;
+            public const int volumeRadioGroup = 2131362304;
             
             // aapt resource value: 0x7f0a0201
-            public const int textViewDescription = 2131362305;
+            public const int volumeView = 2131362305;
             
             // aapt resource value: 0x7f0a0202
-            public const int textViewWidget = 2131362306;
+            public const int whyWindowsXSupportButton = 2131362306;
             
             // aapt resource value: 0x7f0a0203
-            public const int thisPCText = 2131362307;
+            public const int widget_app_icon = 2131362307;
             
             // aapt resource value: 0x7f0a0204
-            public const int tilesLayout = 2131362308;
+            public const int widget_app_name = 2131362308;
             
             // aapt resource value: 0x7f0a0205
-            public const int tilesRootContainer = 2131362309;
+            public const int widget_view_resize_parent = 2131362309;
             
             // aapt resource value: 0x7f0a0206
-            public const int TimeTextView = 2131362310;
+            public const int widgetIconizedButtonIconColumnIconField = 2131362310;
             
             // aapt resource value: 0x7f0a0207
-            public const int TimeViewSettingsButton = 2131362311;
+            public const int widgetIconizedButtonTextColumnTextField = 2131362311;
             
             // aapt resource value: 0x7f0a0208
-            public const int timeWidgetContainer = 2131362312;
+            public const int wifiButton = 2131362312;
             
             // aapt resource value: 0x7f0a0209
-            public const int TodayTextView = 2131362313;
+            public const int wifiControl = 2131362313;
             
             // aapt resource value: 0x7f0a020a
-            public const int topView = 2131362314;
+            public const int wifiListControl = 2131362314;
             
             // aapt resource value: 0x7f0a020b
-            public const int transarencyScoreView = 2131362315;
+            public const int WifiSettingsDisconnectButton = 2131362315;
             
             // aapt resource value: 0x7f0a020c
-            public const int transparencyBar = 2131362316;
+            public const int WifiSettingsImageView = 2131362316;
             
             // aapt resource value: 0x7f0a020d
-            public const int tv_Text = 2131362317;
+            public const int WifiSettingsLayoutAdditionalInformationTextView = 2131362317;
             
             // aapt resource value: 0x7f0a020e
-            public const int twitterSettingControl = 2131362318;
+            public const int WifiSettingsLayoutItemsTitleTextView = 2131362318;
             
             // aapt resource value: 0x7f0a020f
-            public const int unhide_control_sub_menu = 2131362319;
+            public const int WifiSignalStrengthImageView = 2131362319;
             
             // aapt resource value: 0x7f0a0210
-            public const int uninstall = 2131362320;
+            public const int wifiView = 2131362320;
             
             // aapt resource value: 0x7f0a0211
-            public const int Uninstall = 2131362321;
+            public const int winButtonDemoAppControl = 2131362321;
             
             // aapt resource value: 0x7f0a0212
-            public const int uninstall_control_sub_menu = 2131362322;
+            public const int windowIconsTray = 2131362322;
             
             // aapt resource value: 0x7f0a0213
-            public const int unpin_control_sub_menu = 2131362323;
+            public const int windowLogo = 2131362323;
             
             // aapt resource value: 0x7f0a0214
-            public const int Unpin_menu = 2131362324;
+            public const int windowOptionsAlignment = 2131362324;
             
             // aapt resource value: 0x7f0a0215
-            public const int unzip_control_sub_menu = 2131362325;
+            public const int windowOptionsCloseOption = 2131362325;
             
             // aapt resource value: 0x7f0a0216
-            public const int updatedTimeStampTextView = 2131362326;
+            public const int windowOptionsExpandOption = 2131362326;
             
             // aapt resource value: 0x7f0a0217
-            public const int useOneDriveForBackupAndRestoreSwitch = 2131362327;
+            public const int windowOptionsHelpOption = 2131362327;
             
             // aapt resource value: 0x7f0a0218
-            public const int versionText = 2131362328;
+            public const int windowOptionsMaximizeOption = 2131362328;
             
             // aapt resource value: 0x7f0a0219
-            public const int verticalDivider = 2131362329;
+            public const int windowOptionsMinimize = 2131362329;
             
             // aapt resource value: 0x7f0a021a
-            public const int vibrateRadioButton = 2131362330;
+            public const int windows10StyleStartView_alphabetGridLayout = 2131362330;
             
             // aapt resource value: 0x7f0a021b
-            public const int view_original_location_control_sub_menu = 2131362331;
+            public const int windows10StyleStartView_alphabetGridScrollView = 2131362331;
             
             // aapt resource value: 0x7f0a021c
-            public const int volumeButton = 2131362332;
+            public const int windows10StyleStartView_alphabetRowLayout = 2131362332;
             
             // aapt resource value: 0x7f0a021d
-            public const int volumeRadioGroup = 2131362333;
+            public const int windows10StyleStartView_alphabetRowScrollView = 2131362333;
             
             // aapt resource value: 0x7f0a021e
-            public const int volumeView = 2131362334;
+            public const int windows10StyleStartView_leftLinearLayout = 2131362334;
             
             // aapt resource value: 0x7f0a021f
-            public const int webAppsLayout = 2131362335;
+            public const int windows10StyleStartView_search_layout = 2131362335;
             
             // aapt resource value: 0x7f0a0220
-            public const int whyWindowsXSupportButton = 2131362336;
+            public const int windows10StyleStartView_searchView = 2131362336;
             
             // aapt resource value: 0x7f0a0221
-            public const int widget_app_icon = 2131362337;
+            public const int windowSpace = 2131362337;
             
             // aapt resource value: 0x7f0a0222
-            public const int widget_app_name = 2131362338;
+            public const int windowsStartView = 2131362338;
             
             // aapt resource value: 0x7f0a0223
-            public const int widget_view_resize_parent = 2131362339;
+            public const int WinXCalendarLayout = 2131362339;
             
             // aapt resource value: 0x7f0a0224
-            public const int widgetIconizedButtonIconColumnIconField = 2131362340;
+            public const int wirelessMenuItem = 2131362340;
             
             // aapt resource value: 0x7f0a0225
-            public const int widgetIconizedButtonTextColumnTextField = 2131362341;
-            
-            // aapt resource value: 0x7f0a0226
-            public const int wifi_layout = 2131362342;
-            
-            // aapt resource value: 0x7f0a0227
-            public const int wifiButton = 2131362343;
-            
-            // aapt resource value: 0x7f0a0228
-            public const int wifiControl = 2131362344;
-            
-            // aapt resource value: 0x7f0a0229
-            public const int wifiListControl = 2131362345;
-            
-            // aapt resource value: 0x7f0a022a
-            public const int WifiSettingsDisconnectButton = 2131362346;
-            
-            // aapt resource value: 0x7f0a022b
-            public const int WifiSettingsImageView = 2131362347;
-            
-            // aapt resource value: 0x7f0a022c
-            public const int WifiSettingsLayoutAdditionalInformationTextView = 2131362348;
-            
-            // aapt resource value: 0x7f0a022d
-            public const int WifiSettingsLayoutItemsTitleTextView = 2131362349;
-            
-            // aapt resource value: 0x7f0a022e
-            public const int WifiSettingsViewLayout = 2131362350;
-            
-            // aapt resource value: 0x7f0a022f
-            public const int WifiSignalStrengthImageView = 2131362351;
-            
-            // aapt resource value: 0x7f0a0230
-            public const int wifiView = 2131362352;
-            
-            // aapt resource value: 0x7f0a0231
-            public const int wifiWidget = 2131362353;
-            
-            // aapt resource value: 0x7f0a0232
-            public const int winButtonDemoAppControl = 2131362354;
-            
-            // aapt resource value: 0x7f0a0233
-            public const int windowIconsTray = 2131362355;
-            
-            // aapt resource value: 0x7f0a0234
-            public const int windowLogo = 2131362356;
-            
-            // aapt resource value: 0x7f0a0235
-            public const int windowOptionsAlignment = 2131362357;
-            
-            // aapt resource value: 0x7f0a0236
-            public const int windowOptionsCloseOption = 2131362358;
-            
-            // aapt resource value: 0x7f0a0237
-            public const int windowOptionsExpandOption = 2131362359;
-            
-            // aapt resource value: 0x7f0a0238
-            public const int windowOptionsHelpOption = 2131362360;
-            
-            // aapt resource value: 0x7f0a0239
-            public const int windowOptionsMaximizeOption = 2131362361;
-            
-            // aapt resource value: 0x7f0a023a
-            public const int windowOptionsMinimize = 2131362362;
-            
-            // aapt resource value: 0x7f0a023b
-            public const int windows10StyleStartView = 2131362363;
-            
-            // aapt resource value: 0x7f0a023c
-            public const int windows10StyleStartView_alphabetGridLayout = 2131362364;
-            
-            // aapt resource value: 0x7f0a023d
-            public const int windows10StyleStartView_alphabetGridScrollView = 2131362365;
-            
-            // aapt resource value: 0x7f0a023e
-            public const int windows10StyleStartView_alphabetRowLayout = 2131362366;
-            
-            // aapt resource value: 0x7f0a023f
-            public const int windows10StyleStartView_alphabetRowScrollView = 2131362367;
-            
-            // aapt resource value: 0x7f0a0240
-            public const int windows10StyleStartView_leftLinearLayout = 2131362368;
-            
-            // aapt resource value: 0x7f0a0241
-            public const int windows10StyleStartView_search_layout = 2131362369;
-            
-            // aapt resource value: 0x7f0a0242
-            public const int windows10StyleStartView_searchView = 2131362370;
-            
-            // aapt resource value: 0x7f0a0243
-            public const int windowSpace = 2131362371;
-            
-            // aapt resource value: 0x7f0a0244
-            public const int windowsStartView = 2131362372;
-            
-            // aapt resource value: 0x7f0a0245
-            public const int windowsTaskBarLayout = 2131362373;
-            
-            // aapt resource value: 0x7f0a0246
-            public const int WindowsTaskBarLayout = 2131362374;
-            
-            // aapt resource value: 0x7f0a0247
-            public const int WinXCalendarLayout = 2131362375;
-            
-            // aapt resource value: 0x7f0a0248
-            public const int wirelessMenuItem = 2131362376;
-            
-            // aapt resource value: 0x7f0a0249
-            public const int zip_control_sub_menu = 2131362377;
+            public const int zip_control_sub_menu = 2131362341;
             
         }
         
@@ -2826,40 +2631,70 @@ namespace Com.TalmeRex.Launcher.WinX {
             public const int autoBrightnessDescription = 2131755861;
             
             // aapt resource value: 0x7f100356
-            public const int battery_icon_0 = 2131755862;
+            public const int baseline_desktop_windows_white_24 = 2131755862;
             
             // aapt resource value: 0x7f100357
-            public const int battery_icon_10 = 2131755863;
+            public const int baseline_documents_white_24 = 2131755863;
             
             // aapt resource value: 0x7f100358
-            public const int battery_icon_100 = 2131755864;
+            public const int baseline_download_white_24 = 2131755864;
             
             // aapt resource value: 0x7f100359
-            public const int battery_icon_20 = 2131755865;
+            public const int baseline_folder_locked_empty_white_24 = 2131755865;
             
             // aapt resource value: 0x7f10035a
-            public const int battery_icon_30 = 2131755866;
+            public const int baseline_folder_locked_white_24 = 2131755866;
             
             // aapt resource value: 0x7f10035b
-            public const int battery_icon_40 = 2131755867;
+            public const int baseline_folder_open_white_24 = 2131755867;
             
             // aapt resource value: 0x7f10035c
-            public const int battery_icon_50 = 2131755868;
+            public const int baseline_folder_white_24 = 2131755868;
             
             // aapt resource value: 0x7f10035d
-            public const int battery_icon_60 = 2131755869;
+            public const int baseline_image_white_24 = 2131755869;
             
             // aapt resource value: 0x7f10035e
-            public const int battery_icon_70 = 2131755870;
+            public const int baseline_music_note_white_24 = 2131755870;
             
             // aapt resource value: 0x7f10035f
-            public const int battery_icon_80 = 2131755871;
+            public const int baseline_ondemand_video_white_24 = 2131755871;
             
             // aapt resource value: 0x7f100360
-            public const int battery_icon_90 = 2131755872;
+            public const int battery_icon_0 = 2131755872;
             
             // aapt resource value: 0x7f100361
-            public const int battery_icon_charging = 2131755873;
+            public const int battery_icon_10 = 2131755873;
+            
+            // aapt resource value: 0x7f100362
+            public const int battery_icon_100 = 2131755874;
+            
+            // aapt resource value: 0x7f100363
+            public const int battery_icon_20 = 2131755875;
+            
+            // aapt resource value: 0x7f100364
+            public const int battery_icon_30 = 2131755876;
+            
+            // aapt resource value: 0x7f100365
+            public const int battery_icon_40 = 2131755877;
+            
+            // aapt resource value: 0x7f100366
+            public const int battery_icon_50 = 2131755878;
+            
+            // aapt resource value: 0x7f100367
+            public const int battery_icon_60 = 2131755879;
+            
+            // aapt resource value: 0x7f100368
+            public const int battery_icon_70 = 2131755880;
+            
+            // aapt resource value: 0x7f100369
+            public const int battery_icon_80 = 2131755881;
+            
+            // aapt resource value: 0x7f10036a
+            public const int battery_icon_90 = 2131755882;
+            
+            // aapt resource value: 0x7f10036b
+            public const int battery_icon_charging = 2131755883;
             
             // aapt resource value: 0x7f10005e
             public const int batterySaverSettingShowError = 2131755102;
@@ -2876,17 +2711,17 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100062
             public const int battery_notcharging = 2131755106;
             
-            // aapt resource value: 0x7f100362
-            public const int bellDefined = 2131755874;
+            // aapt resource value: 0x7f10036c
+            public const int bellDefined = 2131755884;
             
-            // aapt resource value: 0x7f100363
-            public const int bellSlashDefined = 2131755875;
+            // aapt resource value: 0x7f10036d
+            public const int bellSlashDefined = 2131755885;
             
-            // aapt resource value: 0x7f100364
-            public const int benign_exception = 2131755876;
+            // aapt resource value: 0x7f10036e
+            public const int benign_exception = 2131755886;
             
-            // aapt resource value: 0x7f100365
-            public const int bluetoothSettingsDescription = 2131755877;
+            // aapt resource value: 0x7f10036f
+            public const int bluetoothSettingsDescription = 2131755887;
             
             // aapt resource value: 0x7f100063
             public const int bottom_sheet_behavior = 2131755107;
@@ -2897,26 +2732,26 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100065
             public const int cancel = 2131755109;
             
-            // aapt resource value: 0x7f100366
-            public const int cannot_create_files_folders = 2131755878;
+            // aapt resource value: 0x7f100370
+            public const int cannot_create_files_folders = 2131755888;
             
-            // aapt resource value: 0x7f100367
-            public const int cannotAccessDisplaySettings = 2131755879;
+            // aapt resource value: 0x7f100371
+            public const int cannotAccessDisplaySettings = 2131755889;
             
-            // aapt resource value: 0x7f100368
-            public const int cantChangeDoNotDisturbMessage = 2131755880;
+            // aapt resource value: 0x7f100372
+            public const int cantChangeDoNotDisturbMessage = 2131755890;
             
-            // aapt resource value: 0x7f100369
-            public const int cantChangeRotationSettingsMessage = 2131755881;
+            // aapt resource value: 0x7f100373
+            public const int cantChangeRotationSettingsMessage = 2131755891;
             
-            // aapt resource value: 0x7f10036a
-            public const int CellCallIdle = 2131755882;
+            // aapt resource value: 0x7f100374
+            public const int CellCallIdle = 2131755892;
             
-            // aapt resource value: 0x7f10036b
-            public const int CellCallOffHook = 2131755883;
+            // aapt resource value: 0x7f100375
+            public const int CellCallOffHook = 2131755893;
             
-            // aapt resource value: 0x7f10036c
-            public const int CellCallRinging = 2131755884;
+            // aapt resource value: 0x7f100376
+            public const int CellCallRinging = 2131755894;
             
             // aapt resource value: 0x7f100066
             public const int cellInfo_cell0barLabel = 2131755110;
@@ -2948,35 +2783,35 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10006f
             public const int cellInfo_titleLabel = 2131755119;
             
-            // aapt resource value: 0x7f10036d
-            public const int cellInfoTitle = 2131755885;
+            // aapt resource value: 0x7f100377
+            public const int cellInfoTitle = 2131755895;
             
-            // aapt resource value: 0x7f10036e
-            public const int cellPhoneInfoStatusMessage = 2131755886;
+            // aapt resource value: 0x7f100378
+            public const int cellPhoneInfoStatusMessage = 2131755896;
             
-            // aapt resource value: 0x7f10036f
-            public const int CellSignalExcellent = 2131755887;
+            // aapt resource value: 0x7f100379
+            public const int CellSignalExcellent = 2131755897;
             
-            // aapt resource value: 0x7f100370
-            public const int CellSignalFair = 2131755888;
+            // aapt resource value: 0x7f10037a
+            public const int CellSignalFair = 2131755898;
             
-            // aapt resource value: 0x7f100371
-            public const int CellSignalGood = 2131755889;
+            // aapt resource value: 0x7f10037b
+            public const int CellSignalGood = 2131755899;
             
-            // aapt resource value: 0x7f100372
-            public const int CellSignalNone = 2131755890;
+            // aapt resource value: 0x7f10037c
+            public const int CellSignalNone = 2131755900;
             
-            // aapt resource value: 0x7f100373
-            public const int CellSignalPoor = 2131755891;
+            // aapt resource value: 0x7f10037d
+            public const int CellSignalPoor = 2131755901;
             
-            // aapt resource value: 0x7f100374
-            public const int changed_colour_on_string = 2131755892;
+            // aapt resource value: 0x7f10037e
+            public const int changed_colour_on_string = 2131755902;
             
-            // aapt resource value: 0x7f100375
-            public const int changeIconInfoText = 2131755893;
+            // aapt resource value: 0x7f10037f
+            public const int changeIconInfoText = 2131755903;
             
-            // aapt resource value: 0x7f100376
-            public const int changeLauncher_toast = 2131755894;
+            // aapt resource value: 0x7f100380
+            public const int changeLauncher_toast = 2131755904;
             
             // aapt resource value: 0x7f100070
             public const int character_counter_content_description = 2131755120;
@@ -2987,14 +2822,14 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100072
             public const int character_counter_pattern = 2131755122;
             
-            // aapt resource value: 0x7f100377
-            public const int charging = 2131755895;
+            // aapt resource value: 0x7f100381
+            public const int charging = 2131755905;
             
-            // aapt resource value: 0x7f100378
-            public const int check_this_desktop = 2131755896;
+            // aapt resource value: 0x7f100382
+            public const int check_this_desktop = 2131755906;
             
-            // aapt resource value: 0x7f100379
-            public const int check_this_desktop_quick = 2131755897;
+            // aapt resource value: 0x7f100383
+            public const int check_this_desktop_quick = 2131755907;
             
             // aapt resource value: 0x7f100073
             public const int chip_text = 2131755123;
@@ -3002,8 +2837,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100074
             public const int clear_text_end_icon_content_description = 2131755124;
             
-            // aapt resource value: 0x7f10037a
-            public const int collapse = 2131755898;
+            // aapt resource value: 0x7f100384
+            public const int collapse = 2131755908;
             
             // aapt resource value: 0x7f100075
             public const int colorPickerDialog_blueTintFormat = 2131755125;
@@ -3023,35 +2858,35 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10007a
             public const int colorPickerDialog_title = 2131755130;
             
-            // aapt resource value: 0x7f10037b
-            public const int confirm_restart_after_desktop_settings_changed = 2131755899;
+            // aapt resource value: 0x7f100385
+            public const int confirm_restart_after_desktop_settings_changed = 2131755909;
             
-            // aapt resource value: 0x7f10037c
-            public const int controlColorPickerCurrentBlueValueFormatString = 2131755900;
+            // aapt resource value: 0x7f100386
+            public const int controlColorPickerCurrentBlueValueFormatString = 2131755910;
             
-            // aapt resource value: 0x7f10037d
-            public const int controlColorPickerCurrentGreenValueFormatString = 2131755901;
+            // aapt resource value: 0x7f100387
+            public const int controlColorPickerCurrentGreenValueFormatString = 2131755911;
             
-            // aapt resource value: 0x7f10037e
-            public const int controlColorPickerCurrentRedValueFormatString = 2131755902;
+            // aapt resource value: 0x7f100388
+            public const int controlColorPickerCurrentRedValueFormatString = 2131755912;
             
-            // aapt resource value: 0x7f10037f
-            public const int controlColorPickerCustomColorCodeFormatString = 2131755903;
+            // aapt resource value: 0x7f100389
+            public const int controlColorPickerCustomColorCodeFormatString = 2131755913;
             
-            // aapt resource value: 0x7f100380
-            public const int copy = 2131755904;
+            // aapt resource value: 0x7f10038a
+            public const int copy = 2131755914;
             
             // aapt resource value: 0x7f10007b
             public const int copy_toast_msg = 2131755131;
             
-            // aapt resource value: 0x7f100381
-            public const int could_not_open_uri = 2131755905;
+            // aapt resource value: 0x7f10038b
+            public const int could_not_open_uri = 2131755915;
             
             // aapt resource value: 0x7f10007c
             public const int couldNotOpenUriErrorFormat = 2131755132;
             
-            // aapt resource value: 0x7f100382
-            public const int couldntPerformCompression = 2131755906;
+            // aapt resource value: 0x7f10038c
+            public const int couldntPerformCompression = 2131755916;
             
             // aapt resource value: 0x7f100000
             public const int CrashReportDialogMessage = 2131755008;
@@ -3059,41 +2894,41 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100001
             public const int CrashReportDialogTitle = 2131755009;
             
-            // aapt resource value: 0x7f100383
-            public const int create = 2131755907;
-            
-            // aapt resource value: 0x7f100384
-            public const int create_desktop_shortcut = 2131755908;
-            
-            // aapt resource value: 0x7f100385
-            public const int cut = 2131755909;
-            
-            // aapt resource value: 0x7f100386
-            public const int Default = 2131755910;
-            
-            // aapt resource value: 0x7f100387
-            public const int default_folder_color = 2131755911;
-            
-            // aapt resource value: 0x7f100388
-            public const int DefaultLanguageDisplaySettingsFailure = 2131755912;
-            
-            // aapt resource value: 0x7f100389
-            public const int delete = 2131755913;
-            
-            // aapt resource value: 0x7f10038a
-            public const int delete_multiple_selected_item_confirmation_message = 2131755914;
-            
-            // aapt resource value: 0x7f10038b
-            public const int delete_selected_item_confirmation_message = 2131755915;
-            
-            // aapt resource value: 0x7f10038c
-            public const int delete_selected_item_confirmation_title = 2131755916;
-            
             // aapt resource value: 0x7f10038d
-            public const int desktop_folder_color = 2131755917;
+            public const int create = 2131755917;
             
             // aapt resource value: 0x7f10038e
-            public const int desktop_page_name = 2131755918;
+            public const int create_desktop_shortcut = 2131755918;
+            
+            // aapt resource value: 0x7f10038f
+            public const int cut = 2131755919;
+            
+            // aapt resource value: 0x7f100390
+            public const int Default = 2131755920;
+            
+            // aapt resource value: 0x7f100391
+            public const int default_folder_color = 2131755921;
+            
+            // aapt resource value: 0x7f100392
+            public const int DefaultLanguageDisplaySettingsFailure = 2131755922;
+            
+            // aapt resource value: 0x7f100393
+            public const int delete = 2131755923;
+            
+            // aapt resource value: 0x7f100394
+            public const int delete_multiple_selected_item_confirmation_message = 2131755924;
+            
+            // aapt resource value: 0x7f100395
+            public const int delete_selected_item_confirmation_message = 2131755925;
+            
+            // aapt resource value: 0x7f100396
+            public const int delete_selected_item_confirmation_title = 2131755926;
+            
+            // aapt resource value: 0x7f100397
+            public const int desktop_folder_color = 2131755927;
+            
+            // aapt resource value: 0x7f100398
+            public const int desktop_page_name = 2131755928;
             
             // aapt resource value: 0x7f10007d
             public const int desktopView_appAlreadyExists = 2131755133;
@@ -3119,8 +2954,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100084
             public const int desktopView_showWallpaperError = 2131755140;
             
-            // aapt resource value: 0x7f10038f
-            public const int details = 2131755919;
+            // aapt resource value: 0x7f100399
+            public const int details = 2131755929;
             
             // aapt resource value: 0x7f100085
             public const int deviceAdminService_adminAddError = 2131755141;
@@ -3137,92 +2972,95 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100089
             public const int device_memory_low_title = 2131755145;
             
-            // aapt resource value: 0x7f100390
-            public const int deviceInfo = 2131755920;
-            
-            // aapt resource value: 0x7f100391
-            public const int dialog_message_buy_subscription_for_more_features = 2131755921;
-            
-            // aapt resource value: 0x7f100392
-            public const int dialog_message_installation_is_outdated = 2131755922;
-            
-            // aapt resource value: 0x7f100393
-            public const int dialog_title_installation_is_outdated = 2131755923;
-            
-            // aapt resource value: 0x7f100394
-            public const int dialog_title_unable_to_enable_device_admin = 2131755924;
-            
-            // aapt resource value: 0x7f100395
-            public const int dialog_uninstall = 2131755925;
-            
-            // aapt resource value: 0x7f100396
-            public const int dialog_uninstall_message_fullscreen = 2131755926;
-            
-            // aapt resource value: 0x7f100397
-            public const int discharging = 2131755927;
-            
-            // aapt resource value: 0x7f100398
-            public const int disk_usage_something_wrong = 2131755928;
-            
-            // aapt resource value: 0x7f100399
-            public const int dnd_toast_message = 2131755929;
-            
             // aapt resource value: 0x7f10039a
-            public const int do_not_disturb_off = 2131755930;
+            public const int deviceInfo = 2131755930;
             
             // aapt resource value: 0x7f10039b
-            public const int documents_folder_color = 2131755931;
+            public const int dialog_message_buy_subscription_for_more_features = 2131755931;
             
             // aapt resource value: 0x7f10039c
-            public const int doNotDisturbDescription = 2131755932;
+            public const int dialog_message_installation_is_outdated = 2131755932;
             
             // aapt resource value: 0x7f10039d
-            public const int doNotDisturbMessage = 2131755933;
+            public const int dialog_title_installation_is_outdated = 2131755933;
+            
+            // aapt resource value: 0x7f10039e
+            public const int dialog_title_unable_to_enable_device_admin = 2131755934;
+            
+            // aapt resource value: 0x7f10039f
+            public const int dialog_uninstall = 2131755935;
+            
+            // aapt resource value: 0x7f1003a0
+            public const int dialog_uninstall_message_fullscreen = 2131755936;
+            
+            // aapt resource value: 0x7f1003a1
+            public const int discharging = 2131755937;
+            
+            // aapt resource value: 0x7f1003a2
+            public const int disk_usage_something_wrong = 2131755938;
+            
+            // aapt resource value: 0x7f1003a3
+            public const int dnd_toast_message = 2131755939;
+            
+            // aapt resource value: 0x7f1003a4
+            public const int do_not_disturb_off = 2131755940;
+            
+            // aapt resource value: 0x7f1003a5
+            public const int documents_folder_color = 2131755941;
+            
+            // aapt resource value: 0x7f1003a6
+            public const int doNotDisturbDescription = 2131755942;
+            
+            // aapt resource value: 0x7f1003a7
+            public const int doNotDisturbMessage = 2131755943;
             
             // aapt resource value: 0x7f10008a
             public const int download_progress = 2131755146;
             
-            // aapt resource value: 0x7f10039e
-            public const int DownloadingTitle = 2131755934;
+            // aapt resource value: 0x7f1003a8
+            public const int DownloadingTitle = 2131755944;
             
-            // aapt resource value: 0x7f10039f
-            public const int downloads_folder_color = 2131755935;
+            // aapt resource value: 0x7f1003a9
+            public const int downloads_folder_color = 2131755945;
             
-            // aapt resource value: 0x7f1003a0
-            public const int empty_recycle_bin = 2131755936;
+            // aapt resource value: 0x7f1003aa
+            public const int empty_recycle_bin = 2131755946;
             
-            // aapt resource value: 0x7f1003a1
-            public const int empty_recycle_bin_confirmation_message = 2131755937;
+            // aapt resource value: 0x7f1003ab
+            public const int empty_recycle_bin_confirmation_message = 2131755947;
             
-            // aapt resource value: 0x7f1003a2
-            public const int empty_recycle_bin_confirmation_title = 2131755938;
+            // aapt resource value: 0x7f1003ac
+            public const int empty_recycle_bin_confirmation_title = 2131755948;
             
             // aapt resource value: 0x7f10008b
             public const int emptyFileError_message = 2131755147;
             
-            // aapt resource value: 0x7f1003a3
-            public const int entypo_Directions = 2131755939;
+            // aapt resource value: 0x7f1003ad
+            public const int Entypo_cloud = 2131755949;
             
-            // aapt resource value: 0x7f1003a4
-            public const int entypo_HandHoldingPhone = 2131755940;
+            // aapt resource value: 0x7f1003ae
+            public const int entypo_Directions = 2131755950;
             
-            // aapt resource value: 0x7f1003a5
-            public const int entypo_WindowsMenu = 2131755941;
+            // aapt resource value: 0x7f1003af
+            public const int entypo_HandHoldingPhone = 2131755951;
             
-            // aapt resource value: 0x7f1003a6
-            public const int error_message = 2131755942;
+            // aapt resource value: 0x7f1003b0
+            public const int entypo_WindowsMenu = 2131755952;
             
-            // aapt resource value: 0x7f1003a7
-            public const int error_reading_file = 2131755943;
+            // aapt resource value: 0x7f1003b1
+            public const int error_message = 2131755953;
             
-            // aapt resource value: 0x7f1003a8
-            public const int error_selecting_wallpaper = 2131755944;
+            // aapt resource value: 0x7f1003b2
+            public const int error_reading_file = 2131755954;
             
-            // aapt resource value: 0x7f1003a9
-            public const int error_selecting_wallpaper_storage = 2131755945;
+            // aapt resource value: 0x7f1003b3
+            public const int error_selecting_wallpaper = 2131755955;
             
-            // aapt resource value: 0x7f1003aa
-            public const int error_writing_string_to_file = 2131755946;
+            // aapt resource value: 0x7f1003b4
+            public const int error_selecting_wallpaper_storage = 2131755956;
+            
+            // aapt resource value: 0x7f1003b5
+            public const int error_writing_string_to_file = 2131755957;
             
             // aapt resource value: 0x7f10008c
             public const int errorMessage_actionFailed = 2131755148;
@@ -3236,44 +3074,44 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10008d
             public const int error_icon_content_description = 2131755149;
             
-            // aapt resource value: 0x7f1003ab
-            public const int errorOpeningXViewSettings = 2131755947;
+            // aapt resource value: 0x7f1003b6
+            public const int errorOpeningXViewSettings = 2131755958;
             
-            // aapt resource value: 0x7f1003ac
-            public const int essential_permission_string = 2131755948;
+            // aapt resource value: 0x7f1003b7
+            public const int essential_permission_string = 2131755959;
             
-            // aapt resource value: 0x7f1003ad
-            public const int exception_message = 2131755949;
+            // aapt resource value: 0x7f1003b8
+            public const int exception_message = 2131755960;
             
-            // aapt resource value: 0x7f1003ae
-            public const int expand = 2131755950;
+            // aapt resource value: 0x7f1003b9
+            public const int expand = 2131755961;
             
             // aapt resource value: 0x7f10008e
             public const int exposed_dropdown_menu_content_description = 2131755150;
             
-            // aapt resource value: 0x7f1003af
-            public const int FA_BatteryTwo = 2131755951;
+            // aapt resource value: 0x7f1003ba
+            public const int FA_BatteryTwo = 2131755962;
             
-            // aapt resource value: 0x7f1003b0
-            public const int FA_BellO = 2131755952;
+            // aapt resource value: 0x7f1003bb
+            public const int FA_BellO = 2131755963;
             
-            // aapt resource value: 0x7f1003b1
-            public const int FA_BellSlashO = 2131755953;
+            // aapt resource value: 0x7f1003bc
+            public const int FA_BellSlashO = 2131755964;
             
-            // aapt resource value: 0x7f1003b2
-            public const int fa_fa_caret_down = 2131755954;
+            // aapt resource value: 0x7f1003bd
+            public const int fa_fa_caret_down = 2131755965;
             
-            // aapt resource value: 0x7f1003b3
-            public const int fa_fa_caret_left = 2131755955;
+            // aapt resource value: 0x7f1003be
+            public const int fa_fa_caret_left = 2131755966;
             
-            // aapt resource value: 0x7f1003b4
-            public const int FA_Language = 2131755956;
+            // aapt resource value: 0x7f1003bf
+            public const int FA_Language = 2131755967;
             
-            // aapt resource value: 0x7f1003b5
-            public const int FA_MapMarker = 2131755957;
+            // aapt resource value: 0x7f1003c0
+            public const int FA_MapMarker = 2131755968;
             
-            // aapt resource value: 0x7f1003b6
-            public const int fa_plus = 2131755958;
+            // aapt resource value: 0x7f1003c1
+            public const int fa_plus = 2131755969;
             
             // aapt resource value: 0x7f10008f
             public const int fab_transformation_scrim_behavior = 2131755151;
@@ -3290,20 +3128,29 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100093
             public const int fallback_menu_item_share_link = 2131755155;
             
-            // aapt resource value: 0x7f1003b7
-            public const int file_action_failed = 2131755959;
+            // aapt resource value: 0x7f1003c2
+            public const int Feather_download = 2131755970;
             
-            // aapt resource value: 0x7f1003b8
-            public const int file_explorer_refreshed = 2131755960;
+            // aapt resource value: 0x7f1003c3
+            public const int Feather_file_text = 2131755971;
             
-            // aapt resource value: 0x7f1003b9
-            public const int file_not_exists = 2131755961;
+            // aapt resource value: 0x7f1003c4
+            public const int Feather_Folder = 2131755972;
             
-            // aapt resource value: 0x7f1003ba
-            public const int file_view_footer_status_selected_items = 2131755962;
+            // aapt resource value: 0x7f1003c5
+            public const int file_action_failed = 2131755973;
             
-            // aapt resource value: 0x7f1003bb
-            public const int file_view_footer_status_total_items = 2131755963;
+            // aapt resource value: 0x7f1003c6
+            public const int file_explorer_refreshed = 2131755974;
+            
+            // aapt resource value: 0x7f1003c7
+            public const int file_not_exists = 2131755975;
+            
+            // aapt resource value: 0x7f1003c8
+            public const int file_view_footer_status_selected_items = 2131755976;
+            
+            // aapt resource value: 0x7f1003c9
+            public const int file_view_footer_status_total_items = 2131755977;
             
             // aapt resource value: 0x7f100094
             public const int fileExplorer_audioFolder = 2131755156;
@@ -3374,8 +3221,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000aa
             public const int file_menu_restoreBack = 2131755178;
             
-            // aapt resource value: 0x7f1003bc
-            public const int find_desktop_shortcut = 2131755964;
+            // aapt resource value: 0x7f1003ca
+            public const int find_desktop_shortcut = 2131755978;
             
             // aapt resource value: 0x7f1000ab
             public const int fingerprintService_errorDuringAuthentication = 2131755179;
@@ -3386,44 +3233,44 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000ad
             public const int fingerprint_hint = 2131755181;
             
-            // aapt resource value: 0x7f1003bd
-            public const int FirstIcon_To_PreviousDesktop_ErrorMessage = 2131755965;
+            // aapt resource value: 0x7f1003cb
+            public const int FirstIcon_To_PreviousDesktop_ErrorMessage = 2131755979;
             
-            // aapt resource value: 0x7f1003be
-            public const int flashLight_prop_Desc = 2131755966;
+            // aapt resource value: 0x7f1003cc
+            public const int flashLight_prop_Desc = 2131755980;
             
-            // aapt resource value: 0x7f1003bf
-            public const int FockShortcutErrorMessage = 2131755967;
+            // aapt resource value: 0x7f1003cd
+            public const int FockShortcutErrorMessage = 2131755981;
             
-            // aapt resource value: 0x7f1003c0
-            public const int folder_audio_name = 2131755968;
+            // aapt resource value: 0x7f1003ce
+            public const int folder_audio_name = 2131755982;
             
-            // aapt resource value: 0x7f1003c1
-            public const int folder_documents_name = 2131755969;
+            // aapt resource value: 0x7f1003cf
+            public const int folder_documents_name = 2131755983;
             
-            // aapt resource value: 0x7f1003c2
-            public const int folder_downloads_name = 2131755970;
+            // aapt resource value: 0x7f1003d0
+            public const int folder_downloads_name = 2131755984;
             
-            // aapt resource value: 0x7f1003c3
-            public const int folder_folderapp_name = 2131755971;
+            // aapt resource value: 0x7f1003d1
+            public const int folder_folderapp_name = 2131755985;
             
-            // aapt resource value: 0x7f1003c4
-            public const int folder_onedrive_name = 2131755972;
+            // aapt resource value: 0x7f1003d2
+            public const int folder_onedrive_name = 2131755986;
             
-            // aapt resource value: 0x7f1003c5
-            public const int folder_pictures_name = 2131755973;
+            // aapt resource value: 0x7f1003d3
+            public const int folder_pictures_name = 2131755987;
             
-            // aapt resource value: 0x7f1003c6
-            public const int folder_recyclebin_name = 2131755974;
+            // aapt resource value: 0x7f1003d4
+            public const int folder_recyclebin_name = 2131755988;
             
-            // aapt resource value: 0x7f1003c7
-            public const int folder_videos_name = 2131755975;
+            // aapt resource value: 0x7f1003d5
+            public const int folder_videos_name = 2131755989;
             
-            // aapt resource value: 0x7f1003c8
-            public const int folderActionSelectionContextMenuShareText = 2131755976;
+            // aapt resource value: 0x7f1003d6
+            public const int folderActionSelectionContextMenuShareText = 2131755990;
             
-            // aapt resource value: 0x7f1003c9
-            public const int foldered_items_empty_window_message = 2131755977;
+            // aapt resource value: 0x7f1003d7
+            public const int foldered_items_empty_window_message = 2131755991;
             
             // aapt resource value: 0x7f1000ae
             public const int folderView_menu_createCustomFile = 2131755182;
@@ -3524,23 +3371,23 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000ce
             public const int folder_view_zip = 2131755214;
             
-            // aapt resource value: 0x7f1003ca
-            public const int FontAwesomeCloud = 2131755978;
+            // aapt resource value: 0x7f1003d8
+            public const int FontAwesomeCloud = 2131755992;
             
-            // aapt resource value: 0x7f1003cb
-            public const int FontAwesomeDesktop = 2131755979;
+            // aapt resource value: 0x7f1003d9
+            public const int FontAwesomeDesktop = 2131755993;
             
-            // aapt resource value: 0x7f1003cc
-            public const int FontAwesomeMicrochip = 2131755980;
+            // aapt resource value: 0x7f1003da
+            public const int FontAwesomeMicrochip = 2131755994;
             
-            // aapt resource value: 0x7f1003cd
-            public const int FontAwesomeServer = 2131755981;
+            // aapt resource value: 0x7f1003db
+            public const int FontAwesomeServer = 2131755995;
             
-            // aapt resource value: 0x7f1003ce
-            public const int freshly_installed_apps = 2131755982;
+            // aapt resource value: 0x7f1003dc
+            public const int freshly_installed_apps = 2131755996;
             
-            // aapt resource value: 0x7f1003cf
-            public const int genericError_errorTryingToBuyProduct = 2131755983;
+            // aapt resource value: 0x7f1003dd
+            public const int genericError_errorTryingToBuyProduct = 2131755997;
             
             // aapt resource value: 0x7f1000cf
             public const int gettingLocation = 2131755215;
@@ -3566,11 +3413,11 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000d6
             public const int gpsLocationLabel = 2131755222;
             
-            // aapt resource value: 0x7f1003d0
-            public const int grid_x_cell_count_description = 2131755984;
+            // aapt resource value: 0x7f1003de
+            public const int grid_x_cell_count_description = 2131755998;
             
-            // aapt resource value: 0x7f1003d1
-            public const int grid_y_cell_count_description = 2131755985;
+            // aapt resource value: 0x7f1003df
+            public const int grid_y_cell_count_description = 2131755999;
             
             // aapt resource value: 0x7f1000d7
             public const int helpPage_introduction_videos = 2131755223;
@@ -3578,74 +3425,80 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000d8
             public const int hide_bottom_view_on_scroll_behavior = 2131755224;
             
-            // aapt resource value: 0x7f1003d2
-            public const int home = 2131755986;
-            
-            // aapt resource value: 0x7f1003d3
-            public const int ic_quick_action_had_notification = 2131755987;
-            
-            // aapt resource value: 0x7f1003d4
-            public const int ic_quick_action_no_notification = 2131755988;
-            
-            // aapt resource value: 0x7f1003d5
-            public const int ic_that_much_memory_is_needed_to_perform_this_operation_ = 2131755989;
-            
-            // aapt resource value: 0x7f1003d6
-            public const int icon_application_grid = 2131755990;
-            
-            // aapt resource value: 0x7f1003d7
-            public const int icon_bell = 2131755991;
-            
-            // aapt resource value: 0x7f1003d8
-            public const int icon_crown_cut = 2131755992;
-            
-            // aapt resource value: 0x7f1003d9
-            public const int icon_expand_material_community = 2131755993;
-            
-            // aapt resource value: 0x7f1003da
-            public const int icon_gestures = 2131755994;
-            
-            // aapt resource value: 0x7f1003db
-            public const int icon_hand_cursor = 2131755995;
-            
-            // aapt resource value: 0x7f1003dc
-            public const int icon_ic_horizontal_rule = 2131755996;
-            
-            // aapt resource value: 0x7f1003dd
-            public const int icon_ic_launcher = 2131755997;
-            
-            // aapt resource value: 0x7f1003de
-            public const int icon_label_size_description = 2131755998;
-            
-            // aapt resource value: 0x7f1003df
-            public const int icon_menu = 2131755999;
-            
             // aapt resource value: 0x7f1003e0
-            public const int icon_monitor_screenshot = 2131756000;
+            public const int home = 2131756000;
             
             // aapt resource value: 0x7f1003e1
-            public const int icon_palette = 2131756001;
+            public const int ic_onedrive_white_24px = 2131756001;
             
             // aapt resource value: 0x7f1003e2
-            public const int icon_select_window_outline_material_community = 2131756002;
+            public const int ic_open_in_browser_w_24px = 2131756002;
             
             // aapt resource value: 0x7f1003e3
-            public const int icon_size_description = 2131756003;
+            public const int ic_quick_action_had_notification = 2131756003;
             
             // aapt resource value: 0x7f1003e4
-            public const int icon_toggle_close = 2131756004;
+            public const int ic_quick_action_no_notification = 2131756004;
             
             // aapt resource value: 0x7f1003e5
-            public const int icon_toggle_open = 2131756005;
+            public const int ic_that_much_memory_is_needed_to_perform_this_operation_ = 2131756005;
             
             // aapt resource value: 0x7f1003e6
-            public const int icon_widgets = 2131756006;
+            public const int icon_application_grid = 2131756006;
+            
+            // aapt resource value: 0x7f1003e7
+            public const int icon_bell = 2131756007;
+            
+            // aapt resource value: 0x7f1003e8
+            public const int icon_crown_cut = 2131756008;
+            
+            // aapt resource value: 0x7f1003e9
+            public const int icon_expand_material_community = 2131756009;
+            
+            // aapt resource value: 0x7f1003ea
+            public const int icon_gestures = 2131756010;
+            
+            // aapt resource value: 0x7f1003eb
+            public const int icon_hand_cursor = 2131756011;
+            
+            // aapt resource value: 0x7f1003ec
+            public const int icon_ic_horizontal_rule = 2131756012;
+            
+            // aapt resource value: 0x7f1003ed
+            public const int icon_ic_launcher = 2131756013;
+            
+            // aapt resource value: 0x7f1003ee
+            public const int icon_label_size_description = 2131756014;
+            
+            // aapt resource value: 0x7f1003ef
+            public const int icon_menu = 2131756015;
+            
+            // aapt resource value: 0x7f1003f0
+            public const int icon_monitor_screenshot = 2131756016;
+            
+            // aapt resource value: 0x7f1003f1
+            public const int icon_palette = 2131756017;
+            
+            // aapt resource value: 0x7f1003f2
+            public const int icon_select_window_outline_material_community = 2131756018;
+            
+            // aapt resource value: 0x7f1003f3
+            public const int icon_size_description = 2131756019;
+            
+            // aapt resource value: 0x7f1003f4
+            public const int icon_toggle_close = 2131756020;
+            
+            // aapt resource value: 0x7f1003f5
+            public const int icon_toggle_open = 2131756021;
+            
+            // aapt resource value: 0x7f1003f6
+            public const int icon_widgets = 2131756022;
             
             // aapt resource value: 0x7f1000d9
             public const int iconChangeControl_errorFetchingBitmap = 2131755225;
             
-            // aapt resource value: 0x7f1003e7
-            public const int iconChangeControl_iconChanged = 2131756007;
+            // aapt resource value: 0x7f1003f7
+            public const int iconChangeControl_iconChanged = 2131756023;
             
             // aapt resource value: 0x7f1000da
             public const int iconChangeControl_iconPackListTitle = 2131755226;
@@ -3653,8 +3506,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000db
             public const int iconChangeControl_iconPackSetting = 2131755227;
             
-            // aapt resource value: 0x7f1003e8
-            public const int iconChangeControl_iconPackUninstalled = 2131756008;
+            // aapt resource value: 0x7f1003f8
+            public const int iconChangeControl_iconPackUninstalled = 2131756024;
             
             // aapt resource value: 0x7f1000dc
             public const int iconChangeControl_memoryWarningText = 2131755228;
@@ -3674,8 +3527,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1000e1
             public const int iconChangeControl_toResetGoHereText = 2131755233;
             
-            // aapt resource value: 0x7f1003e9
-            public const int iconic_refresh = 2131756009;
+            // aapt resource value: 0x7f1003f9
+            public const int iconic_refresh = 2131756025;
             
             // aapt resource value: 0x7f1001b2
             public const int iconizedMenu_showError = 2131755442;
@@ -4304,50 +4157,59 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001b1
             public const int icon_zip = 2131755441;
             
-            // aapt resource value: 0x7f1003ea
-            public const int iconPackNotSupportedFormat = 2131756010;
+            // aapt resource value: 0x7f1003fa
+            public const int iconPackNotSupportedFormat = 2131756026;
             
-            // aapt resource value: 0x7f1003eb
-            public const int iconpacksvailable_label = 2131756011;
+            // aapt resource value: 0x7f1003fb
+            public const int iconpacksvailable_label = 2131756027;
             
-            // aapt resource value: 0x7f1003ec
-            public const int Images = 2131756012;
+            // aapt resource value: 0x7f1003fc
+            public const int icons8_more = 2131756028;
             
-            // aapt resource value: 0x7f1003ed
-            public const int intent_data_write_failed_message = 2131756013;
+            // aapt resource value: 0x7f1003fd
+            public const int icons8_thin_left = 2131756029;
             
-            // aapt resource value: 0x7f1003ee
-            public const int internal_launcher_error = 2131756014;
+            // aapt resource value: 0x7f1003fe
+            public const int icons8_thin_right = 2131756030;
             
-            // aapt resource value: 0x7f1003ef
-            public const int InternetSettingsNotFound = 2131756015;
+            // aapt resource value: 0x7f1003ff
+            public const int Images = 2131756031;
             
-            // aapt resource value: 0x7f1003f0
-            public const int invalidSearch = 2131756016;
+            // aapt resource value: 0x7f100400
+            public const int intent_data_write_failed_message = 2131756032;
             
-            // aapt resource value: 0x7f1003f1
-            public const int invokeThemeChanged = 2131756017;
+            // aapt resource value: 0x7f100401
+            public const int internal_launcher_error = 2131756033;
             
-            // aapt resource value: 0x7f1003f2
-            public const int ion_battery_charging = 2131756018;
+            // aapt resource value: 0x7f100402
+            public const int InternetSettingsNotFound = 2131756034;
+            
+            // aapt resource value: 0x7f100403
+            public const int invalidSearch = 2131756035;
+            
+            // aapt resource value: 0x7f100404
+            public const int invokeThemeChanged = 2131756036;
+            
+            // aapt resource value: 0x7f100405
+            public const int ion_battery_charging = 2131756037;
             
             // aapt resource value: 0x7f1001b3
             public const int item_view_role_description = 2131755443;
             
-            // aapt resource value: 0x7f1003f3
-            public const int Jobs_Search_search = 2131756019;
+            // aapt resource value: 0x7f100406
+            public const int Jobs_Search_search = 2131756038;
             
-            // aapt resource value: 0x7f1003f4
-            public const int jsutificationToOpenFlashlightQuickActionToast = 2131756020;
+            // aapt resource value: 0x7f100407
+            public const int jsutificationToOpenFlashlightQuickActionToast = 2131756039;
             
-            // aapt resource value: 0x7f1003f5
-            public const int jsutificationToShowHotspotQuickActionToast = 2131756021;
+            // aapt resource value: 0x7f100408
+            public const int jsutificationToShowHotspotQuickActionToast = 2131756040;
             
             // aapt resource value: 0x7f1001b4
             public const int keyguard_disabled = 2131755444;
             
-            // aapt resource value: 0x7f1003f6
-            public const int language_selection_title = 2131756022;
+            // aapt resource value: 0x7f100409
+            public const int language_selection_title = 2131756041;
             
             // aapt resource value: 0x7f1001b5
             public const int languagesView_languageSettings = 2131755445;
@@ -4355,14 +4217,14 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001b6
             public const int languagesView_supportedLanguages = 2131755446;
             
-            // aapt resource value: 0x7f1003f7
-            public const int LastIcon_To_NextDesktop_ErrorMessage = 2131756023;
+            // aapt resource value: 0x7f10040a
+            public const int LastIcon_To_NextDesktop_ErrorMessage = 2131756042;
             
-            // aapt resource value: 0x7f1003f8
-            public const int later = 2131756024;
+            // aapt resource value: 0x7f10040b
+            public const int later = 2131756043;
             
-            // aapt resource value: 0x7f1003f9
-            public const int launcher_permissions_access_alert_message = 2131756025;
+            // aapt resource value: 0x7f10040c
+            public const int launcher_permissions_access_alert_message = 2131756044;
             
             // aapt resource value: 0x7f1001b7
             public const int launcherVersionOldDialog_description = 2131755447;
@@ -4373,29 +4235,29 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001b9
             public const int library_name = 2131755449;
             
-            // aapt resource value: 0x7f1003fa
-            public const int list_header_fresh_apps = 2131756026;
+            // aapt resource value: 0x7f10040d
+            public const int list_header_fresh_apps = 2131756045;
             
-            // aapt resource value: 0x7f1003fb
-            public const int list_header_recently_used_apps = 2131756027;
+            // aapt resource value: 0x7f10040e
+            public const int list_header_recently_used_apps = 2131756046;
             
-            // aapt resource value: 0x7f1003fc
-            public const int location_altitude_and_longitude = 2131756028;
+            // aapt resource value: 0x7f10040f
+            public const int location_altitude_and_longitude = 2131756047;
             
-            // aapt resource value: 0x7f1003fd
-            public const int location_fetching = 2131756029;
+            // aapt resource value: 0x7f100410
+            public const int location_fetching = 2131756048;
             
-            // aapt resource value: 0x7f1003fe
-            public const int location_latitude_and_longitude = 2131756030;
+            // aapt resource value: 0x7f100411
+            public const int location_latitude_and_longitude = 2131756049;
             
-            // aapt resource value: 0x7f1003ff
-            public const int location_longitude_and_longitude = 2131756031;
+            // aapt resource value: 0x7f100412
+            public const int location_longitude_and_longitude = 2131756050;
             
-            // aapt resource value: 0x7f100400
-            public const int location_not_available = 2131756032;
+            // aapt resource value: 0x7f100413
+            public const int location_not_available = 2131756051;
             
-            // aapt resource value: 0x7f100401
-            public const int location_updated_on_format = 2131756033;
+            // aapt resource value: 0x7f100414
+            public const int location_updated_on_format = 2131756052;
             
             // aapt resource value: 0x7f1001ba
             public const int locationAltitudeFormat = 2131755450;
@@ -4409,14 +4271,14 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001bd
             public const int locationLongitudeFormat = 2131755453;
             
-            // aapt resource value: 0x7f100402
-            public const int locationMessage = 2131756034;
+            // aapt resource value: 0x7f100415
+            public const int locationMessage = 2131756053;
             
-            // aapt resource value: 0x7f100403
-            public const int main_menu_icon_label_append = 2131756035;
+            // aapt resource value: 0x7f100416
+            public const int main_menu_icon_label_append = 2131756054;
             
-            // aapt resource value: 0x7f100404
-            public const int main_theme_color = 2131756036;
+            // aapt resource value: 0x7f100417
+            public const int main_theme_color = 2131756055;
             
             // aapt resource value: 0x7f100004
             public const int MakeDefaultLauncher = 2131755012;
@@ -4427,80 +4289,89 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001bf
             public const int material_clock_toggle_content_description = 2131755455;
             
+            // aapt resource value: 0x7f100418
+            public const int Material_headset = 2131756056;
+            
             // aapt resource value: 0x7f1001c0
             public const int material_hour_selection = 2131755456;
             
             // aapt resource value: 0x7f1001c1
             public const int material_hour_suffix = 2131755457;
             
-            // aapt resource value: 0x7f100405
-            public const int material_icon_chevron_down = 2131756037;
-            
-            // aapt resource value: 0x7f100406
-            public const int material_icon_chevron_up = 2131756038;
-            
-            // aapt resource value: 0x7f100407
-            public const int material_icon_create_new_shortcut = 2131756039;
-            
-            // aapt resource value: 0x7f100408
-            public const int material_icon_name_copy = 2131756040;
-            
-            // aapt resource value: 0x7f100409
-            public const int material_icon_name_create_new_file = 2131756041;
-            
-            // aapt resource value: 0x7f10040a
-            public const int material_icon_name_cut = 2131756042;
-            
-            // aapt resource value: 0x7f10040b
-            public const int material_icon_name_delete = 2131756043;
-            
-            // aapt resource value: 0x7f10040c
-            public const int material_icon_name_delete_sweep = 2131756044;
-            
-            // aapt resource value: 0x7f10040d
-            public const int material_icon_name_desktop_shortcut = 2131756045;
-            
-            // aapt resource value: 0x7f10040e
-            public const int material_icon_name_details = 2131756046;
-            
-            // aapt resource value: 0x7f10040f
-            public const int material_icon_name_folder_zip = 2131756047;
-            
-            // aapt resource value: 0x7f100410
-            public const int material_icon_name_folder_zip_upside_down = 2131756048;
-            
-            // aapt resource value: 0x7f100411
-            public const int material_icon_name_logout = 2131756049;
-            
-            // aapt resource value: 0x7f100412
-            public const int material_icon_name_open_folder = 2131756050;
-            
-            // aapt resource value: 0x7f100413
-            public const int material_icon_name_paste = 2131756051;
-            
-            // aapt resource value: 0x7f100414
-            public const int material_icon_name_pin = 2131756052;
-            
-            // aapt resource value: 0x7f100415
-            public const int material_icon_name_pin_remove = 2131756053;
-            
-            // aapt resource value: 0x7f100416
-            public const int material_icon_name_refresh = 2131756054;
-            
-            // aapt resource value: 0x7f100417
-            public const int material_icon_name_restore = 2131756055;
-            
-            // aapt resource value: 0x7f100418
-            public const int material_icon_name_share = 2131756056;
-            
             // aapt resource value: 0x7f100419
-            public const int material_icon_name_uninstall = 2131756057;
+            public const int material_icon_chevron_down = 2131756057;
+            
+            // aapt resource value: 0x7f10041a
+            public const int material_icon_chevron_up = 2131756058;
+            
+            // aapt resource value: 0x7f10041b
+            public const int material_icon_create_new_shortcut = 2131756059;
+            
+            // aapt resource value: 0x7f10041c
+            public const int material_icon_name_copy = 2131756060;
+            
+            // aapt resource value: 0x7f10041d
+            public const int material_icon_name_create_new_file = 2131756061;
+            
+            // aapt resource value: 0x7f10041e
+            public const int material_icon_name_cut = 2131756062;
+            
+            // aapt resource value: 0x7f10041f
+            public const int material_icon_name_delete = 2131756063;
+            
+            // aapt resource value: 0x7f100420
+            public const int material_icon_name_delete_sweep = 2131756064;
+            
+            // aapt resource value: 0x7f100421
+            public const int material_icon_name_desktop_shortcut = 2131756065;
+            
+            // aapt resource value: 0x7f100422
+            public const int material_icon_name_details = 2131756066;
+            
+            // aapt resource value: 0x7f100423
+            public const int material_icon_name_folder_zip = 2131756067;
+            
+            // aapt resource value: 0x7f100424
+            public const int material_icon_name_folder_zip_upside_down = 2131756068;
+            
+            // aapt resource value: 0x7f100425
+            public const int material_icon_name_logout = 2131756069;
+            
+            // aapt resource value: 0x7f100426
+            public const int material_icon_name_open_folder = 2131756070;
+            
+            // aapt resource value: 0x7f100427
+            public const int material_icon_name_paste = 2131756071;
+            
+            // aapt resource value: 0x7f100428
+            public const int material_icon_name_pin = 2131756072;
+            
+            // aapt resource value: 0x7f100429
+            public const int material_icon_name_pin_remove = 2131756073;
+            
+            // aapt resource value: 0x7f10042a
+            public const int material_icon_name_refresh = 2131756074;
+            
+            // aapt resource value: 0x7f10042b
+            public const int material_icon_name_restore = 2131756075;
+            
+            // aapt resource value: 0x7f10042c
+            public const int material_icon_name_share = 2131756076;
+            
+            // aapt resource value: 0x7f10042d
+            public const int material_icon_name_uninstall = 2131756077;
+            
+            // aapt resource value: 0x7f10042e
+            public const int Material_image = 2131756078;
             
             // aapt resource value: 0x7f1001c2
             public const int material_minute_selection = 2131755458;
             
             // aapt resource value: 0x7f1001c3
             public const int material_minute_suffix = 2131755459;
+            
+            // aapt resource value: 0x7f10042f
+            public const int Material_monitor = 2131756079;
             
             // aapt resource value: 0x7f1001c4
             public const int material_slider_range_end = 2131755460;
@@ -4529,29 +4400,32 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001cc
             public const int material_timepicker_text_input_mode_description = 2131755468;
             
-            // aapt resource value: 0x7f10041a
-            public const int MediaLabel = 2131756058;
+            // aapt resource value: 0x7f100430
+            public const int Material_video_camera = 2131756080;
             
-            // aapt resource value: 0x7f10041b
-            public const int MediaLocationPermission = 2131756059;
+            // aapt resource value: 0x7f100431
+            public const int MediaLabel = 2131756081;
             
-            // aapt resource value: 0x7f10041c
-            public const int memory_low_topic = 2131756060;
+            // aapt resource value: 0x7f100432
+            public const int MediaLocationPermission = 2131756082;
             
-            // aapt resource value: 0x7f10041d
-            public const int memory_usage_format = 2131756061;
+            // aapt resource value: 0x7f100433
+            public const int memory_low_topic = 2131756083;
             
-            // aapt resource value: 0x7f10041e
-            public const int memoryMeterDescription = 2131756062;
+            // aapt resource value: 0x7f100434
+            public const int memory_usage_format = 2131756084;
             
-            // aapt resource value: 0x7f10041f
-            public const int memorymeterEDisk = 2131756063;
+            // aapt resource value: 0x7f100435
+            public const int memoryMeterDescription = 2131756085;
             
-            // aapt resource value: 0x7f100420
-            public const int memorymeterLDisk = 2131756064;
+            // aapt resource value: 0x7f100436
+            public const int memorymeterEDisk = 2131756086;
             
-            // aapt resource value: 0x7f100421
-            public const int memorymeterRam = 2131756065;
+            // aapt resource value: 0x7f100437
+            public const int memorymeterLDisk = 2131756087;
+            
+            // aapt resource value: 0x7f100438
+            public const int memorymeterRam = 2131756088;
             
             // aapt resource value: 0x7f1001cd
             public const int memoryView_availableLabel = 2131755469;
@@ -4574,77 +4448,77 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001d3
             public const int memoryView_ram = 2131755475;
             
-            // aapt resource value: 0x7f100422
-            public const int menu_recentlyUsed = 2131756066;
-            
-            // aapt resource value: 0x7f100423
-            public const int MenuFailedToAppearError = 2131756067;
-            
-            // aapt resource value: 0x7f100424
-            public const int message_about_battery_charge_off = 2131756068;
-            
-            // aapt resource value: 0x7f100425
-            public const int message_about_battery_charge_on = 2131756069;
-            
-            // aapt resource value: 0x7f100426
-            public const int message_about_low_battery = 2131756070;
-            
-            // aapt resource value: 0x7f100427
-            public const int message_about_memory_low = 2131756071;
-            
-            // aapt resource value: 0x7f100428
-            public const int message_about_raise_memory = 2131756072;
-            
-            // aapt resource value: 0x7f100429
-            public const int message_clipboard_empty_file = 2131756073;
-            
-            // aapt resource value: 0x7f10042a
-            public const int message_default_set_warning = 2131756074;
-            
-            // aapt resource value: 0x7f10042b
-            public const int message_make_this_default_launcher = 2131756075;
-            
-            // aapt resource value: 0x7f10042c
-            public const int message_no_valid_shortcut_exists = 2131756076;
-            
-            // aapt resource value: 0x7f10042d
-            public const int message_paste_failure = 2131756077;
-            
-            // aapt resource value: 0x7f10042e
-            public const int message_unable_to_open_app = 2131756078;
-            
-            // aapt resource value: 0x7f10042f
-            public const int message_window_show_keyboard_label = 2131756079;
-            
-            // aapt resource value: 0x7f100430
-            public const int messageCanNotShareMoreThanXFileAtOnce = 2131756080;
-            
-            // aapt resource value: 0x7f100431
-            public const int messageFileOrFolderNotFound = 2131756081;
-            
-            // aapt resource value: 0x7f100432
-            public const int messageFileSelfCopy = 2131756082;
-            
-            // aapt resource value: 0x7f100433
-            public const int messageFolderAlreadyExists = 2131756083;
-            
-            // aapt resource value: 0x7f100434
-            public const int messageLinksToDownloadApplications = 2131756084;
-            
-            // aapt resource value: 0x7f100435
-            public const int messageNoAppFound = 2131756085;
-            
-            // aapt resource value: 0x7f100436
-            public const int messageSelfSubfolderCopy = 2131756086;
-            
-            // aapt resource value: 0x7f100437
-            public const int messageSharingFoldersNotSupported = 2131756087;
-            
-            // aapt resource value: 0x7f100438
-            public const int messageSomeOfTheFilesAreNotAvailableAnymore = 2131756088;
-            
             // aapt resource value: 0x7f100439
-            public const int mobileHotspotSettingsDescription = 2131756089;
+            public const int menu_recentlyUsed = 2131756089;
+            
+            // aapt resource value: 0x7f10043a
+            public const int MenuFailedToAppearError = 2131756090;
+            
+            // aapt resource value: 0x7f10043b
+            public const int message_about_battery_charge_off = 2131756091;
+            
+            // aapt resource value: 0x7f10043c
+            public const int message_about_battery_charge_on = 2131756092;
+            
+            // aapt resource value: 0x7f10043d
+            public const int message_about_low_battery = 2131756093;
+            
+            // aapt resource value: 0x7f10043e
+            public const int message_about_memory_low = 2131756094;
+            
+            // aapt resource value: 0x7f10043f
+            public const int message_about_raise_memory = 2131756095;
+            
+            // aapt resource value: 0x7f100440
+            public const int message_clipboard_empty_file = 2131756096;
+            
+            // aapt resource value: 0x7f100441
+            public const int message_default_set_warning = 2131756097;
+            
+            // aapt resource value: 0x7f100442
+            public const int message_make_this_default_launcher = 2131756098;
+            
+            // aapt resource value: 0x7f100443
+            public const int message_no_valid_shortcut_exists = 2131756099;
+            
+            // aapt resource value: 0x7f100444
+            public const int message_paste_failure = 2131756100;
+            
+            // aapt resource value: 0x7f100445
+            public const int message_unable_to_open_app = 2131756101;
+            
+            // aapt resource value: 0x7f100446
+            public const int message_window_show_keyboard_label = 2131756102;
+            
+            // aapt resource value: 0x7f100447
+            public const int messageCanNotShareMoreThanXFileAtOnce = 2131756103;
+            
+            // aapt resource value: 0x7f100448
+            public const int messageFileOrFolderNotFound = 2131756104;
+            
+            // aapt resource value: 0x7f100449
+            public const int messageFileSelfCopy = 2131756105;
+            
+            // aapt resource value: 0x7f10044a
+            public const int messageFolderAlreadyExists = 2131756106;
+            
+            // aapt resource value: 0x7f10044b
+            public const int messageLinksToDownloadApplications = 2131756107;
+            
+            // aapt resource value: 0x7f10044c
+            public const int messageNoAppFound = 2131756108;
+            
+            // aapt resource value: 0x7f10044d
+            public const int messageSelfSubfolderCopy = 2131756109;
+            
+            // aapt resource value: 0x7f10044e
+            public const int messageSharingFoldersNotSupported = 2131756110;
+            
+            // aapt resource value: 0x7f10044f
+            public const int messageSomeOfTheFilesAreNotAvailableAnymore = 2131756111;
+            
+            // aapt resource value: 0x7f100450
+            public const int mobileHotspotSettingsDescription = 2131756112;
             
             // aapt resource value: 0x7f1001d4
             public const int mtrl_badge_numberless_content_description = 2131755476;
@@ -4751,65 +4625,65 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001f6
             public const int mtrl_picker_toggle_to_year_selection = 2131755510;
             
-            // aapt resource value: 0x7f10043a
-            public const int MU_Airplane = 2131756090;
+            // aapt resource value: 0x7f100451
+            public const int MU_Airplane = 2131756113;
             
-            // aapt resource value: 0x7f10043b
-            public const int MU_BluetoothDisabled = 2131756091;
+            // aapt resource value: 0x7f100452
+            public const int MU_BluetoothDisabled = 2131756114;
             
-            // aapt resource value: 0x7f10043c
-            public const int MU_DeveloperModeFlashlight = 2131756092;
+            // aapt resource value: 0x7f100453
+            public const int MU_DeveloperModeFlashlight = 2131756115;
             
-            // aapt resource value: 0x7f10043d
-            public const int MU_DeveloperModeFlashlight_shape = 2131756093;
+            // aapt resource value: 0x7f100454
+            public const int MU_DeveloperModeFlashlight_shape = 2131756116;
             
-            // aapt resource value: 0x7f10043e
-            public const int MU_NetworkCell = 2131756094;
+            // aapt resource value: 0x7f100455
+            public const int MU_NetworkCell = 2131756117;
             
-            // aapt resource value: 0x7f10043f
-            public const int MU_ScreenLockRotation = 2131756095;
+            // aapt resource value: 0x7f100456
+            public const int MU_ScreenLockRotation = 2131756118;
             
-            // aapt resource value: 0x7f100440
-            public const int MU_ScreenRotation = 2131756096;
+            // aapt resource value: 0x7f100457
+            public const int MU_ScreenRotation = 2131756119;
             
-            // aapt resource value: 0x7f100441
-            public const int MU_SettingsBrightness = 2131756097;
+            // aapt resource value: 0x7f100458
+            public const int MU_SettingsBrightness = 2131756120;
             
-            // aapt resource value: 0x7f100442
-            public const int MU_SettingsInputHdmi = 2131756098;
+            // aapt resource value: 0x7f100459
+            public const int MU_SettingsInputHdmi = 2131756121;
             
-            // aapt resource value: 0x7f100443
-            public const int mustbeallowedtousethissetting = 2131756099;
+            // aapt resource value: 0x7f10045a
+            public const int mustbeallowedtousethissetting = 2131756122;
             
-            // aapt resource value: 0x7f100444
-            public const int NavigationError = 2131756100;
+            // aapt resource value: 0x7f10045b
+            public const int NavigationError = 2131756123;
             
-            // aapt resource value: 0x7f100445
-            public const int NeedShortcutAppError = 2131756101;
+            // aapt resource value: 0x7f10045c
+            public const int NeedShortcutAppError = 2131756124;
             
-            // aapt resource value: 0x7f100446
-            public const int NewFolder = 2131756102;
+            // aapt resource value: 0x7f10045d
+            public const int NewFolder = 2131756125;
             
             // aapt resource value: 0x7f1001f7
             public const int no = 2131755511;
             
-            // aapt resource value: 0x7f100447
-            public const int no_text_name = 2131756103;
+            // aapt resource value: 0x7f10045e
+            public const int no_text_name = 2131756126;
             
-            // aapt resource value: 0x7f100448
-            public const int noIconPackChangeForThisApp = 2131756104;
+            // aapt resource value: 0x7f10045f
+            public const int noIconPackChangeForThisApp = 2131756127;
             
-            // aapt resource value: 0x7f100449
-            public const int noiconpacks_label = 2131756105;
+            // aapt resource value: 0x7f100460
+            public const int noiconpacks_label = 2131756128;
             
-            // aapt resource value: 0x7f10044a
-            public const int NotAbleToScanTryRoutingToPermission = 2131756106;
+            // aapt resource value: 0x7f100461
+            public const int NotAbleToScanTryRoutingToPermission = 2131756129;
             
-            // aapt resource value: 0x7f10044b
-            public const int NothingFoundMessage = 2131756107;
+            // aapt resource value: 0x7f100462
+            public const int NothingFoundMessage = 2131756130;
             
-            // aapt resource value: 0x7f10044c
-            public const int Notification = 2131756108;
+            // aapt resource value: 0x7f100463
+            public const int Notification = 2131756131;
             
             // aapt resource value: 0x7f1001f8
             public const int notification_appNotifications_buttonText = 2131755512;
@@ -4826,26 +4700,26 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001fc
             public const int notification_notificationEmptyMessageString = 2131755516;
             
-            // aapt resource value: 0x7f10044d
-            public const int notificationReadAccessMessage = 2131756109;
+            // aapt resource value: 0x7f100464
+            public const int notificationReadAccessMessage = 2131756132;
             
-            // aapt resource value: 0x7f10044e
-            public const int notifications_notifications = 2131756110;
+            // aapt resource value: 0x7f100465
+            public const int notifications_notifications = 2131756133;
             
-            // aapt resource value: 0x7f10044f
-            public const int notLaunchApppErrorFormat = 2131756111;
+            // aapt resource value: 0x7f100466
+            public const int notLaunchApppErrorFormat = 2131756134;
             
             // aapt resource value: 0x7f100005
             public const int Ok = 2131755013;
             
-            // aapt resource value: 0x7f100450
-            public const int ok = 2131756112;
+            // aapt resource value: 0x7f100467
+            public const int ok = 2131756135;
             
-            // aapt resource value: 0x7f100451
-            public const int onedrive_folder_color = 2131756113;
+            // aapt resource value: 0x7f100468
+            public const int onedrive_folder_color = 2131756136;
             
-            // aapt resource value: 0x7f100452
-            public const int onedrive_icon = 2131756114;
+            // aapt resource value: 0x7f100469
+            public const int onedrive_icon = 2131756137;
             
             // aapt resource value: 0x7f1001fd
             public const int onedriveAccount_SignOut = 2131755517;
@@ -4853,26 +4727,26 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1001fe
             public const int onedrive_cacheClearedMessage = 2131755518;
             
-            // aapt resource value: 0x7f100453
-            public const int op_options_menu_item_apps = 2131756115;
+            // aapt resource value: 0x7f10046a
+            public const int op_options_menu_item_apps = 2131756138;
             
             // aapt resource value: 0x7f1001ff
             public const int operation_retry = 2131755519;
             
-            // aapt resource value: 0x7f100454
-            public const int options_menu_item_launcher = 2131756116;
+            // aapt resource value: 0x7f10046b
+            public const int options_menu_item_launcher = 2131756139;
             
-            // aapt resource value: 0x7f100455
-            public const int original_location = 2131756117;
+            // aapt resource value: 0x7f10046c
+            public const int original_location = 2131756140;
             
-            // aapt resource value: 0x7f100456
-            public const int original_location_not_found = 2131756118;
+            // aapt resource value: 0x7f10046d
+            public const int original_location_not_found = 2131756141;
             
             // aapt resource value: 0x7f100200
             public const int password_toggle_content_description = 2131755520;
             
-            // aapt resource value: 0x7f100457
-            public const int paste = 2131756119;
+            // aapt resource value: 0x7f10046e
+            public const int paste = 2131756142;
             
             // aapt resource value: 0x7f100201
             public const int path_password_eye = 2131755521;
@@ -4976,41 +4850,41 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10021a
             public const int permission_manager_storagePermission_wallpaperThemeColorRead_justification = 2131755546;
             
-            // aapt resource value: 0x7f100458
-            public const int permissionReasonForSDCardReadWrite = 2131756120;
+            // aapt resource value: 0x7f10046f
+            public const int permissionReasonForSDCardReadWrite = 2131756143;
             
-            // aapt resource value: 0x7f100459
-            public const int permissions_are_needed = 2131756121;
+            // aapt resource value: 0x7f100470
+            public const int permissions_are_needed = 2131756144;
             
-            // aapt resource value: 0x7f10045a
-            public const int permissionToSelectWallpaperThemeColor = 2131756122;
+            // aapt resource value: 0x7f100471
+            public const int permissionToSelectWallpaperThemeColor = 2131756145;
             
-            // aapt resource value: 0x7f10045b
-            public const int personalize_background_settings_label_append = 2131756123;
+            // aapt resource value: 0x7f100472
+            public const int personalize_background_settings_label_append = 2131756146;
             
-            // aapt resource value: 0x7f10045c
-            public const int personalize_desktop_settings_label_append = 2131756124;
+            // aapt resource value: 0x7f100473
+            public const int personalize_desktop_settings_label_append = 2131756147;
             
-            // aapt resource value: 0x7f10045d
-            public const int personalize_gears_settings_label_append = 2131756125;
+            // aapt resource value: 0x7f100474
+            public const int personalize_gears_settings_label_append = 2131756148;
             
-            // aapt resource value: 0x7f10045e
-            public const int personalize_gestures_label_append = 2131756126;
+            // aapt resource value: 0x7f100475
+            public const int personalize_gestures_label_append = 2131756149;
             
-            // aapt resource value: 0x7f10045f
-            public const int personalize_start_panel_settings_label_append = 2131756127;
+            // aapt resource value: 0x7f100476
+            public const int personalize_start_panel_settings_label_append = 2131756150;
             
-            // aapt resource value: 0x7f100460
-            public const int personalize_taskbar_settings_label_append = 2131756128;
+            // aapt resource value: 0x7f100477
+            public const int personalize_taskbar_settings_label_append = 2131756151;
             
-            // aapt resource value: 0x7f100461
-            public const int personalize_theme_settings_label_append = 2131756129;
+            // aapt resource value: 0x7f100478
+            public const int personalize_theme_settings_label_append = 2131756152;
             
-            // aapt resource value: 0x7f100462
-            public const int personalize_time_settings_label_append = 2131756130;
+            // aapt resource value: 0x7f100479
+            public const int personalize_time_settings_label_append = 2131756153;
             
-            // aapt resource value: 0x7f100463
-            public const int personalize_windows_settings_label_append = 2131756131;
+            // aapt resource value: 0x7f10047a
+            public const int personalize_windows_settings_label_append = 2131756154;
             
             // aapt resource value: 0x7f10021b
             public const int personalizeTime_calendarSettings = 2131755547;
@@ -5546,23 +5420,23 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002cc
             public const int personalize_windows = 2131755724;
             
-            // aapt resource value: 0x7f100464
-            public const int pick_shortcut_prop_Desc = 2131756132;
+            // aapt resource value: 0x7f10047b
+            public const int pick_shortcut_prop_Desc = 2131756155;
             
-            // aapt resource value: 0x7f100465
-            public const int pick_widget_prop_Desc = 2131756133;
+            // aapt resource value: 0x7f10047c
+            public const int pick_widget_prop_Desc = 2131756156;
             
-            // aapt resource value: 0x7f100466
-            public const int pictures_folder_color = 2131756134;
+            // aapt resource value: 0x7f10047d
+            public const int pictures_folder_color = 2131756157;
             
-            // aapt resource value: 0x7f100467
-            public const int pin = 2131756135;
+            // aapt resource value: 0x7f10047e
+            public const int pin = 2131756158;
             
             // aapt resource value: 0x7f1002cd
             public const int pinnedApp_menu_movePositionLeft = 2131755725;
             
-            // aapt resource value: 0x7f100468
-            public const int plugged = 2131756136;
+            // aapt resource value: 0x7f10047f
+            public const int plugged = 2131756159;
             
             // aapt resource value: 0x7f1002ce
             public const int power_menu_lockDevice = 2131755726;
@@ -5573,11 +5447,11 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002d0
             public const int power_menu_uninstallLauncher = 2131755728;
             
-            // aapt resource value: 0x7f100469
-            public const int PurchaseDateText = 2131756137;
+            // aapt resource value: 0x7f100480
+            public const int PurchaseDateText = 2131756160;
             
-            // aapt resource value: 0x7f10046a
-            public const int PurchaseStatusText = 2131756138;
+            // aapt resource value: 0x7f100481
+            public const int PurchaseStatusText = 2131756161;
             
             // aapt resource value: 0x7f1002d1
             public const int quick_action_add_quickActions = 2131755729;
@@ -5639,95 +5513,113 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002e4
             public const int quick_action_switch_launcher = 2131755748;
             
-            // aapt resource value: 0x7f10046b
-            public const int quickAccess_battery_prop_Desc = 2131756139;
+            // aapt resource value: 0x7f100482
+            public const int quickAccess_battery_prop_Desc = 2131756162;
             
-            // aapt resource value: 0x7f10046c
-            public const int quickAccess_volume_prop_Desc = 2131756140;
+            // aapt resource value: 0x7f100483
+            public const int quickAccess_volume_prop_Desc = 2131756163;
             
-            // aapt resource value: 0x7f10046d
-            public const int quickActionStatusMessage = 2131756141;
+            // aapt resource value: 0x7f100484
+            public const int quickActionStatusMessage = 2131756164;
             
-            // aapt resource value: 0x7f10046e
-            public const int ReadCalendarPermission = 2131756142;
+            // aapt resource value: 0x7f100485
+            public const int ReadCalendarPermission = 2131756165;
             
-            // aapt resource value: 0x7f10046f
-            public const int readPhoneState = 2131756143;
+            // aapt resource value: 0x7f100486
+            public const int readPhoneState = 2131756166;
             
-            // aapt resource value: 0x7f100470
-            public const int recentlychanged_label = 2131756144;
+            // aapt resource value: 0x7f100487
+            public const int recentlychanged_label = 2131756167;
             
-            // aapt resource value: 0x7f100471
-            public const int recycle_bin_hint = 2131756145;
+            // aapt resource value: 0x7f100488
+            public const int recycle_bin_hint = 2131756168;
             
-            // aapt resource value: 0x7f100472
-            public const int recyclebin_empty_window_message = 2131756146;
+            // aapt resource value: 0x7f100489
+            public const int recyclebin_empty_window_message = 2131756169;
             
-            // aapt resource value: 0x7f100473
-            public const int refresh = 2131756147;
+            // aapt resource value: 0x7f10048a
+            public const int refresh = 2131756170;
             
-            // aapt resource value: 0x7f100474
-            public const int refresh_hidden_apps_list_message = 2131756148;
+            // aapt resource value: 0x7f10048b
+            public const int refresh_hidden_apps_list_message = 2131756171;
             
-            // aapt resource value: 0x7f100475
-            public const int refresh_hidden_apps_list_message_not_found = 2131756149;
+            // aapt resource value: 0x7f10048c
+            public const int refresh_hidden_apps_list_message_not_found = 2131756172;
             
             // aapt resource value: 0x7f1002e5
             public const int register_fingerprint = 2131755749;
             
-            // aapt resource value: 0x7f100476
-            public const int rename = 2131756150;
+            // aapt resource value: 0x7f10048d
+            public const int rename = 2131756173;
             
-            // aapt resource value: 0x7f100477
-            public const int reset_launcher_description = 2131756151;
+            // aapt resource value: 0x7f10048e
+            public const int reset_launcher_description = 2131756174;
             
-            // aapt resource value: 0x7f100478
-            public const int reset_launcher_settings = 2131756152;
+            // aapt resource value: 0x7f10048f
+            public const int reset_launcher_settings = 2131756175;
             
-            // aapt resource value: 0x7f100479
-            public const int ResetWallpaper_errorMessage = 2131756153;
+            // aapt resource value: 0x7f100490
+            public const int ResetWallpaper_errorMessage = 2131756176;
             
             // aapt resource value: 0x7f1002e6
             public const int resizeDialog_error = 2131755750;
             
-            // aapt resource value: 0x7f10047a
-            public const int restart = 2131756154;
+            // aapt resource value: 0x7f100491
+            public const int restart = 2131756177;
             
-            // aapt resource value: 0x7f10047b
-            public const int restartappToTakeEffect = 2131756155;
+            // aapt resource value: 0x7f100492
+            public const int restartappToTakeEffect = 2131756178;
             
-            // aapt resource value: 0x7f10047c
-            public const int restartNeeded = 2131756156;
+            // aapt resource value: 0x7f100493
+            public const int restartNeeded = 2131756179;
             
-            // aapt resource value: 0x7f10047d
-            public const int restore = 2131756157;
+            // aapt resource value: 0x7f100494
+            public const int restore = 2131756180;
             
-            // aapt resource value: 0x7f10047e
-            public const int restore_launcher_description = 2131756158;
+            // aapt resource value: 0x7f100495
+            public const int restore_launcher_description = 2131756181;
             
-            // aapt resource value: 0x7f10047f
-            public const int restore_launcher_settings = 2131756159;
+            // aapt resource value: 0x7f100496
+            public const int restore_launcher_settings = 2131756182;
             
-            // aapt resource value: 0x7f100480
-            public const int restore_selected_item_confirmation_message = 2131756160;
+            // aapt resource value: 0x7f100497
+            public const int restore_selected_item_confirmation_message = 2131756183;
             
-            // aapt resource value: 0x7f100481
-            public const int restore_selected_item_confirmation_title = 2131756161;
+            // aapt resource value: 0x7f100498
+            public const int restore_selected_item_confirmation_title = 2131756184;
             
-            // aapt resource value: 0x7f100482
-            public const int restore_selected_item_multiple_confirmation_message = 2131756162;
+            // aapt resource value: 0x7f100499
+            public const int restore_selected_item_multiple_confirmation_message = 2131756185;
             
             // aapt resource value: 0x7f1002e7
             public const int reviewService_reviewCanceled = 2131755751;
             
-            // aapt resource value: 0x7f100483
-            public const int Ringer = 2131756163;
+            // aapt resource value: 0x7f10049a
+            public const int Ringer = 2131756186;
             
-            // aapt resource value: 0x7f100484
-            public const int rotationLockDescription = 2131756164;
+            // aapt resource value: 0x7f10049b
+            public const int rotationLockDescription = 2131756187;
             
-            // aapt resource value: 0x7f100485
-            public const int row_name_subscription = 2131756165;
+            // aapt resource value: 0x7f10049c
+            public const int row_name_subscription = 2131756188;
+            
+            // aapt resource value: 0x7f10049d
+            public const int search_icon_amazon = 2131756189;
+            
+            // aapt resource value: 0x7f10049e
+            public const int search_icon_bing = 2131756190;
+            
+            // aapt resource value: 0x7f10049f
+            public const int search_icon_facbeook = 2131756191;
+            
+            // aapt resource value: 0x7f1004a0
+            public const int search_icon_google = 2131756192;
+            
+            // aapt resource value: 0x7f1004a1
+            public const int search_icon_google_play = 2131756193;
+            
+            // aapt resource value: 0x7f1004a2
+            public const int search_icon_youtube = 2131756194;
             
             // aapt resource value: 0x7f1002e8
             public const int search_menu_title = 2131755752;
@@ -5741,50 +5633,50 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002eb
             public const int search_view_suggestions = 2131755755;
             
-            // aapt resource value: 0x7f100486
-            public const int SearchErrorText = 2131756166;
+            // aapt resource value: 0x7f1004a3
+            public const int SearchErrorText = 2131756195;
             
-            // aapt resource value: 0x7f100487
-            public const int SearchIcon = 2131756167;
+            // aapt resource value: 0x7f1004a4
+            public const int SearchIcon = 2131756196;
             
-            // aapt resource value: 0x7f100488
-            public const int secure_lock_not_set = 2131756168;
+            // aapt resource value: 0x7f1004a5
+            public const int secure_lock_not_set = 2131756197;
             
-            // aapt resource value: 0x7f100489
-            public const int security_fingerprint_invalid_key = 2131756169;
+            // aapt resource value: 0x7f1004a6
+            public const int security_fingerprint_invalid_key = 2131756198;
             
-            // aapt resource value: 0x7f10048a
-            public const int security_invalid_key = 2131756170;
+            // aapt resource value: 0x7f1004a7
+            public const int security_invalid_key = 2131756199;
             
-            // aapt resource value: 0x7f10048b
-            public const int select_image = 2131756171;
+            // aapt resource value: 0x7f1004a8
+            public const int select_image = 2131756200;
             
-            // aapt resource value: 0x7f10048c
-            public const int send_multiple_to_recycle_bin_confirmation_message = 2131756172;
+            // aapt resource value: 0x7f1004a9
+            public const int send_multiple_to_recycle_bin_confirmation_message = 2131756201;
             
-            // aapt resource value: 0x7f10048d
-            public const int send_single_to_recycle_bin_confirmation_message = 2131756173;
+            // aapt resource value: 0x7f1004aa
+            public const int send_single_to_recycle_bin_confirmation_message = 2131756202;
             
-            // aapt resource value: 0x7f10048e
-            public const int setting_not_supported_in_api_level29 = 2131756174;
+            // aapt resource value: 0x7f1004ab
+            public const int setting_not_supported_in_api_level29 = 2131756203;
             
-            // aapt resource value: 0x7f10048f
-            public const int settings_adjust_visible_tiles_order_columns_count_value = 2131756175;
+            // aapt resource value: 0x7f1004ac
+            public const int settings_adjust_visible_tiles_order_columns_count_value = 2131756204;
             
-            // aapt resource value: 0x7f100490
-            public const int settings_folder_not_found_message = 2131756176;
+            // aapt resource value: 0x7f1004ad
+            public const int settings_folder_not_found_message = 2131756205;
             
-            // aapt resource value: 0x7f100491
-            public const int settings_recent_view_apps_value = 2131756177;
+            // aapt resource value: 0x7f1004ae
+            public const int settings_recent_view_apps_value = 2131756206;
             
-            // aapt resource value: 0x7f100492
-            public const int settings_saved_partially_successfully_message = 2131756178;
+            // aapt resource value: 0x7f1004af
+            public const int settings_saved_partially_successfully_message = 2131756207;
             
-            // aapt resource value: 0x7f100493
-            public const int settings_saved_successfully_message = 2131756179;
+            // aapt resource value: 0x7f1004b0
+            public const int settings_saved_successfully_message = 2131756208;
             
-            // aapt resource value: 0x7f100494
-            public const int SettingsNotFoundContacting = 2131756180;
+            // aapt resource value: 0x7f1004b1
+            public const int SettingsNotFoundContacting = 2131756209;
             
             // aapt resource value: 0x7f1002ec
             public const int sfcalendar_inlineviewalldaytext = 2131755756;
@@ -5792,8 +5684,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002ed
             public const int sfcalendar_inlineviewnoappointmenttext = 2131755757;
             
-            // aapt resource value: 0x7f100495
-            public const int share = 2131756181;
+            // aapt resource value: 0x7f1004b2
+            public const int share = 2131756210;
             
             // aapt resource value: 0x7f1002ee
             public const int shareMessage = 2131755758;
@@ -5801,11 +5693,11 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002ef
             public const int shareMessageTitle = 2131755759;
             
-            // aapt resource value: 0x7f100496
-            public const int Shortcut = 2131756182;
+            // aapt resource value: 0x7f1004b3
+            public const int Shortcut = 2131756211;
             
-            // aapt resource value: 0x7f100497
-            public const int shortcut_added_to_desktop_toast = 2131756183;
+            // aapt resource value: 0x7f1004b4
+            public const int shortcut_added_to_desktop_toast = 2131756212;
             
             // aapt resource value: 0x7f1002f0
             public const int shortcutCreationErrorMessage = 2131755760;
@@ -5816,35 +5708,35 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f1002f2
             public const int shortcut_label = 2131755762;
             
-            // aapt resource value: 0x7f100498
-            public const int ShortcutNotFound = 2131756184;
+            // aapt resource value: 0x7f1004b5
+            public const int ShortcutNotFound = 2131756213;
             
-            // aapt resource value: 0x7f100499
-            public const int showconfirmationdialogforrestartingiconpack_message = 2131756185;
+            // aapt resource value: 0x7f1004b6
+            public const int showconfirmationdialogforrestartingiconpack_message = 2131756214;
             
-            // aapt resource value: 0x7f10049a
-            public const int sign_out = 2131756186;
+            // aapt resource value: 0x7f1004b7
+            public const int sign_out = 2131756215;
             
-            // aapt resource value: 0x7f10049b
-            public const int slideshowtimerhours_label = 2131756187;
+            // aapt resource value: 0x7f1004b8
+            public const int slideshowtimerhours_label = 2131756216;
             
-            // aapt resource value: 0x7f10049c
-            public const int some_error_occurred_message = 2131756188;
+            // aapt resource value: 0x7f1004b9
+            public const int some_error_occurred_message = 2131756217;
             
-            // aapt resource value: 0x7f10049d
-            public const int some_error_occurred_message_while_backup = 2131756189;
+            // aapt resource value: 0x7f1004ba
+            public const int some_error_occurred_message_while_backup = 2131756218;
             
-            // aapt resource value: 0x7f10049e
-            public const int SpeakerHighIcon = 2131756190;
+            // aapt resource value: 0x7f1004bb
+            public const int SpeakerHighIcon = 2131756219;
             
-            // aapt resource value: 0x7f10049f
-            public const int SpeakerLowIcon = 2131756191;
+            // aapt resource value: 0x7f1004bc
+            public const int SpeakerLowIcon = 2131756220;
             
-            // aapt resource value: 0x7f1004a0
-            public const int SpeakerMutedIcon = 2131756192;
+            // aapt resource value: 0x7f1004bd
+            public const int SpeakerMutedIcon = 2131756221;
             
-            // aapt resource value: 0x7f1004a1
-            public const int star_icon = 2131756193;
+            // aapt resource value: 0x7f1004be
+            public const int star_icon = 2131756222;
             
             // aapt resource value: 0x7f10000e
             public const int StartViewResizeControl_reset = 2131755022;
@@ -5894,17 +5786,17 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100300
             public const int startView_updatedApps_Label = 2131755776;
             
-            // aapt resource value: 0x7f1004a2
-            public const int startViewResizeError = 2131756194;
+            // aapt resource value: 0x7f1004bf
+            public const int startViewResizeError = 2131756223;
             
             // aapt resource value: 0x7f100301
             public const int status_bar_notification_info_overflow = 2131755777;
             
-            // aapt resource value: 0x7f1004a3
-            public const int SuccessfulCreateShortcut = 2131756195;
+            // aapt resource value: 0x7f1004c0
+            public const int SuccessfulCreateShortcut = 2131756224;
             
-            // aapt resource value: 0x7f1004a4
-            public const int System = 2131756196;
+            // aapt resource value: 0x7f1004c1
+            public const int System = 2131756225;
             
             // aapt resource value: 0x7f100302
             public const int systemAlerts_batteryLow = 2131755778;
@@ -5942,14 +5834,14 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10030d
             public const int taskbar_tooltip_volume = 2131755789;
             
-            // aapt resource value: 0x7f1004a5
-            public const int text_choose_default_launcher = 2131756197;
+            // aapt resource value: 0x7f1004c2
+            public const int text_choose_default_launcher = 2131756226;
             
             // aapt resource value: 0x7f10030e
             public const int tile_menu_movePositionUp = 2131755790;
             
-            // aapt resource value: 0x7f1004a6
-            public const int tiles_color = 2131756198;
+            // aapt resource value: 0x7f1004c3
+            public const int tiles_color = 2131756227;
             
             // aapt resource value: 0x7f10030f
             public const int time_datesettings = 2131755791;
@@ -5969,44 +5861,44 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100314
             public const int toast_error_during_move_previous = 2131755796;
             
-            // aapt resource value: 0x7f1004a7
-            public const int toast_message_billing_acknowledge_success = 2131756199;
+            // aapt resource value: 0x7f1004c4
+            public const int toast_message_billing_acknowledge_success = 2131756228;
             
-            // aapt resource value: 0x7f1004a8
-            public const int toast_message_billing_already_bought_product = 2131756200;
+            // aapt resource value: 0x7f1004c5
+            public const int toast_message_billing_already_bought_product = 2131756229;
             
-            // aapt resource value: 0x7f1004a9
-            public const int toast_message_billing_cancelled = 2131756201;
+            // aapt resource value: 0x7f1004c6
+            public const int toast_message_billing_cancelled = 2131756230;
             
-            // aapt resource value: 0x7f1004aa
-            public const int toast_message_billing_error = 2131756202;
+            // aapt resource value: 0x7f1004c7
+            public const int toast_message_billing_error = 2131756231;
             
-            // aapt resource value: 0x7f1004ab
-            public const int toast_message_error_while_opening_color_dialog = 2131756203;
+            // aapt resource value: 0x7f1004c8
+            public const int toast_message_error_while_opening_color_dialog = 2131756232;
             
-            // aapt resource value: 0x7f1004ac
-            public const int toast_message_should_enable_lock_while_beginning = 2131756204;
+            // aapt resource value: 0x7f1004c9
+            public const int toast_message_should_enable_lock_while_beginning = 2131756233;
             
-            // aapt resource value: 0x7f1004ad
-            public const int toggle_off_icon = 2131756205;
+            // aapt resource value: 0x7f1004ca
+            public const int toggle_off_icon = 2131756234;
             
-            // aapt resource value: 0x7f1004ae
-            public const int toggle_on_icon = 2131756206;
+            // aapt resource value: 0x7f1004cb
+            public const int toggle_on_icon = 2131756235;
             
-            // aapt resource value: 0x7f1004af
-            public const int total_items = 2131756207;
+            // aapt resource value: 0x7f1004cc
+            public const int total_items = 2131756236;
             
-            // aapt resource value: 0x7f1004b0
-            public const int transparency_score_format = 2131756208;
+            // aapt resource value: 0x7f1004cd
+            public const int transparency_score_format = 2131756237;
             
-            // aapt resource value: 0x7f1004b1
-            public const int Typcn_VolumeIcon = 2131756209;
+            // aapt resource value: 0x7f1004ce
+            public const int Typcn_VolumeIcon = 2131756238;
             
-            // aapt resource value: 0x7f1004b2
-            public const int unable_to_set_wallpaper = 2131756210;
+            // aapt resource value: 0x7f1004cf
+            public const int unable_to_set_wallpaper = 2131756239;
             
-            // aapt resource value: 0x7f1004b3
-            public const int uninstall = 2131756211;
+            // aapt resource value: 0x7f1004d0
+            public const int uninstall = 2131756240;
             
             // aapt resource value: 0x7f100315
             public const int unknownErrorDuringReadingFromFileFormat = 2131755797;
@@ -6017,29 +5909,29 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100317
             public const int unknownError_message = 2131755799;
             
-            // aapt resource value: 0x7f1004b4
-            public const int unpin = 2131756212;
+            // aapt resource value: 0x7f1004d1
+            public const int unpin = 2131756241;
             
-            // aapt resource value: 0x7f1004b5
-            public const int unzip_file = 2131756213;
+            // aapt resource value: 0x7f1004d2
+            public const int unzip_file = 2131756242;
             
             // aapt resource value: 0x7f100010
             public const int UpdatedTimeFormat = 2131755024;
             
-            // aapt resource value: 0x7f1004b6
-            public const int upgrade_label = 2131756214;
+            // aapt resource value: 0x7f1004d3
+            public const int upgrade_label = 2131756243;
             
-            // aapt resource value: 0x7f1004b7
-            public const int version = 2131756215;
+            // aapt resource value: 0x7f1004d4
+            public const int version = 2131756244;
             
-            // aapt resource value: 0x7f1004b8
-            public const int video_icon = 2131756216;
+            // aapt resource value: 0x7f1004d5
+            public const int video_icon = 2131756245;
             
-            // aapt resource value: 0x7f1004b9
-            public const int videos_folder_color = 2131756217;
+            // aapt resource value: 0x7f1004d6
+            public const int videos_folder_color = 2131756246;
             
-            // aapt resource value: 0x7f1004ba
-            public const int VoiceCall = 2131756218;
+            // aapt resource value: 0x7f1004d7
+            public const int VoiceCall = 2131756247;
             
             // aapt resource value: 0x7f100318
             public const int volume_media_label = 2131755800;
@@ -6056,35 +5948,35 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10031c
             public const int volume_radio_vibrate = 2131755804;
             
-            // aapt resource value: 0x7f1004bb
-            public const int volume_regular_mode = 2131756219;
+            // aapt resource value: 0x7f1004d8
+            public const int volume_regular_mode = 2131756248;
             
             // aapt resource value: 0x7f10031d
             public const int volume_ringer_label = 2131755805;
             
-            // aapt resource value: 0x7f1004bc
-            public const int volume_silent_mode = 2131756220;
+            // aapt resource value: 0x7f1004d9
+            public const int volume_silent_mode = 2131756249;
             
             // aapt resource value: 0x7f10031e
             public const int volume_system_label = 2131755806;
             
-            // aapt resource value: 0x7f1004bd
-            public const int volume_vibrate_mode = 2131756221;
+            // aapt resource value: 0x7f1004da
+            public const int volume_vibrate_mode = 2131756250;
             
             // aapt resource value: 0x7f10031f
             public const int volume_voicecall_label = 2131755807;
             
-            // aapt resource value: 0x7f1004be
-            public const int volumeMessage = 2131756222;
+            // aapt resource value: 0x7f1004db
+            public const int volumeMessage = 2131756251;
             
-            // aapt resource value: 0x7f1004bf
-            public const int wallpapertitle_string = 2131756223;
+            // aapt resource value: 0x7f1004dc
+            public const int wallpapertitle_string = 2131756252;
             
-            // aapt resource value: 0x7f1004c0
-            public const int wallpapertochangeon_string = 2131756224;
+            // aapt resource value: 0x7f1004dd
+            public const int wallpapertochangeon_string = 2131756253;
             
-            // aapt resource value: 0x7f1004c1
-            public const int wi_wifi_3_bar_shape = 2131756225;
+            // aapt resource value: 0x7f1004de
+            public const int wi_wifi_3_bar_shape = 2131756254;
             
             // aapt resource value: 0x7f100320
             public const int widgetCreationErrorMessage = 2131755808;
@@ -6107,8 +5999,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100326
             public const int wifi_connected = 2131755814;
             
-            // aapt resource value: 0x7f1004c2
-            public const int wifi_connected_state = 2131756226;
+            // aapt resource value: 0x7f1004df
+            public const int wifi_connected_state = 2131756255;
             
             // aapt resource value: 0x7f100327
             public const int wifi_disconnect = 2131755815;
@@ -6116,17 +6008,17 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100328
             public const int wifi_enableError = 2131755816;
             
-            // aapt resource value: 0x7f1004c3
-            public const int wifi_layout_description_connect = 2131756227;
+            // aapt resource value: 0x7f1004e0
+            public const int wifi_layout_description_connect = 2131756256;
             
-            // aapt resource value: 0x7f1004c4
-            public const int wifi_layout_description_disconnect = 2131756228;
+            // aapt resource value: 0x7f1004e1
+            public const int wifi_layout_description_disconnect = 2131756257;
             
-            // aapt resource value: 0x7f1004c5
-            public const int wifi_network_layout_description_encrypted = 2131756229;
+            // aapt resource value: 0x7f1004e2
+            public const int wifi_network_layout_description_encrypted = 2131756258;
             
-            // aapt resource value: 0x7f1004c6
-            public const int wifi_network_layout_description_unencrypted = 2131756230;
+            // aapt resource value: 0x7f1004e3
+            public const int wifi_network_layout_description_unencrypted = 2131756259;
             
             // aapt resource value: 0x7f100329
             public const int wifi_noInternet = 2131755817;
@@ -6149,65 +6041,65 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f10032f
             public const int wifi_wifi = 2131755823;
             
-            // aapt resource value: 0x7f1004c7
-            public const int WifiAirplaneOnIcon = 2131756231;
+            // aapt resource value: 0x7f1004e4
+            public const int WifiAirplaneOnIcon = 2131756260;
             
-            // aapt resource value: 0x7f1004c8
-            public const int wifiDescription = 2131756232;
+            // aapt resource value: 0x7f1004e5
+            public const int wifiDescription = 2131756261;
             
-            // aapt resource value: 0x7f1004c9
-            public const int WifiOnAndConnected = 2131756233;
+            // aapt resource value: 0x7f1004e6
+            public const int WifiOnAndConnected = 2131756262;
             
-            // aapt resource value: 0x7f1004ca
-            public const int wifiSSIDMessage = 2131756234;
+            // aapt resource value: 0x7f1004e7
+            public const int wifiSSIDMessage = 2131756263;
             
-            // aapt resource value: 0x7f1004cb
-            public const int win10_frame_move_icon = 2131756235;
+            // aapt resource value: 0x7f1004e8
+            public const int win10_frame_move_icon = 2131756264;
             
-            // aapt resource value: 0x7f1004cc
-            public const int win10_frame_resize_icon = 2131756236;
+            // aapt resource value: 0x7f1004e9
+            public const int win10_frame_resize_icon = 2131756265;
             
-            // aapt resource value: 0x7f1004cd
-            public const int win10_top_bar_compress_icon = 2131756237;
+            // aapt resource value: 0x7f1004ea
+            public const int win10_top_bar_compress_icon = 2131756266;
             
-            // aapt resource value: 0x7f1004ce
-            public const int win10_top_bar_expand_at_left_icon = 2131756238;
+            // aapt resource value: 0x7f1004eb
+            public const int win10_top_bar_expand_at_left_icon = 2131756267;
             
-            // aapt resource value: 0x7f1004cf
-            public const int win10_top_bar_expand_at_right_icon = 2131756239;
+            // aapt resource value: 0x7f1004ec
+            public const int win10_top_bar_expand_at_right_icon = 2131756268;
             
-            // aapt resource value: 0x7f1004d0
-            public const int win10_top_bar_expand_center_icon = 2131756240;
+            // aapt resource value: 0x7f1004ed
+            public const int win10_top_bar_expand_center_icon = 2131756269;
             
-            // aapt resource value: 0x7f1004d1
-            public const int win10_top_bar_expand_icon = 2131756241;
+            // aapt resource value: 0x7f1004ee
+            public const int win10_top_bar_expand_icon = 2131756270;
             
-            // aapt resource value: 0x7f1004d2
-            public const int win10_top_bar_expand_left_icon = 2131756242;
+            // aapt resource value: 0x7f1004ef
+            public const int win10_top_bar_expand_left_icon = 2131756271;
             
-            // aapt resource value: 0x7f1004d3
-            public const int win10_top_bar_expand_right_icon = 2131756243;
+            // aapt resource value: 0x7f1004f0
+            public const int win10_top_bar_expand_right_icon = 2131756272;
             
-            // aapt resource value: 0x7f1004d4
-            public const int win10_top_bar_expand_to_bottom_icon = 2131756244;
+            // aapt resource value: 0x7f1004f1
+            public const int win10_top_bar_expand_to_bottom_icon = 2131756273;
             
-            // aapt resource value: 0x7f1004d5
-            public const int win10_top_bar_expand_to_bottom_left_icon = 2131756245;
+            // aapt resource value: 0x7f1004f2
+            public const int win10_top_bar_expand_to_bottom_left_icon = 2131756274;
             
-            // aapt resource value: 0x7f1004d6
-            public const int win10_top_bar_expand_to_bottom_right_icon = 2131756246;
+            // aapt resource value: 0x7f1004f3
+            public const int win10_top_bar_expand_to_bottom_right_icon = 2131756275;
             
-            // aapt resource value: 0x7f1004d7
-            public const int win10_top_bar_expand_to_top_icon = 2131756247;
+            // aapt resource value: 0x7f1004f4
+            public const int win10_top_bar_expand_to_top_icon = 2131756276;
             
-            // aapt resource value: 0x7f1004d8
-            public const int win_icon_personalize = 2131756248;
+            // aapt resource value: 0x7f1004f5
+            public const int win_icon_personalize = 2131756277;
             
-            // aapt resource value: 0x7f1004d9
-            public const int window_title_help = 2131756249;
+            // aapt resource value: 0x7f1004f6
+            public const int window_title_help = 2131756278;
             
-            // aapt resource value: 0x7f1004da
-            public const int window_title_personalize = 2131756250;
+            // aapt resource value: 0x7f1004f7
+            public const int window_title_personalize = 2131756279;
             
             // aapt resource value: 0x7f100330
             public const int windowsView_collapse = 2131755824;
@@ -6239,8 +6131,8 @@ namespace Com.TalmeRex.Launcher.WinX {
             // aapt resource value: 0x7f100339
             public const int yes = 2131755833;
             
-            // aapt resource value: 0x7f1004db
-            public const int zip_file = 2131756251;
+            // aapt resource value: 0x7f1004f8
+            public const int zip_file = 2131756280;
         }
         
         public partial class Style

@@ -47,7 +47,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
                 // The taskbar is refreshed after the app list changes so that it reflects the
                 // reloaded apps.
-                var taskbar = mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.taskbar);
+                var taskbar = mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.taskbar_layout);
                 taskbar.OnAppInstallOrUninstall();
             }
             catch (Exception)

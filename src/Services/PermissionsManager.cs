@@ -106,24 +106,24 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 switch (requestCode)
                 {
                     case LocationPermissionRequestIdFromLocationView:
-                        btnViewId = Resource.Id.buttonLocation;
+                        btnViewId = Resource.Id.clockWidget;
                         break;
                     case LocationPermissionRequestIdFromWifiView:
-                        btnViewId = Resource.Id.buttonWifiSSID;
+                        btnViewId = Resource.Id.wifiView;
                         break;
                     case LocationPermissionRequestIdFromQuickActionView:
-                        btnViewId = Resource.Id.buttonFlashlight;
+                        btnViewId = Resource.Id.quickActionButtonView;
                         break;
                     case LocationPermissionRequestIdFromCellInfoView:
                     case ReadPhoneStatePermissionRequestIdFromCellView:
-                        btnViewId = Resource.Id.buttonSimExampleComCell;
+                        btnViewId = Resource.Id.cellSignalView;
                         break;
                     case LocationPermissionRequestIdFromVolumeView:
                     case DoNotDisturbPermissionRequestIdFromVolumeView:
-                        btnViewId = Resource.Id.buttonDnd;
+                        btnViewId = Resource.Id.volumeView;
                         break;
                     case StoragePermissionRequestIdFromMemoryView:
-                        btnViewId = Resource.Id.buttonMemory;
+                        btnViewId = Resource.Id.timeWidgetContainer;
                         break;
                     // A grant of the call permission leads straight on to the hotspot settings
                     // screen instead of reopening a panel.

@@ -74,7 +74,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             }
 
             this.desktopView = this.mainActivity.FindViewById<DesktopView>(Resource.Id.desktopView);
-            this.taskbarView = this.mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.WindowsTaskBarLayout);
+            this.taskbarView = this.mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.taskbar_layout);
             this.windowPegsTray = this.mainActivity.FindViewById<LinearLayout>(Resource.Id.windowIconsTray);
             this.pegToWindowDictionary = new Dictionary<WindowPegControl, WindowsViewLayout>();
         }

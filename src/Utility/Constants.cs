@@ -37,12 +37,12 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
         internal const string SyncFusionLicenseKey = "YOUR_SYNCFUSION_LICENSE_KEY";
 
         internal static readonly string[] searchEngineUriFormat = { "https://www.google.com/search?q={0}", "https://www.bing.com/search?q={0}", "https://play.google.com/store/search?q={0}", "https://www.facebook.com/search/top/?q={0}", "https://www.youtube.com/results?search_query={0}", "https://www.amazon.com/s?k={0}"};
-        internal static readonly int[] searchEngineIconResources = new int[] { Resource.Drawable.search_icon_google, Resource.Drawable.search_icon_bing, Resource.Drawable.search_icon_google_play, Resource.Drawable.search_icon_facbeook, Resource.Drawable.search_icon_youtube, Resource.Drawable.search_icon_amazon };
+        internal static readonly int[] searchEngineIconResources = new int[] { Resource.String.search_icon_google, Resource.String.search_icon_bing, Resource.String.search_icon_google_play, Resource.String.search_icon_facbeook, Resource.String.search_icon_youtube, Resource.String.search_icon_amazon };
 
         /// <summary>
         /// Order is left, more, right, matching the folder navigation buttons.
         /// </summary>
-        internal static readonly int[] FolderNavigationButtonIcons = new int[] { Resource.Drawable.icons8_thin_left, Resource.Drawable.icons8_more, Resource.Drawable.icons8_thin_right };
+        internal static readonly int[] FolderNavigationButtonIcons = new int[] { Resource.String.icons8_thin_left, Resource.String.icons8_more, Resource.String.icons8_thin_right };
 
         internal static readonly AppType[] AppTypesWhichCanGoInAFolder = new AppType[] { AppType.File, AppType.App, AppType.Shortcut, AppType.SystemFileShortcut, AppType.SystemFolderShortcut };
 

@@ -59,19 +59,19 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		// e.g. Link screen will be hidden before homescreen is reached
 		public static int[] DynamicViews = new int[]
 		{
-			Resource.Id.emailAppLayout
-			, Resource.Id.apexLegendsToolLayout
-			, Resource.Id.aliasesLayout
-			, Resource.Id.footballGame
-			, Resource.Id.webAppsLayout
-			, Resource.Id.communityLayout
-			, Resource.Id.newLaunchIntentLayout
-			, Resource.Id.authorComments
-			, Resource.Id.quickLaunchLayout
-			, Resource.Id.mostUsedLayout
-			, Resource.Id.folderBreadCrumLayout
-			, Resource.Id.shortcutsButton1
-			, Resource.Id.powerButtonLayout
+			Resource.Id.windowsStartView
+			, Resource.Id.cortanaView
+			, Resource.Id.batteryView
+			, Resource.Id.cellSignalView
+			, Resource.Id.volumeView
+			, Resource.Id.wifiView
+			, Resource.Id.dateAndTimeView
+			, Resource.Id.quickActionButtonView
+			, Resource.Id.newWidgetDynamicView
+			, Resource.Id.clockWidget
+			, Resource.Id.textViewWidget
+			, Resource.Id.timeWidgetContainer
+			, Resource.Id.appInfoLayout
 		};
 
 		/// <summary>

@@ -93,7 +93,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             var batteryPercentIcon = FindViewById<IconTextView>(Resource.Id.batteryPercentIcon);
             var powerSaverPercentIcon = FindViewById<IconTextView>(Resource.Id.powerSaverPercentIcon);
-            var viewLayout = ((Activity)mainActivity).FindViewById<BatteryViewLayout>(Resource.Id.batteryViewLayout);
+            var viewLayout = ((Activity)mainActivity).FindViewById<BatteryViewLayout>(Resource.Id.batteryView);
 
             batteryPercentIcon.Text = Context.GetString(Utilities.GetIconResourceForBatteryPercent());
             powerSaverPercentIcon.Visibility = IsPowerSaverOn() ? ViewStates.Visible : ViewStates.Gone;

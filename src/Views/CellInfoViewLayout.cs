@@ -81,7 +81,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             await Task.Delay(0);
             // The wifi service is borrowed from the sibling wifi panel, so that view must exist in
             // the activity.
-            wifiService = mainActivity.FindViewById<WifiViewLayout>(Resource.Id.wifi_layout).WifiService;
+            wifiService = mainActivity.FindViewById<WifiViewLayout>(Resource.Id.wifiView).WifiService;
         }
 
         protected async override Task<bool> RecurringPopulationWorkAsync()

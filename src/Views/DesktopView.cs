@@ -120,7 +120,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             };
             RecurringCallback();
 
-            taskbarView = mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.windowsTaskBarLayout);
+            taskbarView = mainActivity.FindViewById<WindowsTaskBarLayout>(Resource.Id.taskbar_layout);
             // The background is set here only if the launcher-change question was never asked, or
             // if the background is a plain color. Otherwise it is left to the wallpaper events and
             // the recurring check.

@@ -77,7 +77,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private async Task resizeNotificationCenterButton_Click(MainActivity mainActivity, View button, int? buttonId)
         {
-            await ((QuickActionViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.quickActionViewLayoutParent, out _, true)).OnResizeButtonClicked(mainActivity);
+            await ((QuickActionViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.quickActionButtonView, out _, true)).OnResizeButtonClicked(mainActivity);
         }
 
         private async Task AppsNotificationsSettings_Click(MainActivity mainActivity, View button, int? buttonId)

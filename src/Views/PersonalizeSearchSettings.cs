@@ -74,7 +74,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 var resizeMode = 3; // Mode 3 = Reset / Restore to default
                 // The search layout is looked up through the utility with a final true argument,
                 // and its returned view is cast to SearchViewLayout; the out flag is discarded.
-                var viewLayout = (SearchViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.search_layout, out bool _, true);
+                var viewLayout = (SearchViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.cortanaView, out bool _, true);
                 // No button view is passed, only the mode, so the resize handler must accept a
                 // null button for the reset mode.
                 viewLayout.OnResizeButtonClicked(this.MainActivity, null, resizeMode);

@@ -136,7 +136,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 // The last argument presumably hides the colour picker frame so it does not stay
                 // open over the resize flow. The out value is discarded.
-                Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.dialogframe_colorpicker, out _, true);
+                Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.windowsStartView, out _, true);
                 // The returned task is not awaited, so this click handler returns before the
                 // resize completes.
                 WindowsStartViewLayout.OnResizeButtonClickAsync(MainActivity, null, null);

@@ -247,7 +247,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                   new ColorSettingData()
                 {
                     Id = FolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Feather_Folder,
+                    TextIconResource = Resource.String.Feather_Folder,
                     HeaderTextResource = Resource.String.default_folder_color,
                     InitialColorList = PersonalizeSettingsData.FolderColors,
                     SelectedColor = LauncherSettings.FolderColor,
@@ -257,7 +257,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                   new ColorSettingData()
                 {
                     Id = DesktopFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Material_monitor,
+                    TextIconResource = Resource.String.Material_monitor,
                     HeaderTextResource = Resource.String.desktop_folder_color,
                     InitialColorList = PersonalizeSettingsData.DesktopFolderColors,
                     SelectedColor = LauncherSettings.DesktopFolderColor,
@@ -267,7 +267,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                    new ColorSettingData()
                 {
                     Id = PicturesFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Material_image,
+                    TextIconResource = Resource.String.Material_image,
                     HeaderTextResource  = Resource.String.pictures_folder_color,
                     InitialColorList = PersonalizeSettingsData.PictureFolderColors,
                     SelectedColor = LauncherSettings.PictureFolderColor,
@@ -277,7 +277,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     new ColorSettingData()
                 {
                     Id = VideosFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Material_video_camera,
+                    TextIconResource = Resource.String.Material_video_camera,
                     HeaderTextResource = Resource.String.videos_folder_color,
                     InitialColorList = PersonalizeSettingsData.VideoFolderColors,
                     SelectedColor = LauncherSettings.VideoFolderColor,
@@ -287,7 +287,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                        new ColorSettingData()
                 {
                     Id = AudioFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Material_headset,
+                    TextIconResource = Resource.String.Material_headset,
                     HeaderTextResource = Resource.String.audio_folder_color,
                     InitialColorList = PersonalizeSettingsData.AudioFolderColors,
                     SelectedColor = LauncherSettings.AudioFolderColor,
@@ -297,7 +297,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                         new ColorSettingData()
                 {
                     Id = DownloadFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Feather_download,
+                    TextIconResource = Resource.String.Feather_download,
                     HeaderTextResource = Resource.String.downloads_folder_color,
                     InitialColorList = PersonalizeSettingsData.DownloadFolderColors,
                     SelectedColor = LauncherSettings.DownloadFolderColor,
@@ -307,7 +307,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                             new ColorSettingData()
                 {
                     Id = DocumentsFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Feather_file_text,
+                    TextIconResource = Resource.String.Feather_file_text,
                     HeaderTextResource = Resource.String.documents_folder_color,
                     InitialColorList = PersonalizeSettingsData.DocumentsFolderColors,
                     SelectedColor = LauncherSettings.DocumentsFolderColor,
@@ -317,7 +317,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                   new ColorSettingData()
                 {
                     Id = OnedriveFolderColorSettingsId,
-                    TextIconResource = Resource.Drawable.Entypo_cloud,
+                    TextIconResource = Resource.String.Entypo_cloud,
                     HeaderTextResource = Resource.String.onedrive_folder_color,
                     InitialColorList = PersonalizeSettingsData.OnedriveFolderColors,
                     SelectedColor = LauncherSettings.OnedriveFolderColor,

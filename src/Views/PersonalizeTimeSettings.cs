@@ -100,7 +100,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             FindViewById<IconizedButton>(Resource.Id.dateTimeLayoutBack).Click += (s, e) =>
             {
-                ((TimeViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.dateTimeLayoutParent, out _, true)).OnButtonClicked(MainActivity, null, 3);
+                ((TimeViewLayout)Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.dateAndTimeView, out _, true)).OnButtonClicked(MainActivity, null, 3);
             };
 
             registeredCalendarExandableControl = FindViewById<ExpandableControl>(Resource.Id.registeredCalendarExandableControl);

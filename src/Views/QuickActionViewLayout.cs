@@ -195,14 +195,14 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
     public static void DisableEvents()
     {
         var activity = (Activity)MainActivity.MainActivityInstance;
-        QuickActionViewLayout quickActionViewLayout = activity.FindViewById<QuickActionViewLayout>(Resource.Id.quickActionViewLayout);
+        QuickActionViewLayout quickActionViewLayout = activity.FindViewById<QuickActionViewLayout>(Resource.Id.quickActionButtonView);
         quickActionViewLayout.DisableCheckStateChangeEvents();
     }
 
     public static void EnableEvents()
     {
         var activity = (Activity)MainActivity.MainActivityInstance;
-        QuickActionViewLayout quickActionViewLayout = activity.FindViewById<QuickActionViewLayout>(Resource.Id.quickActionViewLayout);
+        QuickActionViewLayout quickActionViewLayout = activity.FindViewById<QuickActionViewLayout>(Resource.Id.quickActionButtonView);
         quickActionViewLayout.EnableCheckStateChangeEvents();
     }
 
@@ -415,7 +415,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
                     await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.clockWidget);
                     break;
                 case CellInfoButtonId:
-                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.clockPanelBackground);
+                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.cellSignalView);
                     break;
                 case AddWidgetButtonId:
                     this.mainActivity.WindowsTaskBarLayout.AddWidget();
@@ -450,13 +450,13 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
                     ToggleDoNotDisturbFeature(buttonControl);
                     break;
                 case WifiButtonId:
-                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.wifiWidget);
+                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.wifiView);
                     break;
                 case VolumeControlButtonId:
-                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.soundArea);
+                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.volumeView);
                     break;
                 case BatteryControlButtonId:
-                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.batteryArea);
+                    await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.batteryView);
                     break;
                 case MemoryControlButtonId:
                     await WindowsTaskBarLayout.OnButtonClick(this.mainActivity, button, Resource.Id.timeWidgetContainer);

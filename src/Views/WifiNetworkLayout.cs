@@ -55,7 +55,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         public void ConnectButton_Click(object sender, EventArgs e)
         {
             MainActivity mainActivity = (MainActivity)Context;
-            WifiViewLayout wifiViewLayout = mainActivity.FindViewById<WifiViewLayout>(Resource.Id.WifiSettingsViewLayout);
+            WifiViewLayout wifiViewLayout = mainActivity.FindViewById<WifiViewLayout>(Resource.Id.wifiView);
             wifiViewLayout.Visibility = ViewStates.Gone;
             mainActivity.TryStartActivityForResult(new Intent(global::Android.Provider.Settings.ActionWifiSettings), 0, Resource.String.intent_data_write_failed_message, nameof(ConnectButton_Click), true);
         }

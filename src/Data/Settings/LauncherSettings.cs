@@ -1508,63 +1508,63 @@ namespace Com.TalmeRex.Launcher.WinX.Data.Settings
 
         // Folder Locked Icon
         [JsonIgnore]
-        public string LockedFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_folder_locked_white_24, FolderColor);
+        public string LockedFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_folder_locked_white_24, FolderColor);
 
         // Folder Icon
         [JsonIgnore]
-        public string FolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_folder_white_24, FolderColor);
+        public string FolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_folder_white_24, FolderColor);
 
         // Folder Locked Icon Empty
         [JsonIgnore]
-        public string LockedFolderEmpty => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_folder_locked_empty_white_24, FolderColor);
+        public string LockedFolderEmpty => Utilities.UpdateIconWithColor(Resource.String.baseline_folder_locked_empty_white_24, FolderColor);
 
         // Folder Folder Open Icon
         [JsonIgnore]
-        public string FolderOpenIcon => Utilities.UpdateIconWithColor(Resource.Drawable.ic_open_in_browser_w_24px, FolderColor);
+        public string FolderOpenIcon => Utilities.UpdateIconWithColor(Resource.String.ic_open_in_browser_w_24px, FolderColor);
 
         // Folder Icon Empty
         [JsonIgnore]
-        public string FolderEmptyIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_folder_open_white_24, FolderColor);
+        public string FolderEmptyIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_folder_open_white_24, FolderColor);
 
         // Desktop Folder Icon
         [JsonIgnore]
-        public string DesktopFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_desktop_windows_white_24, DesktopFolderColor);
+        public string DesktopFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_desktop_windows_white_24, DesktopFolderColor);
 
         // OneDrive Folder Icon
         [JsonIgnore]
-        public string OnedriveFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.ic_onedrive_white_24px, OnedriveFolderColor);
+        public string OnedriveFolderIcon => Utilities.UpdateIconWithColor(Resource.String.ic_onedrive_white_24px, OnedriveFolderColor);
 
         // Picture Folder Icon
         [JsonIgnore]
-        public string PictureFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_image_white_24, PictureFolderColor);
+        public string PictureFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_image_white_24, PictureFolderColor);
 
         // Picture Icon
         [JsonIgnore]
-        public string PictureIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_image_white_24, PictureFolderColor);
+        public string PictureIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_image_white_24, PictureFolderColor);
 
         // Video Folder Icon
         [JsonIgnore]
-        public string VideoFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_ondemand_video_white_24, VideoFolderColor);
+        public string VideoFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_ondemand_video_white_24, VideoFolderColor);
 
         // Video Icon
         [JsonIgnore]
-        public string VideoIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_ondemand_video_white_24, VideoFolderColor);
+        public string VideoIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_ondemand_video_white_24, VideoFolderColor);
 
         // Audio Folder Icon
         [JsonIgnore]
-        public string AudioFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_music_note_white_24, AudioFolderColor);
+        public string AudioFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_music_note_white_24, AudioFolderColor);
 
         // Audio Icon
         [JsonIgnore]
-        public string AudioIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_music_note_white_24, AudioFolderColor);
+        public string AudioIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_music_note_white_24, AudioFolderColor);
 
         // Download Folder Icon
         [JsonIgnore]
-        public string DownloadFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_download_white_24, DownloadFolderColor);
+        public string DownloadFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_download_white_24, DownloadFolderColor);
 
         // Documents Folder Icon
         [JsonIgnore]
-        public string DocumentsFolderIcon => Utilities.UpdateIconWithColor(Resource.Drawable.baseline_documents_white_24, DocumentsFolderColor);
+        public string DocumentsFolderIcon => Utilities.UpdateIconWithColor(Resource.String.baseline_documents_white_24, DocumentsFolderColor);
 
         [JsonIgnore]
         private Dictionary<string, string> iconsDictionary = null;

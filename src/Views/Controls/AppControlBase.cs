@@ -428,7 +428,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         private void UninstallApp()
         {
-            WindowsStartViewLayout homeView = mainActivity.FindViewById<WindowsStartViewLayout>(Resource.Id.homeView);
+            WindowsStartViewLayout homeView = mainActivity.FindViewById<WindowsStartViewLayout>(Resource.Id.windowsStartView);
             // The home view is hidden before the uninstall request. It throws if that view is not
             // in the activity's layout.
             homeView.Visibility = ViewStates.Gone;
