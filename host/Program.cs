@@ -1,5 +1,11 @@
-// The start: does the phone's part for the launcher (see README). Its behaviour comes with the device stand-in.
+// The start: the phone's part for the launcher. It loads the device (device.json), starts the launcher on it,
+// prints the screen, then reads one command a line and prints what changed. The device does the work.
 using System;
+using System.IO;
+using System.Linq;
+using Android;
+using Android.Views;
+using Com.TalmeRex.Launcher.WinX;
 
 namespace WinX.Host
 {
@@ -7,8 +13,83 @@ namespace WinX.Host
     {
         public static int Main(string[] args)
         {
-            Console.WriteLine("WinX launcher host");
+            string folder = args.Length > 0 ? args[0] : FindHostFolder();
+            var state = Device.LoadState(Path.Combine(folder, "device.json"));
+            var device = Device.Create(Path.Combine(folder, "device"), state);
+            device.Start<MainActivity>();
+            string screen = device.Screen();
+            Console.WriteLine(screen);
+            int seen = device.Log.Count;
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+                if (parts.Length == 0)
+                {
+                    continue;
+                }
+                try
+                {
+                    switch (parts[0])
+                    {
+                        case "quit": return 0;
+                        case "screen": screen = null; break;
+                        case "tap": device.Tap(Rest(parts)); break;
+                        case "longtap": device.LongTap(Rest(parts)); break;
+                        case "type": device.Type(parts[1], parts.Length > 2 ? parts[2] : string.Empty); break;
+                        case "key": device.Key(Enum.Parse<Keycode>(parts[1], true)); break;
+                        case "back": device.Back(); break;
+                        case "home": device.Home(); break;
+                        case "install": device.Install(parts[1], parts.Length > 2 ? parts[2] : parts[1]); break;
+                        case "uninstall": device.Uninstall(parts[1]); break;
+                        case "notify": Notify(device, line); break;
+                        case "wait": device.Wait(int.Parse(parts[1])); break;
+                        default: Console.WriteLine("unknown command: " + parts[0]); continue;
+                    }
+                }
+                catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+                {
+                    Console.WriteLine("! " + e.Message);
+                    continue;
+                }
+                foreach (var entry in device.Log.Skip(seen).ToList())
+                {
+                    Console.WriteLine("> " + entry);
+                }
+                seen = device.Log.Count;
+                string now = device.Screen();
+                if (now != screen)
+                {
+                    Console.WriteLine(now);
+                    screen = now;
+                }
+            }
             return 0;
+        }
+
+        private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
+
+        /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt;: a title of several words is written in quotes.</summary>
+        private static void Notify(Device device, string line)
+        {
+            var words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+            device.Notify(words[1], words[2], string.Join(" ", words.Skip(3)));
+        }
+
+        private static string FindHostFolder()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (File.Exists(Path.Combine(dir.FullName, "device.json")))
+                {
+                    return dir.FullName;
+                }
+                if (File.Exists(Path.Combine(dir.FullName, "host", "device.json")))
+                {
+                    return Path.Combine(dir.FullName, "host");
+                }
+            }
+            return Directory.GetCurrentDirectory();
         }
     }
 }

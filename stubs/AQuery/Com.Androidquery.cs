@@ -1,54 +1,47 @@
-// Stand-in for AQuery (Com.Androidquery).
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for AQuery (Com.Androidquery): only the list-scrolling check ShouldDelay.
 
-using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
+using System.Runtime.CompilerServices;
 using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
 using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Com.Androidquery
 {
     public partial class AQuery : Java.Lang.Object
     {
-        protected AQuery() { }
+        /// <summary>Scroll states of a list, as Android's AbsListView.IOnScrollListener reports them.</summary>
+        public const int ScrollStateIdle = 0;
+        public const int ScrollStateTouchScroll = 1;
+        public const int ScrollStateFling = 2;
+
+        // AQuery learns a list's scroll state by listening to it; here the device or a test reports it.
+        private static readonly ConditionalWeakTable<ViewGroup, StrongBox<int>> scrollStates = new ConditionalWeakTable<ViewGroup, StrongBox<int>>();
+
         public AQuery(Activity act, View root) { }
         public AQuery(View root) { }
-        public virtual bool ShouldDelay(int groupPosition, bool isExpanded, View convertView, ViewGroup parent, string url) => default;
-        public virtual bool ShouldDelay(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent, string url) => default;
+
+        /// <summary>Reports the scroll state of a list (ScrollStateIdle, ScrollStateTouchScroll or ScrollStateFling).</summary>
+        public static void SetScrollState(ViewGroup list, int scrollState)
+        {
+            if (list == null) return;
+            scrollStates.AddOrUpdate(list, new StrongBox<int>(scrollState));
+        }
+
+        /// <summary>Group item of an expandable list (or an item of a plain list): see the other overload.</summary>
+        public virtual bool ShouldDelay(int groupPosition, bool isExpanded, View convertView, ViewGroup parent, string url)
+            => ShouldDelay(parent, url);
+
+        /// <summary>
+        /// AQuery's rule: delay loading the url's resource only while the list (parent) is flinging and the
+        /// resource is not already in memory. No url, no known scroll state, idle or touch-scrolling: no delay.
+        /// Nothing is ever held in memory here (this stand-in loads nothing), so only the scroll state decides.
+        /// </summary>
+        public virtual bool ShouldDelay(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent, string url)
+            => ShouldDelay(parent, url);
+
+        private static bool ShouldDelay(ViewGroup parent, string url)
+        {
+            if (string.IsNullOrEmpty(url) || parent == null) return false;
+            return scrollStates.TryGetValue(parent, out var state) && state.Value == ScrollStateFling;
+        }
     }
 }

@@ -1,137 +1,346 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: android.app — the activity and its lifecycle as the device runs it, dialogs,
+// services, notifications, pending intents and the app-level system managers.
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
+using System.IO;
 using Android.Content;
 using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
 using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
 using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
 using Android.Widget;
-using Java.IO;
 using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Android.App
 {
-    public partial class Activity : ContextThemeWrapper
+    public enum Result
     {
-        protected Activity() { }
-        public virtual IWindowManager WindowManager { get; set; }
-        public virtual LayoutInflater LayoutInflater { get; set; }
-        public virtual View CurrentFocus { get; set; }
-        public virtual Window Window { get; set; }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
-        protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnDestroy() { }
-        protected virtual void OnPause() { }
-        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
-        protected virtual void OnSaveInstanceState(Bundle outState) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
-        public T FindViewById<T>(int id) where T : View => default;
-        public virtual ISharedPreferences GetPreferences(FileCreationMode mode) => default;
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => default;
-        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => default;
-        public virtual bool ShouldShowRequestPermissionRationale(string permission) => default;
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
-        public virtual void Recreate() { }
-        public virtual void SetContentView(int layoutResID) { }
-        public virtual void StartActivityForResult(Intent intent, int requestCode) { }
-        public virtual void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, ActivityFlags flagsMask, ActivityFlags flagsValues, int extraFlags, Bundle options) { }
-        public void RequestPermissions(string[] permissions, int requestCode) { }
-        public void RunOnUiThread(Action action) { }
+        Canceled = 0,
+        FirstUser = 1,
+        Ok = -1,
     }
-    public partial class ActivityAttribute : Attribute
+
+    public class Activity : ContextThemeWrapper
     {
-        public ActivityAttribute() { }
+        private WindowRootView decor;
+        private FrameLayout content;
+        private Window window;
+
+        public Activity() { }
+
+        internal bool Created { get; private set; }
+
+        internal bool Started { get; private set; }
+
+        internal bool Resumed { get; private set; }
+
+        internal bool Finishing { get; private set; }
+
+        internal WindowRootView Decor
+        {
+            get
+            {
+                if (decor == null)
+                {
+                    decor = new WindowRootView(this, GetType().Name);
+                    content = new FrameLayout(this) { Id = Android.Resource.Id.Content };
+                    decor.AddView(content, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+                }
+                return decor;
+            }
+        }
+
+        public virtual Window Window => window ??= new PhoneWindow(Decor);
+
+        public virtual IWindowManager WindowManager => Device.Current.WindowManager;
+
+        public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
+
+        public virtual View CurrentFocus => Device.Current.FocusedView;
+
+        public Intent Intent { get; set; }
+
+        public bool IsFinishing => Finishing;
+
+        public bool IsDestroyed { get; private set; }
+
+        public virtual void SetContentView(int layoutResID)
+        {
+            var root = Decor;
+            content.RemoveAllViews();
+            LayoutInflater.Inflate(layoutResID, content, true);
+            root.RequestLayout();
+        }
+
+        public virtual void SetContentView(View view)
+        {
+            var root = Decor;
+            content.RemoveAllViews();
+            content.AddView(view);
+        }
+
+        public T FindViewById<T>(int id) where T : View => Decor.FindViewById<T>(id);
+
+        public View FindViewById(int id) => Decor.FindViewById(id);
+
+        public virtual ISharedPreferences GetPreferences(FileCreationMode mode) => GetSharedPreferences(GetType().Name, mode);
+
+        public void RunOnUiThread(Action action)
+        {
+            if (Looper.MainLooper.IsCurrentThread)
+            {
+                action();
+            }
+            else
+            {
+                Looper.MainLooper.Enqueue(action, 0);
+            }
+        }
+
+        #region Lifecycle
+
+        protected virtual void OnCreate(Bundle savedInstanceState) => Created = true;
+
+        protected virtual void OnStart() => Started = true;
+
+        protected virtual void OnRestart() { }
+
+        protected virtual void OnResume() => Resumed = true;
+
+        protected virtual void OnPause() => Resumed = false;
+
+        protected virtual void OnStop() => Started = false;
+
+        protected virtual void OnDestroy() => IsDestroyed = true;
+
+        protected virtual void OnNewIntent(Intent intent) { }
+
+        protected virtual void OnSaveInstanceState(Bundle outState) { }
+
+        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
+
+        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
+
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+
+        public virtual void OnBackPressed() { }
+
+        internal void PerformCreate(Bundle state) => OnCreate(state);
+
+        internal void PerformStart() => OnStart();
+
+        internal void PerformRestart() => OnRestart();
+
+        internal void PerformResume() => OnResume();
+
+        internal void PerformPause() => OnPause();
+
+        internal void PerformStop() => OnStop();
+
+        internal void PerformDestroy() => OnDestroy();
+
+        internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
+
+        internal void PerformSaveInstanceState(Bundle outState) => OnSaveInstanceState(outState);
+
+        internal void PerformRestoreInstanceState(Bundle state) => OnRestoreInstanceState(state);
+
+        internal void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
+
+        #endregion
+
+        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => keyCode == Keycode.Back;
+
+        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e)
+        {
+            if (keyCode == Keycode.Back)
+            {
+                OnBackPressed();
+                return true;
+            }
+            return false;
+        }
+
+        public virtual bool DispatchKeyEvent(KeyEvent e) => e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
+
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => Device.Current.StartActivity(this, intent, requestCode);
+
+        public virtual void StartIntentSenderForResult(IntentSender intent, int requestCode, Intent fillInIntent, ActivityFlags flagsMask, ActivityFlags flagsValues, int extraFlags, Bundle options) =>
+            Device.Current.StartActivity(this, intent.Intent, requestCode);
+
+        public void RequestPermissions(string[] permissions, int requestCode) => Device.Current.RequestPermissions(this, permissions, requestCode);
+
+        public virtual bool ShouldShowRequestPermissionRationale(string permission) => Device.Current.PermissionDenied(permission);
+
+        public virtual void Recreate() => Device.Current.Recreate(this);
+
+        public virtual void Finish() => Finishing = true;
+
+        public void MoveTaskToBack(bool nonRoot) { }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
         public ConfigChanges ConfigurationChanges { get; set; }
         public LaunchMode LaunchMode { get; set; }
-        public SoftInput WindowSoftInputMode { get; set; }
+        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
         public bool ClearTaskOnLaunch { get; set; }
         public bool MainLauncher { get; set; }
         public bool StateNotNeeded { get; set; }
         public string Label { get; set; }
         public string Theme { get; set; }
     }
-    public partial class ActivityManager : Java.Lang.Object
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class IntentFilterAttribute : Attribute
     {
-        protected ActivityManager() { }
-        public virtual void GetMemoryInfo(ActivityManager.MemoryInfo outInfo) { }
-        public partial class MemoryInfo : Java.Lang.Object, IParcelable
+        public IntentFilterAttribute(string[] actions) { Actions = actions; }
+
+        public string[] Actions { get; }
+
+        public string[] Categories { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ServiceAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Permission { get; set; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
+    public sealed class MetaDataAttribute : Attribute
+    {
+        public MetaDataAttribute(string name) { Name = name; }
+
+        public string Name { get; }
+
+        public string Resource { get; set; }
+
+        public string Value { get; set; }
+    }
+
+    public class ActivityManager : Java.Lang.Object
+    {
+        public virtual void GetMemoryInfo(MemoryInfo outInfo)
         {
-            public MemoryInfo() { }
+            var state = Device.Current.State;
+            outInfo.TotalMem = state.MemoryTotalMb * 1024L * 1024L;
+            outInfo.AvailMem = state.MemoryAvailableMb * 1024L * 1024L;
+            outInfo.LowMemory = state.MemoryAvailableMb < state.MemoryTotalMb / 10;
+        }
+
+        public class MemoryInfo : Java.Lang.Object, IParcelable
+        {
             public bool LowMemory { get; set; }
+
             public long AvailMem { get; set; }
+
             public long TotalMem { get; set; }
         }
     }
-    public partial class AlertDialog : Dialog
+
+    /// <summary>A dialog window; shown, it is on the device's screen above the activity.</summary>
+    public class Dialog : Java.Lang.Object, IDialogInterface
     {
-        protected AlertDialog() { }
-    }
-    public partial class Dialog : Java.Lang.Object, IDialogInterface
-    {
-        protected Dialog() { }
-        public Window Window { get; set; }
-        public virtual void SetTitle(string title) { }
-        public virtual void Show() { }
+        private readonly Context context;
+        private View content;
+        private Window window;
+        private string title;
+
+        public Dialog(Context context) { this.context = context; }
+
+        public Context Context => context;
+
+        public Window Window => window ??= new DialogWindow(this);
+
+        public bool IsShowing { get; private set; }
+
+        public event EventHandler DismissEvent;
+
+        public event EventHandler CancelEvent;
+
+        public virtual void SetTitle(string title) => this.title = title;
+
+        internal string Title => title;
+
+        public void SetContentView(View view) => content = view;
+
+        internal virtual View ContentView => content;
+
+        public void SetCancelable(bool flag) => Cancelable = flag;
+
+        internal bool Cancelable { get; private set; } = true;
+
+        public void SetCanceledOnTouchOutside(bool cancel) { }
+
         public void SetDismissMessage(Message msg) { }
+
+        public virtual void Show()
+        {
+            if (!IsShowing)
+            {
+                IsShowing = true;
+                Device.Current.ShowWindow(this, ContentView, -1, -1, ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent, title);
+            }
+        }
+
+        public virtual void Dismiss()
+        {
+            if (IsShowing)
+            {
+                IsShowing = false;
+                Device.Current.CloseWindow(this);
+                DismissEvent?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public void Cancel()
+        {
+            CancelEvent?.Invoke(this, EventArgs.Empty);
+            Dismiss();
+        }
+
+        public View FindViewById(int id) => ContentView?.FindViewById(id);
+
+        private sealed class DialogWindow : Window
+        {
+            private readonly Dialog dialog;
+
+            public DialogWindow(Dialog dialog) { this.dialog = dialog; }
+
+            public override View DecorView => dialog.ContentView;
+        }
     }
-    public partial class IntentFilterAttribute : Attribute
+
+    public class AlertDialog : Dialog
     {
-        protected IntentFilterAttribute() { }
-        public IntentFilterAttribute(string[] actions) { }
-        public string[] Categories { get; set; }
+        public AlertDialog(Context context) : base(context) { }
     }
+
     public enum InterruptionFilter
     {
+        Unknown = 0,
         All = 1,
+        Priority = 2,
         None = 3,
+        Alarms = 4,
     }
-    public partial class KeyguardManager : Java.Lang.Object
+
+    public class KeyguardManager : Java.Lang.Object
     {
-        protected KeyguardManager() { }
-        public virtual bool IsKeyguardSecure { get; set; }
-        public virtual Intent CreateConfirmDeviceCredentialIntent(string title, string description) => default;
+        public const string ActionConfirmDeviceCredential = "android.app.action.CONFIRM_DEVICE_CREDENTIAL";
+
+        public virtual bool IsKeyguardSecure => Device.Current.State.DeviceLockSet;
+
+        public virtual Intent CreateConfirmDeviceCredentialIntent(string title, string description) =>
+            IsKeyguardSecure ? new Intent(ActionConfirmDeviceCredential).PutExtra("android.app.extra.TITLE", title).PutExtra("android.app.extra.DESCRIPTION", description) : null;
     }
-    public partial class MetaDataAttribute : Attribute
+
+    public class Notification : Java.Lang.Object, IParcelable
     {
-        protected MetaDataAttribute() { }
-        public MetaDataAttribute(string name) { }
-        public string Resource { get; set; }
-    }
-    public partial class Notification : Java.Lang.Object, IParcelable
-    {
-        protected Notification() { }
         public const string ExtraBigText = "android.bigText";
         public const string ExtraMediaSession = "android.mediaSession";
         public const string ExtraPicture = "android.picture";
@@ -141,81 +350,238 @@ namespace Android.App
         public const string ExtraSubText = "android.subText";
         public const string ExtraText = "android.text";
         public const string ExtraTitle = "android.title";
+
+        public Notification() { }
+
         public Android.Graphics.Drawables.Icon SmallIcon { get; set; }
-        public Bundle Extras { get; set; }
+
+        public Android.Graphics.Drawables.Icon LargeIcon { get; set; }
+
+        public Bundle Extras { get; set; } = new Bundle();
+
         public ICharSequence TickerText { get; set; }
-        public Notification.Action[] Actions { get; set; }
+
+        public Action[] Actions { get; set; }
+
         public PendingIntent ContentIntent { get; set; }
+
         public RemoteViews ContentView { get; set; }
+
         public int Color { get; set; }
+
         public string Category { get; set; }
-        public Android.Graphics.Drawables.Icon GetLargeIcon() => default;
-        public partial class Action : Java.Lang.Object, IParcelable
+
+        public Android.Graphics.Drawables.Icon GetLargeIcon() => LargeIcon;
+
+        public class Action : Java.Lang.Object, IParcelable
         {
-            protected Action() { }
+            public Action(Android.Graphics.Drawables.Icon icon, string title, PendingIntent intent)
+            {
+                Icon = icon;
+                Title = new Java.Lang.String(title);
+                ActionIntent = intent;
+            }
+
             public ICharSequence Title { get; set; }
+
             public PendingIntent ActionIntent { get; set; }
-            public virtual Android.Graphics.Drawables.Icon Icon { get; set; }
+
+            public virtual Android.Graphics.Drawables.Icon Icon { get; }
         }
     }
-    public partial class NotificationManager : Java.Lang.Object
+
+    public class NotificationManager : Java.Lang.Object
     {
-        protected NotificationManager() { }
-        public InterruptionFilter CurrentInterruptionFilter { get; set; }
-        public bool IsNotificationPolicyAccessGranted { get; set; }
-        public void SetInterruptionFilter(InterruptionFilter interruptionFilter) { }
+        public InterruptionFilter CurrentInterruptionFilter => Device.Current.State.DoNotDisturb ? InterruptionFilter.None : InterruptionFilter.All;
+
+        public bool IsNotificationPolicyAccessGranted => Device.Current.State.NotificationPolicyAccess;
+
+        public void SetInterruptionFilter(InterruptionFilter interruptionFilter)
+        {
+            if (!IsNotificationPolicyAccessGranted)
+            {
+                throw new SecurityException("Notification policy access denied");
+            }
+            Device.Current.State.DoNotDisturb = interruptionFilter == InterruptionFilter.None;
+            Device.Current.Record("interruption filter " + interruptionFilter);
+        }
     }
-    public partial class PendingIntent : Java.Lang.Object, IParcelable
+
+    /// <summary>An intent another app gave to be sent later; the device records the send.</summary>
+    public sealed class PendingIntent : Java.Lang.Object, IParcelable
     {
-        protected PendingIntent() { }
-        public IntentSender IntentSender { get; set; }
-        public void Send() { }
+        internal PendingIntent(Intent intent) { Intent = intent; }
+
+        internal Intent Intent { get; }
+
+        public IntentSender IntentSender => new IntentSender(Intent);
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
+
+        public void Send() => Device.Current.SendPendingIntent(this);
+
+        public class CanceledException : Android.Util.AndroidException { }
     }
-    public partial class RecoverableSecurityException : SecurityException
+
+    [Flags]
+    public enum PendingIntentFlags
     {
-        protected RecoverableSecurityException() { }
-        public RemoteAction UserAction { get; set; }
+        UpdateCurrent = 134217728,
+        Immutable = 67108864,
     }
-    public partial class RemoteAction : Java.Lang.Object, IParcelable
+
+    public sealed class RecoverableSecurityException : SecurityException
     {
-        protected RemoteAction() { }
-        public PendingIntent ActionIntent { get; set; }
+        public RecoverableSecurityException(string message, RemoteAction userAction) : base(message) { UserAction = userAction; }
+
+        public RemoteAction UserAction { get; }
     }
-    public enum Result
+
+    public sealed class RemoteAction : Java.Lang.Object, IParcelable
     {
-        Ok = -1,
+        public RemoteAction(PendingIntent intent) { ActionIntent = intent; }
+
+        public PendingIntent ActionIntent { get; }
     }
-    public abstract partial class Service : ContextWrapper
+
+    public abstract class Service : ContextWrapper
     {
-        protected Service() { }
+        public virtual void OnCreate() { }
+
+        public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
+
         public virtual void OnDestroy() { }
+
+        public void StopSelf() => Device.Current.StopService(this);
     }
-    public partial class ServiceAttribute : Attribute
+
+    public enum StartCommandResult
     {
-        public ServiceAttribute() { }
-        public string Label { get; set; }
-        public string Permission { get; set; }
+        NotSticky = 2,
+        Sticky = 1,
     }
-    public partial class StatusBarManager : Java.Lang.Object
+
+    [Flags]
+    public enum StartCommandFlags
     {
-        protected StatusBarManager() { }
+        None = 0,
     }
-    public partial class WallpaperColors : Java.Lang.Object, IParcelable
+
+    public class StatusBarManager : Java.Lang.Object { }
+
+    public sealed class WallpaperColors : Java.Lang.Object, IParcelable
     {
-        protected WallpaperColors() { }
-        public ColorObject PrimaryColor { get; set; }
+        internal WallpaperColors(ColorObject primary) { PrimaryColor = primary; }
+
+        public ColorObject PrimaryColor { get; }
     }
-    public partial class WallpaperManager : Java.Lang.Object
-    {
-        protected WallpaperManager() { }
-        public virtual Drawable Drawable { get; set; }
-        public static WallpaperManager GetInstance(Context context) => default;
-        public virtual WallpaperColors GetWallpaperColors(WallpaperManagerFlags which) => default;
-        public virtual void SetBitmap(Bitmap bitmap) { }
-        public virtual void SetStream(System.IO.Stream bitmapData) { }
-    }
+
     public enum WallpaperManagerFlags
     {
         System = 1,
+        Lock = 2,
+    }
+
+    /// <summary>The device's wallpaper: an image kept in the device's data folder.</summary>
+    public class WallpaperManager : Java.Lang.Object
+    {
+        public static WallpaperManager GetInstance(Context context) => new WallpaperManager();
+
+        private static string FilePath => Path.Combine(Device.Current.Root, "system", "wallpaper.png");
+
+        public virtual Drawable Drawable
+        {
+            get
+            {
+                if (!File.Exists(FilePath))
+                {
+                    return new ColorDrawable(Android.Graphics.Color.Black);
+                }
+                using var stream = File.OpenRead(FilePath);
+                return new BitmapDrawable(Device.Current.AppResources, BitmapFactory.DecodeStream(stream));
+            }
+        }
+
+        public virtual void SetBitmap(Bitmap bitmap)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            using (var stream = File.Create(FilePath))
+            {
+                bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
+            }
+            Device.Current.Record("wallpaper set " + bitmap.Width + "x" + bitmap.Height);
+        }
+
+        public virtual void SetStream(Stream bitmapData) => SetBitmap(BitmapFactory.DecodeStream(bitmapData));
+
+        public virtual WallpaperColors GetWallpaperColors(WallpaperManagerFlags which)
+        {
+            if (!(Drawable is BitmapDrawable bitmap))
+            {
+                return null;
+            }
+            var swatch = AndroidX.Palette.Graphics.Palette.From(bitmap.Bitmap).Generate().DominantSwatch;
+            return swatch == null ? null : new WallpaperColors(ColorObject.ValueOf(swatch.Rgb));
+        }
+    }
+}
+
+namespace Android.App.Admin
+{
+    public class DeviceAdminReceiver : BroadcastReceiver
+    {
+        public virtual void OnEnabled(Context context, Intent intent) { }
+
+        public virtual void OnDisabled(Context context, Intent intent) { }
+    }
+
+    /// <summary>Device administration: the admin the user enabled may lock the screen.</summary>
+    public class DevicePolicyManager : Java.Lang.Object
+    {
+        public const string ActionAddDeviceAdmin = "android.app.action.ADD_DEVICE_ADMIN";
+        public const string ExtraAddExplanation = "android.app.extra.ADD_EXPLANATION";
+        public const string ExtraDeviceAdmin = "android.app.extra.DEVICE_ADMIN";
+
+        public virtual bool IsAdminActive(ComponentName admin) => admin != null && Device.Current.State.ActiveAdmins.Contains(admin.FlattenToString());
+
+        public virtual void LockNow()
+        {
+            if (Device.Current.State.ActiveAdmins.Count == 0)
+            {
+                throw new SecurityException("No active admin owned by uid");
+            }
+            Device.Current.LockScreen();
+        }
+
+        public virtual void RemoveActiveAdmin(ComponentName admin) => Device.Current.RemoveAdmin(admin);
+    }
+}
+
+namespace Android
+{
+    public sealed class Manifest : Java.Lang.Object
+    {
+        public sealed class Permission : Java.Lang.Object
+        {
+            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
+            public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+            public const string AccessNotificationPolicy = "android.permission.ACCESS_NOTIFICATION_POLICY";
+            public const string BindDeviceAdmin = "android.permission.BIND_DEVICE_ADMIN";
+            public const string CallPhone = "android.permission.CALL_PHONE";
+            public const string Camera = "android.permission.CAMERA";
+            public const string ReadCalendar = "android.permission.READ_CALENDAR";
+            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
+            public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
+            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
+        }
+    }
+
+    /// <summary>The framework's own resource ids.</summary>
+    public sealed class Resource
+    {
+        public sealed class Id
+        {
+            public const int Content = 0x01020002;
+        }
     }
 }

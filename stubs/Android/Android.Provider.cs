@@ -1,139 +1,89 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: android.provider and android.database — the device's settings, the calendar and
+// media providers answered from the device's state and storage, and cursors over their rows.
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
+using System.IO;
+using System.Linq;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
 using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
 using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
+
+namespace Android.Database
+{
+    public interface ICursor : Android.Runtime.IJavaObject
+    {
+        int Count { get; }
+        bool MoveToFirst();
+        bool MoveToNext();
+        int GetColumnIndex(string columnName);
+        int GetColumnIndexOrThrow(string columnName);
+        string GetString(int columnIndex);
+        int GetInt(int columnIndex);
+        long GetLong(int columnIndex);
+        void Close();
+    }
+
+    /// <summary>A cursor over rows held in memory.</summary>
+    public class MatrixCursor : Java.Lang.Object, ICursor
+    {
+        private readonly string[] columns;
+        private readonly List<object[]> rows = new List<object[]>();
+        private int position = -1;
+
+        public MatrixCursor(string[] columnNames) { columns = columnNames ?? Array.Empty<string>(); }
+
+        public void AddRow(object[] columnValues) => rows.Add(columnValues);
+
+        public int Count => rows.Count;
+
+        public bool MoveToFirst() => (position = 0) < rows.Count;
+
+        public bool MoveToNext() => ++position < rows.Count;
+
+        public int GetColumnIndex(string columnName) => Array.IndexOf(columns, columnName);
+
+        public int GetColumnIndexOrThrow(string columnName) => GetColumnIndex(columnName) is int i && i >= 0 ? i : throw new Java.Lang.IllegalArgumentException("column '" + columnName + "' does not exist");
+
+        private object Value(int column) => rows[position][column];
+
+        public string GetString(int columnIndex) => Value(columnIndex)?.ToString();
+
+        public int GetInt(int columnIndex) => Convert.ToInt32(Value(columnIndex) ?? 0);
+
+        public long GetLong(int columnIndex) => Convert.ToInt64(Value(columnIndex) ?? 0L);
+
+        public void Close() { }
+    }
+}
 
 namespace Android.Provider
 {
-    public partial class AlarmClock : Java.Lang.Object
+    public class AlarmClock : Java.Lang.Object
     {
-        protected AlarmClock() { }
         public const string ActionShowAlarms = "android.intent.action.SHOW_ALARMS";
     }
-    public partial class CalendarContract : Java.Lang.Object
-    {
-        protected CalendarContract() { }
-        public static Android.Net.Uri ContentUri { get; set; }
-        public partial class Calendars : Java.Lang.Object
-        {
-            protected Calendars() { }
-            public static Android.Net.Uri ContentUri { get; set; }
-            public static partial class InterfaceConsts
-            {
-                public const string AccountName = "account_name";
-                public const string AccountType = "account_type";
-                public const string CalendarDisplayName = "calendar_displayName";
-                public const string Id = "_id";
-            }
-        }
-        public partial class Events : Java.Lang.Object
-        {
-            protected Events() { }
-            public static Android.Net.Uri ContentUri { get; set; }
-        }
-        public partial class Instances : Java.Lang.Object
-        {
-            protected Instances() { }
-            public static Android.Net.Uri ContentUri { get; set; }
-            public static partial class InterfaceConsts
-            {
-                public const string AllDay = "allDay";
-                public const string Begin = "begin";
-                public const string CalendarDisplayName = "calendar_displayName";
-                public const string CalendarId = "calendar_id";
-                public const string End = "end";
-                public const string EventColor = "eventColor";
-                public const string EventId = "event_id";
-                public const string Title = "title";
-            }
-        }
-    }
-    public partial class MediaStore : Java.Lang.Object
-    {
-        protected MediaStore() { }
-        public partial class Audio : Java.Lang.Object
-        {
-            protected Audio() { }
-            public partial class Media
-            {
-                protected Media() { }
-                public static Android.Net.Uri ExternalContentUri { get; set; }
-            }
-        }
-        public partial class Images : Java.Lang.Object
-        {
-            protected Images() { }
-            public partial class Media
-            {
-                protected Media() { }
-                public static Android.Net.Uri ExternalContentUri { get; set; }
-            }
-            public partial class Thumbnails
-            {
-                protected Thumbnails() { }
-                public static Bitmap GetThumbnail(ContentResolver cr, long origId, ThumbnailKind kind, BitmapFactory.Options options) => default;
-            }
-        }
-        public partial class Video : Java.Lang.Object
-        {
-            protected Video() { }
-            public partial class Media
-            {
-                protected Media() { }
-                public static Android.Net.Uri ExternalContentUri { get; set; }
-            }
-            public partial class Thumbnails
-            {
-                protected Thumbnails() { }
-                public static Bitmap GetThumbnail(ContentResolver cr, long origId, VideoThumbnailKind kind, BitmapFactory.Options options) => default;
-            }
-        }
-    }
+
     public enum ScreenBrightness
     {
-        ModeAutomatic = 1,
         ModeManual = 0,
+        ModeAutomatic = 1,
     }
-    public partial class Settings : Java.Lang.Object
+
+    public enum ThumbnailKind
     {
-        protected Settings() { }
+        MiniKind = 1,
+        MicroKind = 3,
+    }
+
+    public enum VideoThumbnailKind
+    {
+        MiniKind = 1,
+        MicroKind = 3,
+    }
+
+    /// <summary>The device's settings, kept in its state.</summary>
+    public class Settings : Java.Lang.Object
+    {
         public const string ActionAirplaneModeSettings = "android.settings.AIRPLANE_MODE_SETTINGS";
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
         public const string ActionBatterySaverSettings = "android.settings.BATTERY_SAVER_SETTINGS";
@@ -149,37 +99,250 @@ namespace Android.Provider
         public const string ActionSettings = "android.settings.SETTINGS";
         public const string ActionWifiSettings = "android.settings.WIFI_SETTINGS";
         public const string ActionWirelessSettings = "android.settings.WIRELESS_SETTINGS";
-        public partial class Global : Java.Lang.Object
+        public const string ActionInternalStorageSettings = "android.settings.INTERNAL_STORAGE_SETTINGS";
+        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
+
+        internal static readonly Dictionary<string, int> Values = new Dictionary<string, int>();
+
+        public class Global : Java.Lang.Object
         {
-            protected Global() { }
             public const string AirplaneModeOn = "airplane_mode_on";
             public const string WifiOn = "wifi_on";
-            public static int GetInt(ContentResolver cr, string name, int def) => default;
+
+            public static int GetInt(ContentResolver cr, string name, int def) => name switch
+            {
+                AirplaneModeOn => Device.Current.State.AirplaneMode ? 1 : 0,
+                WifiOn => Device.Current.State.WifiEnabled ? 1 : 0,
+                _ => def,
+            };
         }
-        public partial class Secure : Java.Lang.Object
+
+        public class Secure : Java.Lang.Object
         {
-            protected Secure() { }
-            public static string GetString(ContentResolver resolver, string name) => default;
+            public const string EnabledNotificationListeners = "enabled_notification_listeners";
+
+            public static string GetString(ContentResolver resolver, string name) => name switch
+            {
+                "enabled_notification_listeners" => Device.Current.State.NotificationAccess ? Device.Current.PackageName + "/" + Device.Current.PackageName + ".LauncherNotificationListenerService" : string.Empty,
+                _ => null,
+            };
         }
-        public partial class System : Java.Lang.Object
+
+        public class System : Java.Lang.Object
         {
-            protected System() { }
             public const string AccelerometerRotation = "accelerometer_rotation";
             public const string ScreenBrightness = "screen_brightness";
             public const string ScreenBrightnessMode = "screen_brightness_mode";
             public const string UserRotation = "user_rotation";
-            public static bool CanWrite(Context context) => default;
-            public static bool PutInt(ContentResolver cr, string name, int value) => default;
-            public static int GetInt(ContentResolver cr, string name) => default;
-            public static int GetInt(ContentResolver cr, string name, int def) => default;
+
+            public static bool CanWrite(Context context) => Device.Current.State.GrantedPermissions.Contains("android.permission.WRITE_SETTINGS");
+
+            public static int GetInt(ContentResolver cr, string name) => GetInt(cr, name, 0);
+
+            public static int GetInt(ContentResolver cr, string name, int def)
+            {
+                var state = Device.Current.State;
+                return name switch
+                {
+                    ScreenBrightness => state.Brightness,
+                    ScreenBrightnessMode => state.AutoBrightness ? 1 : 0,
+                    _ => Values.TryGetValue(name, out int v) ? v : def,
+                };
+            }
+
+            /// <summary>Writing a system setting needs the user's leave (WRITE_SETTINGS).</summary>
+            public static bool PutInt(ContentResolver cr, string name, int value)
+            {
+                if (!CanWrite(null))
+                {
+                    throw new Java.Lang.SecurityException("was not granted this permission: android.permission.WRITE_SETTINGS");
+                }
+                var state = Device.Current.State;
+                switch (name)
+                {
+                    case ScreenBrightness: state.Brightness = value; break;
+                    case ScreenBrightnessMode: state.AutoBrightness = value == 1; break;
+                    default: Values[name] = value; break;
+                }
+                Device.Current.Record("setting " + name + "=" + value);
+                return true;
+            }
         }
     }
-    public enum ThumbnailKind
+
+    public class CalendarContract : Java.Lang.Object
     {
-        MicroKind = 3,
+        public static Android.Net.Uri ContentUri => Android.Net.Uri.Parse("content://com.android.calendar");
+
+        public class Calendars : Java.Lang.Object
+        {
+            public static Android.Net.Uri ContentUri => Android.Net.Uri.Parse("content://com.android.calendar/calendars");
+
+            public static class InterfaceConsts
+            {
+                public const string AccountName = "account_name";
+                public const string AccountType = "account_type";
+                public const string CalendarDisplayName = "calendar_displayName";
+                public const string Id = "_id";
+            }
+        }
+
+        public class Events : Java.Lang.Object
+        {
+            public static Android.Net.Uri ContentUri => Android.Net.Uri.Parse("content://com.android.calendar/events");
+        }
+
+        public class Instances : Java.Lang.Object
+        {
+            public static Android.Net.Uri ContentUri => Android.Net.Uri.Parse("content://com.android.calendar/instances/when");
+
+            public static class InterfaceConsts
+            {
+                public const string AllDay = "allDay";
+                public const string Begin = "begin";
+                public const string CalendarDisplayName = "calendar_displayName";
+                public const string CalendarId = "calendar_id";
+                public const string End = "end";
+                public const string EventColor = "eventColor";
+                public const string EventId = "event_id";
+                public const string Title = "title";
+            }
+        }
     }
-    public enum VideoThumbnailKind
+
+    public class MediaStore : Java.Lang.Object
     {
-        MicroKind = 3,
+        public class Audio : Java.Lang.Object
+        {
+            public class Media : Java.Lang.Object
+            {
+                public static Android.Net.Uri ExternalContentUri => Android.Net.Uri.Parse("content://media/external/audio/media");
+            }
+        }
+
+        public class Images : Java.Lang.Object
+        {
+            public class Media : Java.Lang.Object
+            {
+                public static Android.Net.Uri ExternalContentUri => Android.Net.Uri.Parse("content://media/external/images/media");
+            }
+
+            public class Thumbnails : Java.Lang.Object
+            {
+                public static Bitmap GetThumbnail(ContentResolver cr, long origId, ThumbnailKind kind, BitmapFactory.Options options) =>
+                    cr.LoadThumbnail(ContentUris.WithAppendedId(Media.ExternalContentUri, origId), new Size(96, 96), null);
+            }
+        }
+
+        public class Video : Java.Lang.Object
+        {
+            public class Media : Java.Lang.Object
+            {
+                public static Android.Net.Uri ExternalContentUri => Android.Net.Uri.Parse("content://media/external/video/media");
+            }
+
+            public class Thumbnails : Java.Lang.Object
+            {
+                public static Bitmap GetThumbnail(ContentResolver cr, long origId, VideoThumbnailKind kind, BitmapFactory.Options options) =>
+                    Bitmap.CreateBitmap(96, 96, Bitmap.Config.Argb8888);
+            }
+        }
+    }
+}
+
+namespace Android
+{
+    /// <summary>The device's content providers: calendars and their events from the device's state, files by URI.</summary>
+    internal sealed class DeviceContentResolver : ContentResolver
+    {
+        private readonly Device device;
+
+        public DeviceContentResolver(Device device) { this.device = device; }
+
+        public override Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
+        {
+            var cursor = new Android.Database.MatrixCursor(projection);
+            string text = uri.ToString();
+            if (text.StartsWith("content://com.android.calendar/calendars"))
+            {
+                foreach (var calendar in device.State.Calendars)
+                {
+                    cursor.AddRow(projection.Select(c => CalendarValue(calendar, c)).ToArray());
+                }
+            }
+            else if (text.StartsWith("content://com.android.calendar/instances/when/"))
+            {
+                var segments = uri.PathSegments;
+                long from = long.Parse(segments[segments.Count - 2]), to = long.Parse(segments[segments.Count - 1]);
+                foreach (var e in device.State.CalendarEvents.Where(e => e.Begin < to && e.End > from).OrderBy(e => e.Begin))
+                {
+                    var calendar = device.State.Calendars.FirstOrDefault(c => c.Id == e.CalendarId);
+                    cursor.AddRow(projection.Select(c => c switch
+                    {
+                        "event_id" => (object)e.Id,
+                        "calendar_id" => e.CalendarId,
+                        "calendar_displayName" => calendar?.Name,
+                        "title" => e.Title,
+                        "begin" => e.Begin,
+                        "end" => e.End,
+                        "allDay" => e.AllDay ? 1 : 0,
+                        "eventColor" => e.Color,
+                        _ => null,
+                    }).ToArray());
+                }
+            }
+            return cursor;
+        }
+
+        private static object CalendarValue(CalendarState calendar, string column) => column switch
+        {
+            "_id" => calendar.Id,
+            "calendar_displayName" => calendar.Name,
+            "account_name" => calendar.Account,
+            "account_type" => calendar.AccountType,
+            _ => null,
+        };
+
+        private string FileOf(Android.Net.Uri uri) => uri.Scheme == "file" ? uri.Path : throw new Java.IO.FileNotFoundException(uri.ToString());
+
+        public override Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(FileOf(uri));
+
+        public override int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
+
+        public override Bitmap LoadThumbnail(Android.Net.Uri uri, Size size, Java.Lang.Object signal)
+        {
+            using var stream = OpenInputStream(uri);
+            var bitmap = BitmapFactory.DecodeStream(stream) ?? throw new Java.IO.IOException("Not an image: " + uri);
+            return Bitmap.CreateScaledBitmap(bitmap, size.Width, size.Height, true);
+        }
+    }
+
+    public sealed class CalendarState
+    {
+        public long Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Account { get; set; }
+
+        public string AccountType { get; set; } = "LOCAL";
+    }
+
+    public sealed class CalendarEventState
+    {
+        public long Id { get; set; }
+
+        public long CalendarId { get; set; }
+
+        public string Title { get; set; }
+
+        /// <summary>Start and end in milliseconds since 1970 (UTC).</summary>
+        public long Begin { get; set; }
+
+        public long End { get; set; }
+
+        public bool AllDay { get; set; }
+
+        public int Color { get; set; } = unchecked((int)0xFF0078D7);
     }
 }

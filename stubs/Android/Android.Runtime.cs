@@ -1,71 +1,51 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: Android.Runtime — Xamarin's runtime attributes and its unhandled-exception event.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Android.Runtime
 {
-    public partial interface IJavaObject : IDisposable { }
-    public static partial class AndroidEnvironment
+    public interface IJavaObject : IDisposable { }
+
+    public static class AndroidEnvironment
     {
         public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+
+        /// <summary>Offers an exception that escaped the UI thread's work to the subscribers; true when one handled it.</summary>
+        internal static bool Raise(Exception exception)
+        {
+            var args = new RaiseThrowableEventArgs(exception);
+            UnhandledExceptionRaiser?.Invoke(null, args);
+            return args.Handled;
+        }
+
+        internal static void Reset() => UnhandledExceptionRaiser = null;
     }
-    public partial class GeneratedEnumAttribute : Attribute
+
+    public class RaiseThrowableEventArgs : EventArgs
     {
-        public GeneratedEnumAttribute() { }
+        public RaiseThrowableEventArgs(Exception exception) { Exception = exception; }
+
+        public Exception Exception { get; }
+
+        public bool Handled { get; set; }
     }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
+    public sealed class GeneratedEnumAttribute : Attribute { }
+
     public enum JniHandleOwnership
     {
         DoNotTransfer = 0,
+        TransferLocalRef = 1,
     }
+
     /// <summary>Names the app's generated Resource class, so the device can map ids to names.</summary>
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class ResourceDesignerAttribute : Attribute
     {
         public ResourceDesignerAttribute(string fullName) { FullName = fullName; }
+
         public string FullName { get; }
+
         public bool IsApplication { get; set; }
-    }
-    public partial class RaiseThrowableEventArgs : EventArgs
-    {
-        protected RaiseThrowableEventArgs() { }
-        public System.Exception Exception { get; set; }
     }
 }

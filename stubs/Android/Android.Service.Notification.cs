@@ -1,66 +1,99 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
-using System;
+// Stand-in for Mono.Android: android.service.notification — the device's active notifications, delivered to the
+// notification listener the user gave access to.
 using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
+using System.Linq;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
 using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Android.Service.Notification
 {
-    public abstract partial class NotificationListenerService : Android.App.Service
+    public abstract class NotificationListenerService : Android.App.Service
     {
-        public NotificationListenerService() { }
-        public virtual IBinder OnBind(Intent intent) => default;
-        public virtual StatusBarNotification[] GetActiveNotifications() => default;
+        private static readonly List<StatusBarNotification> active = new List<StatusBarNotification>();
+        private bool connected;
+
+        public virtual IBinder OnBind(Intent intent) => null;
+
         public virtual void OnListenerConnected() { }
+
         public virtual void OnNotificationPosted(StatusBarNotification sbn) { }
+
         public virtual void OnNotificationRemoved(StatusBarNotification sbn) { }
-        public void CancelAllNotifications() { }
-        public void CancelNotifications(string[] keys) { }
+
+        public virtual StatusBarNotification[] GetActiveNotifications() => active.ToArray();
+
+        public void CancelAllNotifications()
+        {
+            foreach (var sbn in active.Where(n => !n.IsOngoing).ToList())
+            {
+                Remove(sbn);
+            }
+        }
+
+        public void CancelNotifications(string[] keys)
+        {
+            foreach (var sbn in active.Where(n => keys.Contains(n.Key)).ToList())
+            {
+                Remove(sbn);
+            }
+        }
+
+        private void Remove(StatusBarNotification sbn)
+        {
+            active.Remove(sbn);
+            Device.Current.Record("notification cancelled " + sbn.Key);
+            if (connected)
+            {
+                OnNotificationRemoved(sbn);
+            }
+        }
+
+        internal void Connect()
+        {
+            OnBind(new Intent("android.service.notification.NotificationListenerService"));
+            connected = true;
+            OnListenerConnected();
+        }
+
+        /// <summary>A notification was posted on the device.</summary>
+        internal void Post(StatusBarNotification sbn)
+        {
+            active.RemoveAll(n => n.Key == sbn.Key);
+            active.Add(sbn);
+            if (connected)
+            {
+                OnNotificationPosted(sbn);
+            }
+        }
+
+        internal static void Reset() => active.Clear();
     }
-    public partial class StatusBarNotification : Java.Lang.Object, IParcelable
+
+    public class StatusBarNotification : Java.Lang.Object, IParcelable
     {
-        protected StatusBarNotification() { }
-        public virtual Android.App.Notification Notification { get; set; }
-        public virtual bool IsOngoing { get; set; }
-        public virtual int UserId { get; set; }
-        public virtual long PostTime { get; set; }
-        public virtual string Key { get; set; }
-        public virtual string PackageName { get; set; }
+        private static int nextId;
+
+        internal StatusBarNotification(string packageName, Android.App.Notification notification)
+        {
+            PackageName = packageName;
+            Notification = notification;
+            Id = ++nextId;
+            Key = "0|" + packageName + "|" + Id + "|null|10000";
+            PostTime = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+
+        public int Id { get; }
+
+        public virtual Android.App.Notification Notification { get; }
+
+        public virtual bool IsOngoing { get; internal set; }
+
+        public virtual int UserId => 0;
+
+        public virtual long PostTime { get; }
+
+        public virtual string Key { get; }
+
+        public virtual string PackageName { get; }
     }
 }

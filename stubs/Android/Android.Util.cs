@@ -1,77 +1,98 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: android.util — display metrics of the device's screen, the log, small value types.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Android.Util
 {
-    public partial class AndroidException : Java.Lang.Exception { }
+    public class AndroidException : Java.Lang.Exception
+    {
+        public AndroidException() { }
+
+        public AndroidException(string message) : base(message) { }
+    }
+
     public enum ComplexUnitType
     {
         Px = 0,
+        Dip = 1,
         Sp = 2,
     }
-    public partial class DisplayMetrics : Java.Lang.Object
+
+    public class DisplayMetrics : Java.Lang.Object
     {
-        protected DisplayMetrics() { }
         public float Density { get; set; }
+
+        public float ScaledDensity { get; set; }
+
+        public int DensityDpi => (int)(Density * 160);
+
+        public int WidthPixels { get; set; }
+
+        public int HeightPixels { get; set; }
+
+        internal void CopyFrom(DisplayMetrics other)
+        {
+            Density = other.Density;
+            ScaledDensity = other.ScaledDensity;
+            WidthPixels = other.WidthPixels;
+            HeightPixels = other.HeightPixels;
+        }
     }
-    public partial interface IAttributeSet : IJavaObject
+
+    public interface IAttributeSet : Android.Runtime.IJavaObject { }
+
+    /// <summary>The device log; written to standard error when the setting WINX_LOG is set.</summary>
+    public class Log : Java.Lang.Object
     {
+        private static int Write(string level, string tag, string msg)
+        {
+            if (!string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("WINX_LOG")))
+            {
+                Console.Error.WriteLine(level + "/" + tag + ": " + msg);
+            }
+            return 0;
+        }
+
+        public static int Debug(string tag, string msg) => Write("D", tag, msg);
+
+        public static int Debug(string tag, string format, params object[] args) => Write("D", tag, args.Length == 0 ? format : string.Format(format, args));
+
+        public static int Info(string tag, string msg) => Write("I", tag, msg);
+
+        public static int Warn(string tag, string msg) => Write("W", tag, msg);
+
+        public static int Error(string tag, string msg) => Write("E", tag, msg);
     }
-    public partial class Log : Java.Lang.Object
+
+    public class Size : Java.Lang.Object
     {
-        protected Log() { }
-        public static int Debug(string tag, string format, params object[] args) => default;
-        public static int Debug(string tag, string msg) => default;
-        public static int Error(string tag, string msg) => default;
-        public static int Info(string tag, string msg) => default;
+        public Size(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public int Width { get; }
+
+        public int Height { get; }
     }
-    public partial class Size : Java.Lang.Object
+
+    public class TypedValue : Java.Lang.Object
     {
-        protected Size() { }
-        public Size(int width, int height) { }
-    }
-    public partial class TypedValue : Java.Lang.Object
-    {
-        public TypedValue() { }
         public int Data { get; set; }
+
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
+        {
+            ComplexUnitType.Dip => value * metrics.Density,
+            ComplexUnitType.Sp => value * metrics.ScaledDensity,
+            _ => value,
+        };
+    }
+}
+
+namespace Android.Text.Format
+{
+    public class DateFormat : Java.Lang.Object
+    {
+        public static bool Is24HourFormat(Android.Content.Context context) => Device.Current.Use24HourFormat;
     }
 }

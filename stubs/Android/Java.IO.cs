@@ -1,92 +1,164 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: java.io — files of the device's storage (a real folder here) and writers.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace Java.IO
 {
-    public partial class BufferedWriter : Writer
+    public class File : Java.Lang.Object
     {
-        protected BufferedWriter() { }
-        public BufferedWriter(Writer @out) { }
+        private readonly string path;
+
+        public File(string pathname) { path = pathname ?? string.Empty; }
+
+        public File(string parent, string child) { path = System.IO.Path.Combine(parent ?? string.Empty, child ?? string.Empty); }
+
+        public static string Separator => "/";
+
+        public virtual string Path => path;
+
+        public virtual string AbsolutePath => System.IO.Path.GetFullPath(path);
+
+        public virtual string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
+
+        public virtual string Parent => System.IO.Path.GetDirectoryName(path.TrimEnd('/'));
+
+        public virtual File ParentFile => Parent == null ? null : new File(Parent);
+
+        public virtual bool IsDirectory => Directory.Exists(path);
+
+        public virtual bool IsFile => System.IO.File.Exists(path);
+
+        public virtual bool Exists() => IsDirectory || IsFile;
+
+        public virtual bool CanWrite() => Exists();
+
+        public virtual long Length() => IsFile ? new FileInfo(path).Length : 0;
+
+        public virtual long LastModified() => Exists() ? new DateTimeOffset(System.IO.File.GetLastWriteTimeUtc(path)).ToUnixTimeMilliseconds() : 0;
+
+        public virtual File[] ListFiles()
+        {
+            if (!IsDirectory)
+            {
+                return null;
+            }
+            return Directory.EnumerateFileSystemEntries(path).OrderBy(p => p, StringComparer.Ordinal).Select(p => new File(p)).ToArray();
+        }
+
+        public Task<File[]> ListFilesAsync() => Task.FromResult(ListFiles());
+
+        public virtual bool CreateNewFile()
+        {
+            if (Exists())
+            {
+                return false;
+            }
+            using (System.IO.File.Create(path)) { }
+            return true;
+        }
+
+        public virtual bool Mkdirs()
+        {
+            if (Exists())
+            {
+                return false;
+            }
+            Directory.CreateDirectory(path);
+            return true;
+        }
+
+        public virtual bool Delete()
+        {
+            try
+            {
+                if (IsFile)
+                {
+                    System.IO.File.Delete(path);
+                    return true;
+                }
+                if (IsDirectory && !Directory.EnumerateFileSystemEntries(path).Any())
+                {
+                    Directory.Delete(path);
+                    return true;
+                }
+            }
+            catch (IOException) { }
+            return false;
+        }
+
+        public virtual bool RenameTo(File dest)
+        {
+            try
+            {
+                if (dest.Exists())
+                {
+                    return false;
+                }
+                if (IsDirectory)
+                {
+                    Directory.Move(path, dest.Path);
+                    return true;
+                }
+                if (IsFile)
+                {
+                    System.IO.File.Move(path, dest.Path);
+                    return true;
+                }
+            }
+            catch (IOException) { }
+            return false;
+        }
+
+        public override string ToString() => path;
+    }
+
+    public abstract class Writer : Java.Lang.Object
+    {
+        public virtual void Write(string str) => WriteText(str);
+
+        public Task WriteAsync(string str)
+        {
+            Write(str);
+            return Task.CompletedTask;
+        }
+
         public virtual void Flush() { }
+
+        internal abstract void WriteText(string str);
+
+        protected override void Dispose(bool disposing) => Flush();
     }
-    public partial class File : Java.Lang.Object
+
+    public class OutputStreamWriter : Writer
     {
-        protected File() { }
-        public File(string parent, string child) { }
-        public File(string pathname) { }
-        public static string Separator { get; set; }
-        public virtual Java.IO.File ParentFile { get; set; }
-        public virtual bool IsDirectory { get; set; }
-        public virtual bool IsFile { get; set; }
-        public virtual string AbsolutePath { get; set; }
-        public virtual string Name { get; set; }
-        public virtual string Parent { get; set; }
-        public virtual string Path { get; set; }
-        public System.Threading.Tasks.Task<Java.IO.File[]> ListFilesAsync() => default;
-        public virtual Java.IO.File[] ListFiles() => default;
-        public virtual bool CanWrite() => default;
-        public virtual bool CreateNewFile() => default;
-        public virtual bool Delete() => default;
-        public virtual bool Exists() => default;
-        public virtual bool Mkdirs() => default;
-        public virtual bool RenameTo(Java.IO.File dest) => default;
-        public virtual long LastModified() => default;
-        public virtual long Length() => default;
+        private readonly StreamWriter writer;
+
+        internal OutputStreamWriter(string path) { writer = new StreamWriter(path, false); }
+
+        internal override void WriteText(string str) => writer.Write(str);
+
+        public override void Flush() => writer.Flush();
+
+        protected override void Dispose(bool disposing) => writer.Dispose();
     }
-    public partial class FileWriter : OutputStreamWriter
+
+    public class FileWriter : OutputStreamWriter
     {
-        protected FileWriter() { }
-        public FileWriter(Java.IO.File file) { }
-        public FileWriter(string fileName) { }
+        public FileWriter(string fileName) : base(fileName) { }
+
+        public FileWriter(File file) : base(file.Path) { }
     }
-    public partial class OutputStreamWriter : Writer
+
+    public class BufferedWriter : Writer
     {
-        protected OutputStreamWriter() { }
-        public virtual void Flush() { }
-    }
-    public abstract partial class Writer : Java.Lang.Object
-    {
-        protected Writer() { }
-        public System.Threading.Tasks.Task WriteAsync(string str) => default;
-        public virtual void Write(string str) { }
+        private readonly Writer inner;
+
+        public BufferedWriter(Writer @out) { inner = @out; }
+
+        internal override void WriteText(string str) => inner.WriteText(str);
+
+        public override void Flush() => inner.Flush();
     }
 }

@@ -1,83 +1,161 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: java.lang — the Java object base with Xamarin's conversions, Class and the exceptions.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
 using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Java.Lang
 {
-    public partial class RuntimeException : Exception { }
-    public partial class Throwable : System.Exception { }
-    public partial class Class : Java.Lang.Object
-    {
-        protected Class() { }
-        public Method GetMethod(string name, params Class[] parameterTypes) => default;
-        public static Class ForName(string className) => default;
-        public static Class FromType(Type type) => default;
-    }
-    public partial class Exception : Throwable
-    {
-        protected Exception() { }
-    }
-    public partial interface ICharSequence : IJavaObject
-    {
-        public int Length();
-    }
-    public partial class Object : IJavaObject, IDisposable
+    /// <summary>The root of the bound Java objects. Primitive and string values travel boxed in one.</summary>
+    public class Object : IJavaObject, IDisposable
     {
         public Object() { }
-        public T[] ToArray<T>() => default;
-        public static Java.Lang.Object FromArray<T>(T[] value) => default;
-        public void Dispose() { }
-        public static explicit operator int(Java.Lang.Object value) => default;
-        public static explicit operator string(Java.Lang.Object value) => default;
-        public static implicit operator Java.Lang.Object(int value) => default;
-        public static implicit operator Java.Lang.Object(string value) => default;
+
+        /// <summary>The .NET value an Integer, String or array wrapper holds.</summary>
+        internal virtual object Value => null;
+
+        public T[] ToArray<T>() => Value as T[] ?? Array.Empty<T>();
+
+        public static Java.Lang.Object FromArray<T>(T[] value) => value == null ? null : new ArrayHolder(value);
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing) { }
+
+        public static explicit operator int(Java.Lang.Object value) => value?.Value is int i ? i : throw new InvalidCastException("Not an Integer: " + value);
+
+        public static explicit operator string(Java.Lang.Object value) => value == null ? null : value.Value as string ?? value.ToString();
+
+        public static implicit operator Java.Lang.Object(int value) => new Integer(value);
+
+        public static implicit operator Java.Lang.Object(string value) => value == null ? null : new String(value);
+
+        public override string ToString() => Value?.ToString() ?? GetType().Name;
+
+        private sealed class ArrayHolder : Java.Lang.Object
+        {
+            private readonly object array;
+            public ArrayHolder(object array) { this.array = array; }
+            internal override object Value => array;
+        }
     }
-    public partial class SecurityException : RuntimeException
+
+    public sealed class Integer : Java.Lang.Object
     {
-        protected SecurityException() { }
+        private readonly int value;
+        public Integer(int value) { this.value = value; }
+        internal override object Value => value;
+        public int IntValue() => value;
+        public override bool Equals(object obj) => obj is Integer other && other.value == value;
+        public override int GetHashCode() => value;
     }
-    public partial class String : Java.Lang.Object, ICharSequence
+
+    public interface ICharSequence : IJavaObject
     {
-        protected String() { }
-        public String(string value) { }
-        public int Length() => default;
+        int Length();
+    }
+
+    public sealed class String : Java.Lang.Object, ICharSequence
+    {
+        private readonly string value;
+        public String(string value) { this.value = value ?? string.Empty; }
+        internal override object Value => value;
+        public int Length() => value.Length;
+        public override bool Equals(object obj) => obj is String other && other.value == value;
+        public override int GetHashCode() => value.GetHashCode();
+    }
+
+    /// <summary>A Java class name, and for the project's own types the .NET type behind it.</summary>
+    public sealed class Class : Java.Lang.Object
+    {
+        private Class(string name, Type type)
+        {
+            Name = name;
+            Type = type;
+        }
+
+        public string Name { get; }
+
+        internal Type Type { get; }
+
+        public static Class FromType(Type type) => new Class(type.FullName, type);
+
+        /// <summary>Only platform classes of the device exist; any other name is not found.</summary>
+        public static Class ForName(string className)
+        {
+            if (Android.Device.Current?.HasPlatformClass(className) != true)
+            {
+                throw new ClassNotFoundException(className);
+            }
+            return new Class(className, null);
+        }
+
+        public Java.Lang.Reflect.Method GetMethod(string name, params Class[] parameterTypes) => new Java.Lang.Reflect.Method(this, name);
+    }
+
+    public class Throwable : System.Exception
+    {
+        public Throwable() { }
+        public Throwable(string message) : base(message) { }
+        public Throwable(string message, System.Exception cause) : base(message, cause) { }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    public class SecurityException : RuntimeException
+    {
+        public SecurityException() { }
+        public SecurityException(string message) : base(message) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+
+    public class ClassNotFoundException : Exception
+    {
+        public ClassNotFoundException(string message) : base(message) { }
+    }
+}
+
+namespace Java.Lang.Reflect
+{
+    public class AccessibleObject : Java.Lang.Object { }
+
+    /// <summary>A platform method called by reflection; the device records the call.</summary>
+    public class Method : AccessibleObject
+    {
+        private readonly Class owner;
+        private readonly string name;
+
+        internal Method(Class owner, string name)
+        {
+            this.owner = owner;
+            this.name = name;
+        }
+
+        public Java.Lang.Object Invoke(Java.Lang.Object obj, params Java.Lang.Object[] args)
+        {
+            Android.Device.Current?.Record("invoke " + owner.Name + "." + name);
+            return null;
+        }
     }
 }

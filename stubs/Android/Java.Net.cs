@@ -1,51 +1,55 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: java.net.URL. The setting WINX_WEB (the web stand-in's base URL) turns
+// https://host/path into $WINX_WEB/host/path, so the code's servers are reached on this machine.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
+using System.IO;
+using System.Net.Http;
 
 namespace Java.Net
 {
-    public partial class URL : Java.Lang.Object
+    public class URL : Java.Lang.Object
     {
-        protected URL() { }
-        public URL(string spec) { }
-        public System.IO.Stream OpenStream() => default;
+        private static readonly HttpClient client = new HttpClient();
+        private readonly string spec;
+
+        public URL(string spec) { this.spec = spec; }
+
+        /// <summary>The address this URL is fetched from on this machine.</summary>
+        internal static string Resolve(string url)
+        {
+            string web = System.Environment.GetEnvironmentVariable("WINX_WEB");
+            if (string.IsNullOrEmpty(web) || !Uri.TryCreate(url, UriKind.Absolute, out Uri uri) || (uri.Scheme != "https" && uri.Scheme != "http"))
+            {
+                return url;
+            }
+            return web.TrimEnd('/') + "/" + uri.Host + uri.PathAndQuery;
+        }
+
+        public Stream OpenStream()
+        {
+            var response = client.GetAsync(Resolve(spec)).GetAwaiter().GetResult();
+            if (!response.IsSuccessStatusCode)
+            {
+                throw new Java.IO.FileNotFoundException(spec);
+            }
+            var copy = new MemoryStream();
+            response.Content.ReadAsStream().CopyTo(copy);
+            copy.Position = 0;
+            return copy;
+        }
+
+        public override string ToString() => spec;
+    }
+}
+
+namespace Java.IO
+{
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message) { }
+    }
+
+    public class FileNotFoundException : IOException
+    {
+        public FileNotFoundException(string message) : base(message) { }
     }
 }

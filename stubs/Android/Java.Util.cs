@@ -1,79 +1,85 @@
-// Stand-in for Mono.Android (.NET for Android): the platform and the device.
-#pragma warning disable CS0067, CS0108, CS0114
-
+// Stand-in for Mono.Android: java.util — the calendar on this machine's clock, locales, a line scanner.
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Javax.Crypto;
+using System.Globalization;
+using System.IO;
 
 namespace Java.Util
 {
-    public abstract partial class Calendar : Java.Lang.Object
-    {
-        protected Calendar() { }
-        public static Calendar Instance { get; set; }
-        public virtual long TimeInMillis { get; set; }
-        public static Calendar GetInstance(Java.Util.Locale aLocale) => default;
-        public static Calendar GetInstance(Java.Util.TimeZone zone) => default;
-        public virtual int Get(CalendarField field) => default;
-        public void Set(int year, int month, int date) { }
-        public void Set(int year, int month, int date, int hourOfDay, int minute, int second) { }
-    }
     public enum CalendarField
     {
-        Month = 2,
         Year = 1,
+        Month = 2,
+        DayOfMonth = 5,
     }
-    public partial class Locale : Java.Lang.Object
+
+    /// <summary>A Gregorian calendar in local time; months count from 0 as in Java.</summary>
+    public class Calendar : Java.Lang.Object
     {
-        protected Locale() { }
-        public Locale(string language, string country) { }
-        public string ToLanguageTag() => default;
+        private DateTime time = DateTime.Now;
+
+        public static Calendar Instance => new Calendar();
+
+        public static Calendar GetInstance(Locale aLocale) => new Calendar();
+
+        public static Calendar GetInstance(TimeZone zone) => new Calendar();
+
+        public virtual long TimeInMillis
+        {
+            get => new DateTimeOffset(time).ToUnixTimeMilliseconds();
+            set => time = DateTimeOffset.FromUnixTimeMilliseconds(value).LocalDateTime;
+        }
+
+        internal DateTime Time => time;
+
+        public virtual int Get(CalendarField field) => field switch
+        {
+            CalendarField.Year => time.Year,
+            CalendarField.Month => time.Month - 1,
+            CalendarField.DayOfMonth => time.Day,
+            _ => 0,
+        };
+
+        public void Set(int year, int month, int date) => Set(year, month, date, time.Hour, time.Minute, time.Second);
+
+        public void Set(int year, int month, int date, int hourOfDay, int minute, int second)
+        {
+            var first = new DateTime(year, 1, 1, 0, 0, 0, DateTimeKind.Local).AddMonths(month);
+            time = first.AddDays(date - 1).AddHours(hourOfDay).AddMinutes(minute).AddSeconds(second);
+        }
     }
-    public partial class Scanner : Java.Lang.Object
+
+    public class Locale : Java.Lang.Object
     {
-        protected Scanner() { }
-        public Scanner(Java.IO.File source) { }
-        public bool HasNextLine { get; set; }
-        public string NextLine() => default;
+        public Locale(string language, string country)
+        {
+            Language = language ?? string.Empty;
+            Country = country ?? string.Empty;
+        }
+
+        public string Language { get; }
+
+        public string Country { get; }
+
+        public string ToLanguageTag() => string.IsNullOrEmpty(Country) ? Language : Language + "-" + Country;
+
+        public static Locale Default => new Locale(CultureInfo.CurrentCulture.TwoLetterISOLanguageName, new RegionInfo(CultureInfo.CurrentCulture.Name.Length > 0 ? CultureInfo.CurrentCulture.Name : "en-US").TwoLetterISORegionName);
+
+        public override string ToString() => string.IsNullOrEmpty(Country) ? Language : Language + "_" + Country;
     }
-    public abstract partial class TimeZone : Java.Lang.Object
+
+    public class TimeZone : Java.Lang.Object
     {
-        protected TimeZone() { }
-        public static Java.Util.TimeZone Default { get; set; }
+        public static TimeZone Default => new TimeZone();
+    }
+
+    public class Scanner : Java.Lang.Object
+    {
+        private readonly StringReader reader;
+
+        public Scanner(Java.IO.File source) { reader = new StringReader(File.ReadAllText(source.Path)); }
+
+        public bool HasNextLine => reader.Peek() >= 0;
+
+        public string NextLine() => reader.ReadLine();
     }
 }

@@ -1,77 +1,188 @@
-// Stand-in for Google Play Billing (Android.BillingClient.Api).
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for Google Play Billing (Android.BillingClient.Api): a client that answers unpaid unless a test put a purchase in.
 
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using Android;
+using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
 using Android.OS;
-using Android.Provider;
 using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Android.BillingClient.Api
 {
-    public partial class AcknowledgePurchaseParams : Java.Lang.Object
+    public enum BillingResponseCode
     {
-        protected AcknowledgePurchaseParams() { }
-        public static AcknowledgePurchaseParams.Builder NewBuilder() => default;
-        public partial class Builder : Java.Lang.Object
+        ServiceDisconnected = -1,
+        Ok = 0,
+        UserCancelled = 1,
+        ItemAlreadyOwned = 7,
+        ItemNotOwned = 8,
+    }
+
+    public enum PurchaseState
+    {
+        Purchased = 1,
+    }
+
+    public partial interface IAcknowledgePurchaseResponseListener : IJavaObject
+    {
+        void OnAcknowledgePurchaseResponse(BillingResult billingResult);
+    }
+
+    public partial interface IBillingClientStateListener : IJavaObject
+    {
+        void OnBillingServiceDisconnected();
+        void OnBillingSetupFinished(BillingResult billingResult);
+    }
+
+    public partial interface IPurchasesUpdatedListener : IJavaObject
+    {
+        void OnPurchasesUpdated(BillingResult billingResult, IList<Purchase> purchases);
+    }
+
+    public partial class BillingResult : Java.Lang.Object
+    {
+        internal BillingResult(BillingResponseCode responseCode) { ResponseCode = responseCode; }
+        public BillingResponseCode ResponseCode { get; }
+    }
+
+    public partial class SkuDetails : Java.Lang.Object
+    {
+        internal SkuDetails(string sku, string type, string title, string description, string price)
         {
-            protected Builder() { }
-            public AcknowledgePurchaseParams Build() => default;
-            public AcknowledgePurchaseParams.Builder SetPurchaseToken(string purchaseToken) => default;
+            Sku = sku; Type = type; Title = title ?? ""; Description = description ?? ""; Price = price ?? "";
+        }
+        public virtual string Sku { get; }
+        public virtual string Type { get; }
+        public virtual string Title { get; }
+        public virtual string Description { get; }
+        public virtual string Price { get; }
+    }
+
+    public partial class Purchase : Java.Lang.Object
+    {
+        internal Purchase(string sku, string skuType, string purchaseToken, long purchaseTime, bool isAcknowledged)
+        {
+            Sku = sku; SkuType = skuType; PurchaseToken = purchaseToken; PurchaseTime = purchaseTime; IsAcknowledged = isAcknowledged;
+        }
+        internal string SkuType { get; }
+        public virtual string Sku { get; }
+        public virtual string PurchaseToken { get; }
+        /// <summary>Milliseconds since the Unix epoch.</summary>
+        public virtual long PurchaseTime { get; }
+        public virtual PurchaseState PurchaseState => PurchaseState.Purchased;
+        public virtual bool IsAcknowledged { get; internal set; }
+
+        internal Purchase Copy() => new Purchase(Sku, SkuType, PurchaseToken, PurchaseTime, IsAcknowledged);
+
+        public partial class PurchasesResult : Java.Lang.Object
+        {
+            internal PurchasesResult(BillingResult billingResult, IList<Purchase> purchasesList)
+            {
+                BillingResult = billingResult; PurchasesList = purchasesList;
+            }
+            public BillingResult BillingResult { get; }
+            /// <summary>Null when the client is not connected.</summary>
+            public virtual IList<Purchase> PurchasesList { get; }
         }
     }
-    public abstract partial class BillingClient : Java.Lang.Object
+
+    public partial class QuerySkuDetailsResult : Java.Lang.Object
     {
-        protected BillingClient() { }
-        public virtual bool IsReady { get; set; }
-        public System.Threading.Tasks.Task<ConsumeResult> ConsumeAsync(ConsumeParams consumeParams) => default;
-        public System.Threading.Tasks.Task<QuerySkuDetailsResult> QuerySkuDetailsAsync(SkuDetailsParams @params) => default;
-        public static BillingClient.Builder NewBuilder(Context context) => default;
-        public virtual BillingResult LaunchBillingFlow(Activity activity, BillingFlowParams @params) => default;
-        public virtual Purchase.PurchasesResult QueryPurchases(string skuType) => default;
-        public virtual void AcknowledgePurchase(AcknowledgePurchaseParams @params, IAcknowledgePurchaseResponseListener listener) { }
-        public virtual void StartConnection(IBillingClientStateListener listener) { }
+        internal QuerySkuDetailsResult(BillingResult result, IList<SkuDetails> skuDetails) { Result = result; SkuDetails = skuDetails; }
+        public BillingResult Result { get; }
+        public IList<SkuDetails> SkuDetails { get; }
+    }
+
+    public partial class ConsumeResult : Java.Lang.Object
+    {
+        internal ConsumeResult(BillingResult billingResult, string purchaseToken) { BillingResult = billingResult; PurchaseToken = purchaseToken; }
+        public BillingResult BillingResult { get; }
+        public string PurchaseToken { get; }
+    }
+
+    public partial class SkuDetailsParams : Java.Lang.Object
+    {
+        internal IList<string> Skus { get; private set; } = new List<string>();
+        internal string Type { get; private set; }
+        public static SkuDetailsParams.Builder NewBuilder() => new Builder();
+
         public partial class Builder : Java.Lang.Object
         {
-            protected Builder() { }
-            public BillingClient Build() => default;
-            public BillingClient.Builder EnablePendingPurchases() => default;
-            public BillingClient.Builder SetListener(IPurchasesUpdatedListener listener) => default;
+            private readonly SkuDetailsParams built = new SkuDetailsParams();
+            internal Builder() { }
+            public virtual SkuDetailsParams.Builder SetSkusList(IList<string> skusList) { built.Skus = new List<string>(skusList ?? new List<string>()); return this; }
+            public virtual SkuDetailsParams.Builder SetType(string type) { built.Type = type; return this; }
+            public virtual SkuDetailsParams Build() => built;
         }
+    }
+
+    public partial class BillingFlowParams : Java.Lang.Object
+    {
+        internal SkuDetails SkuDetails { get; private set; }
+        public static BillingFlowParams.Builder NewBuilder() => new Builder();
+
+        public partial class Builder : Java.Lang.Object
+        {
+            private readonly BillingFlowParams built = new BillingFlowParams();
+            internal Builder() { }
+            public virtual BillingFlowParams.Builder SetSkuDetails(SkuDetails skuDetails) { built.SkuDetails = skuDetails; return this; }
+            public virtual BillingFlowParams Build() => built;
+        }
+    }
+
+    public partial class AcknowledgePurchaseParams : Java.Lang.Object
+    {
+        internal string PurchaseToken { get; private set; }
+        public static AcknowledgePurchaseParams.Builder NewBuilder() => new Builder();
+
+        public partial class Builder : Java.Lang.Object
+        {
+            private readonly AcknowledgePurchaseParams built = new AcknowledgePurchaseParams();
+            internal Builder() { }
+            public AcknowledgePurchaseParams.Builder SetPurchaseToken(string purchaseToken) { built.PurchaseToken = purchaseToken; return this; }
+            public AcknowledgePurchaseParams Build() => built;
+        }
+    }
+
+    public partial class ConsumeParams : Java.Lang.Object
+    {
+        internal string PurchaseToken { get; private set; }
+        public static ConsumeParams.Builder NewBuilder() => new Builder();
+
+        public partial class Builder : Java.Lang.Object
+        {
+            private readonly ConsumeParams built = new ConsumeParams();
+            internal Builder() { }
+            public ConsumeParams.Builder SetPurchaseToken(string purchaseToken) { built.PurchaseToken = purchaseToken; return this; }
+            public ConsumeParams Build() => built;
+        }
+    }
+
+    public abstract partial class BillingClient : Java.Lang.Object
+    {
+        internal BillingClient() { }
+
+        public virtual bool IsReady { get; protected set; }
+        public static BillingClient.Builder NewBuilder(Context context) => new Builder();
+
+        public abstract void StartConnection(IBillingClientStateListener listener);
+        public abstract Task<QuerySkuDetailsResult> QuerySkuDetailsAsync(SkuDetailsParams @params);
+        public abstract Purchase.PurchasesResult QueryPurchases(string skuType);
+        public abstract BillingResult LaunchBillingFlow(Activity activity, BillingFlowParams @params);
+        public abstract void AcknowledgePurchase(AcknowledgePurchaseParams @params, IAcknowledgePurchaseResponseListener listener);
+        public abstract Task<ConsumeResult> ConsumeAsync(ConsumeParams consumeParams);
+
+        public partial class Builder : Java.Lang.Object
+        {
+            private IPurchasesUpdatedListener listener;
+            internal Builder() { }
+            public BillingClient.Builder SetListener(IPurchasesUpdatedListener listener) { this.listener = listener; return this; }
+            public BillingClient.Builder EnablePendingPurchases() => this;
+            public BillingClient Build() => new LocalBillingClient(listener);
+        }
+
         public partial class SkuType : Java.Lang.Object
         {
             protected SkuType() { }
@@ -79,96 +190,75 @@ namespace Android.BillingClient.Api
             public const string Subs = "subs";
         }
     }
-    public partial class BillingFlowParams : Java.Lang.Object
+
+    /// <summary>The client the builder builds: answers from <see cref="PlayStoreCatalog"/> and the test purchases.</summary>
+    internal sealed class LocalBillingClient : BillingClient
     {
-        protected BillingFlowParams() { }
-        public static BillingFlowParams.Builder NewBuilder() => default;
-        public partial class Builder : Java.Lang.Object
+        private readonly IPurchasesUpdatedListener purchasesUpdatedListener;
+
+        internal LocalBillingClient(IPurchasesUpdatedListener purchasesUpdatedListener)
         {
-            protected Builder() { }
-            public virtual BillingFlowParams Build() => default;
-            public virtual BillingFlowParams.Builder SetSkuDetails(SkuDetails skuDetails) => default;
+            this.purchasesUpdatedListener = purchasesUpdatedListener;
+        }
+
+        /// <summary>Billing callbacks arrive on the UI thread, later, as on Android.</summary>
+        private static void PostToUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
+
+        private static BillingResult Result(BillingResponseCode code) => new BillingResult(code);
+
+        public override void StartConnection(IBillingClientStateListener listener)
+        {
+            PostToUiThread(() =>
+            {
+                IsReady = true;
+                listener?.OnBillingSetupFinished(Result(BillingResponseCode.Ok));
+            });
+        }
+
+        public override Task<QuerySkuDetailsResult> QuerySkuDetailsAsync(SkuDetailsParams @params)
+        {
+            IList<SkuDetails> found = PlayStoreCatalog.Find(@params.Skus, @params.Type);
+            return Task.FromResult(new QuerySkuDetailsResult(Result(BillingResponseCode.Ok), found));
+        }
+
+        public override Purchase.PurchasesResult QueryPurchases(string skuType)
+        {
+            if (!IsReady)
+            {
+                return new Purchase.PurchasesResult(Result(BillingResponseCode.ServiceDisconnected), null);
+            }
+            return new Purchase.PurchasesResult(Result(BillingResponseCode.Ok), PlayStoreTestPurchases.OfType(skuType));
+        }
+
+        public override BillingResult LaunchBillingFlow(Activity activity, BillingFlowParams @params)
+        {
+            Purchase owned = PlayStoreTestPurchases.Get(@params?.SkuDetails?.Sku);
+            PostToUiThread(() =>
+            {
+                if (owned != null)
+                {
+                    purchasesUpdatedListener?.OnPurchasesUpdated(Result(BillingResponseCode.Ok), new List<Purchase> { owned });
+                }
+                else
+                {
+                    purchasesUpdatedListener?.OnPurchasesUpdated(Result(BillingResponseCode.UserCancelled), null);
+                }
+            });
+            return Result(BillingResponseCode.Ok);
+        }
+
+        public override void AcknowledgePurchase(AcknowledgePurchaseParams @params, IAcknowledgePurchaseResponseListener listener)
+        {
+            bool known = PlayStoreTestPurchases.Acknowledge(@params?.PurchaseToken);
+            var result = Result(known ? BillingResponseCode.Ok : BillingResponseCode.ItemNotOwned);
+            PostToUiThread(() => listener?.OnAcknowledgePurchaseResponse(result));
+        }
+
+        public override Task<ConsumeResult> ConsumeAsync(ConsumeParams consumeParams)
+        {
+            string token = consumeParams?.PurchaseToken;
+            bool known = PlayStoreTestPurchases.Remove(token);
+            return Task.FromResult(new ConsumeResult(Result(known ? BillingResponseCode.Ok : BillingResponseCode.ItemNotOwned), token));
         }
     }
-    public enum BillingResponseCode
-    {
-        ItemAlreadyOwned = 7,
-        Ok = 0,
-        UserCancelled = 1,
-    }
-    public partial class BillingResult : Java.Lang.Object
-    {
-        protected BillingResult() { }
-        public BillingResponseCode ResponseCode { get; set; }
-    }
-    public partial class ConsumeParams : Java.Lang.Object
-    {
-        protected ConsumeParams() { }
-        public static ConsumeParams.Builder NewBuilder() => default;
-        public partial class Builder : Java.Lang.Object
-        {
-            protected Builder() { }
-            public ConsumeParams Build() => default;
-            public ConsumeParams.Builder SetPurchaseToken(string purchaseToken) => default;
-        }
-    }
-    public partial interface IAcknowledgePurchaseResponseListener : IJavaObject
-    {
-        public void OnAcknowledgePurchaseResponse(BillingResult billingResult);
-    }
-    public partial interface IBillingClientStateListener : IJavaObject
-    {
-        public void OnBillingServiceDisconnected();
-        public void OnBillingSetupFinished(BillingResult billingResult);
-    }
-    public partial interface IPurchasesUpdatedListener : IJavaObject
-    {
-        public void OnPurchasesUpdated(BillingResult billingResult, IList<Purchase> purchases);
-    }
-    public partial class Purchase : Java.Lang.Object
-    {
-        protected Purchase() { }
-        public virtual PurchaseState PurchaseState { get; set; }
-        public virtual bool IsAcknowledged { get; set; }
-        public virtual long PurchaseTime { get; set; }
-        public virtual string PurchaseToken { get; set; }
-        public virtual string Sku { get; set; }
-        public partial class PurchasesResult : Java.Lang.Object
-        {
-            protected PurchasesResult() { }
-            public virtual IList<Purchase> PurchasesList { get; set; }
-        }
-    }
-    public enum PurchaseState
-    {
-        Purchased = 1,
-    }
-    public partial class QuerySkuDetailsResult : Java.Lang.Object
-    {
-        protected QuerySkuDetailsResult() { }
-        public BillingResult Result { get; set; }
-        public IList<SkuDetails> SkuDetails { get; set; }
-    }
-    public partial class SkuDetails : Java.Lang.Object
-    {
-        protected SkuDetails() { }
-        public virtual string Description { get; set; }
-        public virtual string Price { get; set; }
-        public virtual string Sku { get; set; }
-        public virtual string Title { get; set; }
-        public virtual string Type { get; set; }
-    }
-    public partial class SkuDetailsParams : Java.Lang.Object
-    {
-        protected SkuDetailsParams() { }
-        public static SkuDetailsParams.Builder NewBuilder() => default;
-        public partial class Builder : Java.Lang.Object
-        {
-            protected Builder() { }
-            public virtual SkuDetailsParams Build() => default;
-            public virtual SkuDetailsParams.Builder SetSkusList(IList<string> skusList) => default;
-            public virtual SkuDetailsParams.Builder SetType(string type) => default;
-        }
-    }
-    public partial class ConsumeResult : Java.Lang.Object { }
 }

@@ -66,6 +66,37 @@ namespace JoanZapata.XamarinIconify
             });
         }
 
+        /// <summary>The text with each registered glyph written back as its "{key}", for a readable screen.</summary>
+        public static string Describe(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            var sb = new System.Text.StringBuilder();
+            foreach (char c in text)
+            {
+                string key = c >= '\uE000' && c <= '\uF8FF' || c >= '\uF900' ? KeyOf(c) : null;
+                sb.Append(key == null ? c.ToString() : "{" + key + "}");
+            }
+            return sb.ToString();
+        }
+
+        private static string KeyOf(char c)
+        {
+            foreach (var module in modules)
+            {
+                foreach (var group in module.Characters)
+                {
+                    if (group.First().Character == c)
+                    {
+                        return group.Key;
+                    }
+                }
+            }
+            return null;
+        }
+
         public class IconifyInitializer
         {
             public virtual IconifyInitializer With(IIconFontDescriptor iconFontDescriptor)
@@ -112,7 +143,10 @@ namespace JoanZapata.XamarinIconify.Widget
     {
         public IconTextView(Context context) : base(context) { }
 
-        public IconTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public IconTextView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            base.Text = Iconify.Compute(base.Text);
+        }
 
         public override string Text
         {

@@ -1,97 +1,210 @@
-// Stand-in for Microsoft.Identity.Client (MSAL).
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for Microsoft.Identity.Client (MSAL): a plain sign-in service with one local account and random token strings.
 
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using Android;
+using System.Linq;
+using System.Threading.Tasks;
 using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Microsoft.Identity.Client
 {
-    public partial class AbstractApplicationBuilder<T> { }
-    public abstract partial class AbstractPublicClientAcquireTokenParameterBuilder<T> : BaseAbstractAcquireTokenParameterBuilder<T> { }
-    public partial interface IApplicationBase { }
-    public partial class MsalServiceException : System.Exception { }
-    public static partial class AuthenticationContinuationHelper
+    public interface IAccount
+    {
+        string Username { get; }
+    }
+
+    public interface IApplicationBase { }
+
+    public interface IClientApplicationBase : IApplicationBase
+    {
+        Task<IEnumerable<IAccount>> GetAccountsAsync();
+        AcquireTokenSilentParameterBuilder AcquireTokenSilent(IEnumerable<string> scopes, IAccount account);
+        Task RemoveAsync(IAccount account);
+    }
+
+    public interface IPublicClientApplication : IClientApplicationBase
+    {
+        AcquireTokenInteractiveParameterBuilder AcquireTokenInteractive(IEnumerable<string> scopes);
+    }
+
+    public class AuthenticationResult
+    {
+        internal AuthenticationResult(string accessToken, IAccount account) { AccessToken = accessToken; Account = account; }
+        public string AccessToken { get; }
+        public IAccount Account { get; }
+    }
+
+    public class MsalException : Exception
+    {
+        public MsalException(string errorCode, string errorMessage) : base(errorMessage) { ErrorCode = errorCode; }
+        public string ErrorCode { get; }
+    }
+
+    public class MsalServiceException : MsalException
+    {
+        public MsalServiceException(string errorCode, string errorMessage) : base(errorCode, errorMessage) { }
+    }
+
+    /// <summary>No token without the user signing in (interactively) first.</summary>
+    public class MsalUiRequiredException : MsalServiceException
+    {
+        public MsalUiRequiredException(string errorCode, string errorMessage) : base(errorCode, errorMessage) { }
+    }
+
+    /// <summary>Android-only in MSAL: hands the sign-in page's activity result back. Nothing to do here.</summary>
+    public static class AuthenticationContinuationHelper
     {
         public static void SetAuthenticationContinuationEventArgs(int requestCode, Result resultCode, Intent data) { }
     }
-    public partial class AcquireTokenInteractiveParameterBuilder : AbstractPublicClientAcquireTokenParameterBuilder<AcquireTokenInteractiveParameterBuilder>
+
+    public abstract class AbstractApplicationBuilder<T> where T : AbstractApplicationBuilder<T>
     {
-        protected AcquireTokenInteractiveParameterBuilder() { }
-        public AcquireTokenInteractiveParameterBuilder WithParentActivityOrWindow(object parent) => default;
-        public AcquireTokenInteractiveParameterBuilder WithUseEmbeddedWebView(bool useEmbeddedWebView) => default;
+        internal AbstractApplicationBuilder() { }
     }
-    public partial class AuthenticationResult
+
+    public class PublicClientApplicationBuilder : AbstractApplicationBuilder<PublicClientApplicationBuilder>
     {
-        protected AuthenticationResult() { }
-        public IAccount Account { get; set; }
-        public string AccessToken { get; set; }
+        private readonly string clientId;
+
+        private PublicClientApplicationBuilder(string clientId) { this.clientId = clientId; }
+
+        public static PublicClientApplicationBuilder Create(string clientId) => new PublicClientApplicationBuilder(clientId);
+
+        /// <summary>The window a sign-in page would open over; no page is shown here.</summary>
+        public PublicClientApplicationBuilder WithParentActivityOrWindow(Func<object> parentActivityOrWindowFunc) => this;
+
+        public IPublicClientApplication Build() => new LocalPublicClientApplication(clientId);
     }
-    public abstract partial class BaseAbstractAcquireTokenParameterBuilder<T>
+
+    public abstract class BaseAbstractAcquireTokenParameterBuilder<T> where T : BaseAbstractAcquireTokenParameterBuilder<T>
     {
-        protected BaseAbstractAcquireTokenParameterBuilder() { }
-        public System.Threading.Tasks.Task<AuthenticationResult> ExecuteAsync() => default;
+        internal BaseAbstractAcquireTokenParameterBuilder() { }
+        public abstract Task<AuthenticationResult> ExecuteAsync();
     }
-    public partial interface IAccount
+
+    public abstract class AbstractPublicClientAcquireTokenParameterBuilder<T> : BaseAbstractAcquireTokenParameterBuilder<T>
+        where T : BaseAbstractAcquireTokenParameterBuilder<T>
     {
+        internal AbstractPublicClientAcquireTokenParameterBuilder() { }
+    }
+
+    /// <summary>Signs the local account in (no page is shown) and gives a fresh token.</summary>
+    public class AcquireTokenInteractiveParameterBuilder : AbstractPublicClientAcquireTokenParameterBuilder<AcquireTokenInteractiveParameterBuilder>
+    {
+        private readonly string clientId;
+
+        internal AcquireTokenInteractiveParameterBuilder(string clientId) { this.clientId = clientId; }
+
+        public AcquireTokenInteractiveParameterBuilder WithParentActivityOrWindow(object parent) => this;
+        public AcquireTokenInteractiveParameterBuilder WithUseEmbeddedWebView(bool useEmbeddedWebView) => this;
+
+        public override Task<AuthenticationResult> ExecuteAsync()
+        {
+            var account = MsalLocalAccounts.SignIn(clientId);
+            return Task.FromResult(new AuthenticationResult(account.AccessToken, account));
+        }
+    }
+
+    /// <summary>Gives the token of a signed-in account; throws MsalUiRequiredException for any other account.</summary>
+    public sealed class AcquireTokenSilentParameterBuilder : BaseAbstractAcquireTokenParameterBuilder<AcquireTokenSilentParameterBuilder>
+    {
+        private readonly string clientId;
+        private readonly IAccount account;
+
+        internal AcquireTokenSilentParameterBuilder(string clientId, IAccount account) { this.clientId = clientId; this.account = account; }
+
+        public override Task<AuthenticationResult> ExecuteAsync()
+        {
+            var signedIn = MsalLocalAccounts.Get(clientId);
+            if (signedIn == null || account == null || !string.Equals(signedIn.Username, account.Username, StringComparison.OrdinalIgnoreCase))
+            {
+                return Task.FromException<AuthenticationResult>(
+                    new MsalUiRequiredException("user_null", "No signed-in account matches; sign in interactively."));
+            }
+            return Task.FromResult(new AuthenticationResult(signedIn.AccessToken, signedIn));
+        }
+    }
+
+    internal sealed class LocalPublicClientApplication : IPublicClientApplication
+    {
+        private readonly string clientId;
+
+        internal LocalPublicClientApplication(string clientId) { this.clientId = clientId; }
+
+        public Task<IEnumerable<IAccount>> GetAccountsAsync()
+        {
+            var account = MsalLocalAccounts.Get(clientId);
+            IEnumerable<IAccount> accounts = account == null ? new IAccount[0] : new IAccount[] { account };
+            return Task.FromResult(accounts);
+        }
+
+        public AcquireTokenInteractiveParameterBuilder AcquireTokenInteractive(IEnumerable<string> scopes)
+            => new AcquireTokenInteractiveParameterBuilder(clientId);
+
+        public AcquireTokenSilentParameterBuilder AcquireTokenSilent(IEnumerable<string> scopes, IAccount account)
+            => new AcquireTokenSilentParameterBuilder(clientId, account);
+
+        public Task RemoveAsync(IAccount account)
+        {
+            MsalLocalAccounts.Remove(clientId, account);
+            return Task.CompletedTask;
+        }
+    }
+
+    internal sealed class LocalAccount : IAccount
+    {
+        internal LocalAccount(string username, string accessToken) { Username = username; AccessToken = accessToken; }
         public string Username { get; }
+        internal string AccessToken { get; }
     }
-    public partial interface IClientApplicationBase : IApplicationBase
+
+    /// <summary>
+    /// The signed-in account of each client id, kept in process memory (MSAL's token cache).
+    /// The username is the setting WINX_MS_ACCOUNT, or "user@localhost".
+    /// </summary>
+    public static class MsalLocalAccounts
     {
-        public AcquireTokenSilentParameterBuilder AcquireTokenSilent(IEnumerable<string> scopes, IAccount account);
-        public System.Threading.Tasks.Task RemoveAsync(IAccount account);
-        public System.Threading.Tasks.Task<IEnumerable<IAccount>> GetAccountsAsync();
+        private static readonly object gate = new object();
+        private static readonly Dictionary<string, LocalAccount> signedIn = new Dictionary<string, LocalAccount>();
+
+        private static string Username
+        {
+            get
+            {
+                var name = System.Environment.GetEnvironmentVariable("WINX_MS_ACCOUNT");
+                return string.IsNullOrWhiteSpace(name) ? "user@localhost" : name.Trim();
+            }
+        }
+
+        /// <summary>Forgets every signed-in account (a test's fresh start).</summary>
+        public static void Clear()
+        {
+            lock (gate) signedIn.Clear();
+        }
+
+        internal static LocalAccount SignIn(string clientId)
+        {
+            var account = new LocalAccount(Username, Convert.ToBase64String(Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray()));
+            lock (gate) signedIn[clientId ?? ""] = account;
+            return account;
+        }
+
+        internal static LocalAccount Get(string clientId)
+        {
+            lock (gate) return signedIn.TryGetValue(clientId ?? "", out var account) ? account : null;
+        }
+
+        internal static void Remove(string clientId, IAccount account)
+        {
+            lock (gate)
+            {
+                if (account != null && signedIn.TryGetValue(clientId ?? "", out var current)
+                    && string.Equals(current.Username, account.Username, StringComparison.OrdinalIgnoreCase))
+                {
+                    signedIn.Remove(clientId ?? "");
+                }
+            }
+        }
     }
-    public partial interface IPublicClientApplication : IClientApplicationBase, IApplicationBase
-    {
-        public AcquireTokenInteractiveParameterBuilder AcquireTokenInteractive(IEnumerable<string> scopes);
-    }
-    public partial class MsalUiRequiredException : MsalServiceException
-    {
-        protected MsalUiRequiredException() { }
-    }
-    public partial class PublicClientApplicationBuilder : AbstractApplicationBuilder<PublicClientApplicationBuilder>
-    {
-        protected PublicClientApplicationBuilder() { }
-        public IPublicClientApplication Build() => default;
-        public PublicClientApplicationBuilder WithParentActivityOrWindow(Func<object> parentActivityOrWindowFunc) => default;
-        public static PublicClientApplicationBuilder Create(string clientId) => default;
-    }
-    public sealed partial class AcquireTokenSilentParameterBuilder : BaseAbstractAcquireTokenParameterBuilder<AcquireTokenSilentParameterBuilder> { }
 }

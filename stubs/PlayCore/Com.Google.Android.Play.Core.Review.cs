@@ -1,62 +1,49 @@
-// Stand-in for Play Core in-app review.
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for Play Core in-app review (Com.Google.Android.Play.Core.Review): the review flow completes without showing anything.
 
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Com.Google.Android.Play.Core.Review.Testing;
-using Com.Google.Android.Play.Core.Tasks;
-using Android;
 using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
 using Android.OS;
-using Android.Provider;
 using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
+using Com.Google.Android.Play.Core.Tasks;
 
 namespace Com.Google.Android.Play.Core.Review
 {
     public partial interface IReviewManager : IJavaObject
     {
-        public Com.Google.Android.Play.Core.Tasks.Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo);
-        public Com.Google.Android.Play.Core.Tasks.Task RequestReviewFlow();
+        Task RequestReviewFlow();
+        Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo);
     }
+
     public abstract partial class ReviewInfo : Java.Lang.Object, IParcelable
     {
-        protected ReviewInfo() { }
+        internal ReviewInfo() { }
     }
+
+    internal sealed class LocalReviewInfo : ReviewInfo { }
+
     public partial class ReviewManagerFactory : Java.Lang.Object
     {
         protected ReviewManagerFactory() { }
-        public static IReviewManager Create(Context context) => default;
+        public static IReviewManager Create(Context context) => new LocalReviewManager();
+    }
+
+    /// <summary>The review flow of both managers: request gives a ReviewInfo, launch shows nothing.</summary>
+    internal static class ReviewFlow
+    {
+        internal static Task Request() => new CompletedTask(new LocalReviewInfo());
+
+        internal static Task Launch(ReviewInfo reviewInfo)
+        {
+            // As in Play Core, a launch needs the ReviewInfo of a request.
+            if (reviewInfo == null) throw new ArgumentNullException(nameof(reviewInfo));
+            return new CompletedTask(null);
+        }
+    }
+
+    internal sealed class LocalReviewManager : Java.Lang.Object, IReviewManager
+    {
+        public Task RequestReviewFlow() => ReviewFlow.Request();
+        public Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo) => ReviewFlow.Launch(reviewInfo);
     }
 }

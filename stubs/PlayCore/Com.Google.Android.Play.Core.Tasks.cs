@@ -1,59 +1,44 @@
-// Stand-in for Play Core in-app review.
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for Play Core tasks (Com.Google.Android.Play.Core.Tasks): tasks that are already complete.
 
 using System;
-using System.Collections.Generic;
-using System.Threading;
-using Com.Google.Android.Play.Core.Review;
-using Com.Google.Android.Play.Core.Review.Testing;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
-using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
-using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
 using Android.OS;
-using Android.Provider;
 using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
-using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
 
 namespace Com.Google.Android.Play.Core.Tasks
 {
     public partial interface IOnCompleteListener : IJavaObject
     {
-        public void OnComplete(Com.Google.Android.Play.Core.Tasks.Task task);
+        void OnComplete(Task task);
     }
+
     public abstract partial class Task : Java.Lang.Object
     {
-        protected Task() { }
-        public virtual bool IsSuccessful { get; set; }
-        public virtual Com.Google.Android.Play.Core.Tasks.Task AddOnCompleteListener(IOnCompleteListener listener) => default;
-        public virtual Java.Lang.Object GetResult(Class exceptionType) => default;
+        internal Task() { }
+        public abstract bool IsSuccessful { get; }
+        public abstract Task AddOnCompleteListener(IOnCompleteListener listener);
+        /// <summary>The result; exceptionType is the exception the caller expects when the task failed.</summary>
+        public abstract Java.Lang.Object GetResult(Java.Lang.Class exceptionType);
+    }
+
+    /// <summary>A task that completed successfully with its result.</summary>
+    internal sealed class CompletedTask : Task
+    {
+        private readonly Java.Lang.Object result;
+
+        internal CompletedTask(Java.Lang.Object result) { this.result = result; }
+
+        public override bool IsSuccessful => true;
+
+        /// <summary>The listener is called later, on the UI thread, with this task.</summary>
+        public override Task AddOnCompleteListener(IOnCompleteListener listener)
+        {
+            if (listener != null)
+            {
+                new Handler(Looper.MainLooper).Post(() => listener.OnComplete(this));
+            }
+            return this;
+        }
+
+        public override Java.Lang.Object GetResult(Java.Lang.Class exceptionType) => result;
     }
 }

@@ -1,80 +1,62 @@
-// Stand-in for Syncfusion SfCalendar and Syncfusion.Licensing.
-#pragma warning disable CS0067, CS0108, CS0114
+// Stand-in for Syncfusion SfCalendar (Com.Syncfusion.Calendar): a plain calendar view holding its settings, events and shown month.
 
 using System;
+using System.Collections;
 using System.Collections.Generic;
-using System.Threading;
-using Syncfusion.Licensing;
-using Com.Syncfusion.Calendar.Enums;
-using Android;
-using Android.App;
-using Android.App.Admin;
-using Android.AppWidgets;
-using Android.Appwidget;
 using Android.Content;
-using Android.Content.PM;
-using Android.Content.Res;
-using Android.Database;
 using Android.Graphics;
-using Android.Graphics.Drawables;
-using Android.Hardware.Fingerprints;
-using Android.Media;
-using Android.Media.Session;
-using Android.Net;
-using Android.Net.Wifi;
-using Android.OS;
-using Android.Provider;
-using Android.Runtime;
-using Android.Security.Keystore;
-using Android.Service.Notification;
-using Android.Telephony;
-using Android.Text;
-using Android.Text.Format;
-using Android.Util;
-using Android.Views;
-using Android.Views.Animations;
-using Android.Views.InputMethods;
 using Android.Widget;
-using Java.IO;
-using Java.Lang;
-using Java.Lang.Reflect;
-using Java.Net;
-using Java.Security;
-using Java.Util;
-using Javax.Crypto;
+using Com.Syncfusion.Calendar.Enums;
 
 namespace Com.Syncfusion.Calendar
 {
-    public partial class CalendarEventCollection : Java.Lang.Object
-    {
-        public CalendarEventCollection() { }
-        public virtual bool Add(CalendarInlineEvent item) => default;
-    }
-    public partial class CalendarInlineEvent : Java.Lang.Object
+    public class CalendarInlineEvent : Java.Lang.Object
     {
         public CalendarInlineEvent() { }
-        public virtual Java.Util.Calendar EndTime { get; set; }
-        public virtual Java.Util.Calendar StartTime { get; set; }
-        public virtual Color Color { get; set; }
         public virtual string Subject { get; set; }
+        public virtual global::Java.Util.Calendar StartTime { get; set; }
+        public virtual global::Java.Util.Calendar EndTime { get; set; }
+        public virtual Color Color { get; set; }
     }
-    public partial class InlineItemTappedEventArgs : EventArgs
+
+    public class CalendarEventCollection : Java.Lang.Object, IEnumerable<CalendarInlineEvent>
     {
-        protected InlineItemTappedEventArgs() { }
-        public CalendarInlineEvent InlineEvent { get; set; }
+        private readonly List<CalendarInlineEvent> items = new List<CalendarInlineEvent>();
+
+        public CalendarEventCollection() { }
+
+        public int Count => items.Count;
+
+        public virtual bool Add(CalendarInlineEvent item)
+        {
+            items.Add(item);
+            return true;
+        }
+
+        public bool Contains(CalendarInlineEvent item) => items.Contains(item);
+
+        public IEnumerator<CalendarInlineEvent> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
-    public partial class MonthChangedEventArgs : EventArgs
+
+    public class InlineItemTappedEventArgs : EventArgs
     {
-        protected MonthChangedEventArgs() { }
+        internal InlineItemTappedEventArgs(CalendarInlineEvent inlineEvent) { InlineEvent = inlineEvent; }
+        public CalendarInlineEvent InlineEvent { get; }
     }
-    public partial class MonthViewLabelSetting : Java.Lang.Object
+
+    public class MonthChangedEventArgs : EventArgs
     {
-        public MonthViewLabelSetting() { }
+        internal MonthChangedEventArgs() { }
+    }
+
+    public class MonthViewLabelSetting : Java.Lang.Object
+    {
         public virtual string DayFormat { get; set; }
     }
-    public partial class MonthViewSettings : Java.Lang.Object
+
+    public class MonthViewSettings : Java.Lang.Object
     {
-        public MonthViewSettings() { }
         public virtual Color AgendaSelectedDateColor { get; set; }
         public virtual Color CurrentMonthBackgroundColor { get; set; }
         public virtual Color CurrentMonthTextColor { get; set; }
@@ -94,39 +76,81 @@ namespace Com.Syncfusion.Calendar
         public virtual MonthViewLabelSetting MonthViewLabelSetting { get; set; }
         public virtual int DayHeight { get; set; }
     }
-    public partial class SfCalendar : FrameLayout
+
+    public class YearViewSettings : Java.Lang.Object
     {
-        protected SfCalendar() { }
-        public SfCalendar(Context context) { }
-        public virtual Java.Util.Calendar DisplayDate { get; set; }
-        public virtual Java.Util.Calendar MoveToDate { get; set; }
-        public virtual Java.Util.Calendar SelectedDate { get; set; }
-        public virtual CalendarEventCollection DataSource { get; set; }
-        public virtual Color HeaderBackgroundColor { get; set; }
-        public virtual Color HeaderTextColor { get; set; }
-        public virtual InlineViewMode InlineViewMode { get; set; }
-        public virtual Java.Util.Locale Locale { get; set; }
-        public virtual MonthViewSettings MonthViewSettings { get; set; }
-        public virtual NavigationDirection NavigationDirection { get; set; }
-        public virtual ViewMode ViewMode { get; set; }
-        public virtual YearViewMode YearViewMode { get; set; }
-        public virtual YearViewSettings YearViewSettings { get; set; }
-        public virtual bool ShowEventsInline { get; set; }
-        public virtual bool ShowLeadingAndTrailingDays { get; set; }
-        public virtual bool ShowNavigationButtons { get; set; }
-        public virtual double HeaderHeight { get; set; }
-        public virtual int FirstDayOfWeek { get; set; }
-        public event EventHandler<InlineItemTappedEventArgs> InlineItemTapped;
-        public event EventHandler<MonthChangedEventArgs> MonthChanged;
-    }
-    public partial class YearViewSettings : Java.Lang.Object
-    {
-        public YearViewSettings() { }
         public virtual Color DateTextColor { get; set; }
         public virtual Color MonthHeaderBackground { get; set; }
         public virtual Color MonthHeaderTextColor { get; set; }
         public virtual Color YearHeaderBackground { get; set; }
         public virtual Color YearHeaderTextColor { get; set; }
         public virtual Color YearLayoutBackground { get; set; }
+    }
+
+    public class SfCalendar : FrameLayout
+    {
+        private global::Java.Util.Calendar moveToDate;
+
+        /// <summary>Shows the month of today.</summary>
+        public SfCalendar(Context context) : base(context)
+        {
+            DisplayDate = global::Java.Util.Calendar.Instance;
+        }
+
+        /// <summary>A date of the month shown.</summary>
+        public virtual global::Java.Util.Calendar DisplayDate { get; private set; }
+
+        /// <summary>Shows the month of this date; raises MonthChanged when that is another month than the one shown.</summary>
+        public virtual global::Java.Util.Calendar MoveToDate
+        {
+            get => moveToDate;
+            set
+            {
+                moveToDate = value;
+                if (value == null) return;
+                bool otherMonth = DisplayDate == null
+                    || value.Get(global::Java.Util.CalendarField.Year) != DisplayDate.Get(global::Java.Util.CalendarField.Year)
+                    || value.Get(global::Java.Util.CalendarField.Month) != DisplayDate.Get(global::Java.Util.CalendarField.Month);
+                DisplayDate = value;
+                if (otherMonth)
+                {
+                    MonthChanged?.Invoke(this, new MonthChangedEventArgs());
+                }
+            }
+        }
+
+        public virtual global::Java.Util.Calendar SelectedDate { get; set; }
+        public virtual CalendarEventCollection DataSource { get; set; }
+        public virtual ViewMode ViewMode { get; set; }
+        public virtual YearViewMode YearViewMode { get; set; }
+        public virtual InlineViewMode InlineViewMode { get; set; }
+        public virtual NavigationDirection NavigationDirection { get; set; }
+        public virtual global::Java.Util.Locale Locale { get; set; }
+        public virtual int FirstDayOfWeek { get; set; }
+        public virtual bool ShowEventsInline { get; set; }
+        public virtual bool ShowLeadingAndTrailingDays { get; set; }
+        public virtual bool ShowNavigationButtons { get; set; }
+        public virtual MonthViewSettings MonthViewSettings { get; set; }
+        public virtual YearViewSettings YearViewSettings { get; set; }
+        public virtual Color HeaderBackgroundColor { get; set; }
+        public virtual Color HeaderTextColor { get; set; }
+        public virtual double HeaderHeight { get; set; }
+
+        public event EventHandler<InlineItemTappedEventArgs> InlineItemTapped;
+        public event EventHandler<MonthChangedEventArgs> MonthChanged;
+
+        /// <summary>
+        /// The user taps an inline event shown by the calendar (one of its DataSource, with inline events shown):
+        /// raises InlineItemTapped and returns true; otherwise nothing happens and it returns false.
+        /// </summary>
+        public bool TapInlineEvent(CalendarInlineEvent inlineEvent)
+        {
+            if (inlineEvent == null || !ShowEventsInline || DataSource == null || !DataSource.Contains(inlineEvent))
+            {
+                return false;
+            }
+            InlineItemTapped?.Invoke(this, new InlineItemTappedEventArgs(inlineEvent));
+            return true;
+        }
     }
 }

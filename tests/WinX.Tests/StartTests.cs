@@ -1,0 +1,51 @@
+using System.Linq;
+using Android;
+using Com.TalmeRex.Launcher.WinX;
+using Xunit;
+
+namespace WinX.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void J1_LauncherStartsWithItsHomeScreen()
+        {
+            var device = Launcher.Start();
+            string screen = device.Screen();
+
+            Assert.Contains("DesktopView #desktopView", screen);
+            Assert.Contains("\"This PC\"", screen);
+            Assert.Contains("\"Recycle Bin\"", screen);
+            Assert.Contains("IconTextView #startButtonIcon", screen);
+            Assert.Contains("TextView #dateAndTimeButton", screen);
+            Assert.DoesNotContain("WindowsStartViewLayout", screen);
+            Assert.Empty(device.Crashes);
+        }
+
+        [Fact]
+        public void J10_StartButtonOpensTheStartMenuWithTheInstalledApps()
+        {
+            var device = Launcher.Start();
+
+            device.Tap("startButtonIcon");
+            string open = device.Screen();
+            Assert.Contains("WindowsStartViewLayout #windowsStartView", open);
+            Assert.Contains("\"Mail\"", open);
+            Assert.Contains("\"Notes\"", open);
+
+            device.Home();
+            Assert.DoesNotContain("WindowsStartViewLayout", device.Screen());
+        }
+
+        [Fact]
+        public void SettingsSavedInOneRunAreThereInTheNext()
+        {
+            var first = Launcher.Start();
+            string root = first.Root;
+            first.Ui(() => MainActivity.MainActivityInstance.LauncherSettings.SetTransparency(40));
+
+            Launcher.Start(root: root);
+            Assert.Equal(40, MainActivity.MainActivityInstance.LauncherSettings.TransparencyPercentage);
+        }
+    }
+}
