@@ -15,11 +15,17 @@ namespace WinX.Host
         {
             string folder = args.Length > 0 ? args[0] : FindHostFolder();
             var state = Device.LoadState(Path.Combine(folder, "device.json"));
+            using var web = Stand.In.Web.WebServer.Start(Path.Combine(folder, "web"));
+            MakeWallpapers(Path.Combine(folder, "web", "www.bing.com", "images"));
             var device = Device.Create(Path.Combine(folder, "device"), state);
             device.Start<MainActivity>();
+            foreach (var entry in device.Log.ToList())
+            {
+                Console.WriteLine("> " + entry);
+            }
+            int seen = device.Log.Count;
             string screen = device.Screen();
             Console.WriteLine(screen);
-            int seen = device.Log.Count;
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -65,6 +71,23 @@ namespace WinX.Host
                 }
             }
             return 0;
+        }
+
+        /// <summary>Two small pictures for the web stand-in's daily-wallpaper archive.</summary>
+        private static void MakeWallpapers(string images)
+        {
+            Directory.CreateDirectory(images);
+            foreach (var (name, color) in new[] { ("Dunes", Android.Graphics.Color.Rgb(214, 170, 110)), ("Lake", Android.Graphics.Color.Rgb(70, 120, 170)) })
+            {
+                string file = Path.Combine(images, name + "_1366x768.jpg");
+                if (!File.Exists(file))
+                {
+                    var bitmap = Android.Graphics.Bitmap.CreateBitmap(136, 77, Android.Graphics.Bitmap.Config.Argb8888);
+                    new Android.Graphics.Canvas(bitmap).DrawColor(color);
+                    using var stream = File.Create(file);
+                    bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, stream);
+                }
+            }
         }
 
         private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
