@@ -114,7 +114,8 @@ namespace Android.Content.Res
                             string name = (string)e.Attribute("name");
                             if (kind != null && name != null)
                             {
-                                values[(kind, name)] = e;
+                                // The Resource class names a style "A.B" as A_B.
+                                values[(kind, kind == "style" ? name.Replace('.', '_') : name)] = e;
                             }
                         }
                     }
@@ -437,7 +438,7 @@ namespace Android.Content.Res
                 string current = style;
                 for (int depth = 0; current != null && depth < 16; depth++)
                 {
-                    var e = resources.Table.Value("style", current.Replace('.', '_')) ?? resources.Table.Value("style", current);
+                    var e = resources.Table.Value("style", current.Replace('.', '_'));
                     if (e == null)
                     {
                         return null;
