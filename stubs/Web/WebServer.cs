@@ -27,6 +27,12 @@ namespace Stand.In.Web
 
         public string BaseUrl { get; }
 
+        /// <summary>The server that runs now, if any.</summary>
+        public static WebServer Current { get; private set; }
+
+        /// <summary>The folder it serves.</summary>
+        public string Folder => folder;
+
         /// <summary>The folder mail POSTs are stored in, one file each.</summary>
         public string Outbox => Path.Combine(folder, "outbox");
 
@@ -41,6 +47,7 @@ namespace Stand.In.Web
             server.listener.Start();
             Task.Run(server.Serve);
             Environment.SetEnvironmentVariable("WINX_WEB", server.BaseUrl);
+            Current = server;
             return server;
         }
 
@@ -49,6 +56,10 @@ namespace Stand.In.Web
             if (Environment.GetEnvironmentVariable("WINX_WEB") == BaseUrl)
             {
                 Environment.SetEnvironmentVariable("WINX_WEB", null);
+            }
+            if (Current == this)
+            {
+                Current = null;
             }
             listener.Close();
         }
