@@ -50,6 +50,9 @@ namespace WinX.Host
                         case "uninstall": device.Uninstall(parts[1]); break;
                         case "notify": Notify(device, line); break;
                         case "wait": device.Wait(int.Parse(parts[1])); break;
+                        case "drag": Drag(device, line); break;
+                        case "rotate": device.Rotate(); break;
+                        case "where": Where(device, Rest(parts)); break;
                         default: Console.WriteLine("unknown command: " + parts[0]); continue;
                     }
                 }
@@ -97,6 +100,22 @@ namespace WinX.Host
         {
             var words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
             device.Notify(words[1], words[2], string.Join(" ", words.Skip(3)));
+        }
+
+        /// <summary>drag &lt;id-name|text&gt; &lt;dx&gt; &lt;dy&gt; [holdMillis]: a target of several words is written in quotes.</summary>
+        private static void Drag(Device device, string line)
+        {
+            var words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
+            device.Drag(words[1], int.Parse(words[2]), int.Parse(words[3]), words.Count > 4 ? int.Parse(words[4]) : 0);
+        }
+
+        /// <summary>where &lt;id-name|text&gt;: the view's place on the screen and its size.</summary>
+        private static void Where(Device device, string target)
+        {
+            var view = device.Find(target) ?? throw new ArgumentException("Nothing on the screen is called '" + target + "'.");
+            var at = new int[2];
+            var size = device.Ui(() => { view.GetLocationOnScreen(at); return (view.Width, view.Height); });
+            Console.WriteLine($"{target}: at {at[0]},{at[1]} size {size.Width}x{size.Height}");
         }
 
         private static string FindHostFolder()

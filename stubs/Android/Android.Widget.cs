@@ -347,6 +347,13 @@ namespace Android.Widget
                     {
                         continue;
                     }
+                    if (lp != null && lp.Height == LayoutParams.MatchParent && (lp.Rule(LayoutRules.Below) != 0 || lp.Rule(LayoutRules.Above) != 0))
+                    {
+                        // As Android's RelativeLayout measures it: a match_parent child below (or above) another fills only the room left.
+                        y = Anchor(LayoutRules.Below, box => box.b + mt, paddingTop + mt);
+                        h = System.Math.Max(0, Anchor(LayoutRules.Above, box => box.t - mb, height - paddingBottom - mb) - y);
+                        child.Measure(MeasureSpec.MakeMeasureSpec(w, MeasureSpec.Exactly), MeasureSpec.MakeMeasureSpec(h, MeasureSpec.Exactly));
+                    }
                     child.Layout(x, y, x + w, y + h);
                     if (child.Id > 0)
                     {

@@ -694,6 +694,18 @@ namespace Android
                     return;
                 }
                 int index = path.IndexOf(handler);
+                // A view taken off the screen mid-gesture gets a cancel; the rest goes to the parent that lost it, as on Android.
+                int kept = 0;
+                while (kept < index && path[kept + 1].Parent == path[kept])
+                {
+                    kept++;
+                }
+                if (kept < index)
+                {
+                    handler.DispatchTouchEvent(new MotionEvent(MotionEventActions.Cancel, x, y, downTime).For(handler));
+                    handler = path[kept];
+                    index = kept;
+                }
                 foreach (var group in path.Take(index).OfType<ViewGroup>())
                 {
                     if (!group.DisallowIntercept && group.OnInterceptTouchEvent(e.For(group)))
