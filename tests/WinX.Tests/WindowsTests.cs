@@ -28,6 +28,8 @@ namespace WinX.Tests
         private static WindowPegControl[] Pegs(Device device) => device.Ui(() =>
             MainActivity.MainActivityInstance.FindViewById<LinearLayout>(Resource.Id.windowIconsTray).Children.OfType<WindowPegControl>().ToArray());
 
+        private static bool[] PegsActive(Device device) => device.Ui(() => Pegs(device).Select(p => p.Active).ToArray());
+
         private static Com.TalmeRex.Launcher.WinX.Data.WindowViewLocation Saved(Device device, string windowType) =>
             device.Ui(() => MainActivity.MainActivityInstance.LauncherSettings.GetWindowViewLocation(windowType));
 
@@ -54,18 +56,18 @@ namespace WinX.Tests
             Assert.Equal((180, 304, 720, 1216), Bounds(device, window));
             Assert.Equal((180, 400, 720, 1120), Bounds(device, device.Find("windowSpace")));
             Assert.Contains("IconTextView #windowLogo \"{ic_fluent_folder_open_24_filled} This PC\"", device.Screen());
-            Assert.True(Assert.Single(Pegs(device)).Active);
+            Assert.Equal(new[] { true }, PegsActive(device));
 
             device.Tap("startButtonIcon");
             device.Tap("ribbonPersonalize");
             Assert.Equal(2, Windows(device).Length);
             Assert.Contains(device.Screen().Split('\n'), line => line.Contains("#windowLogo") && line.EndsWith(" Personalize\""));
-            Assert.Equal(new[] { false, true }, Pegs(device).Select(p => p.Active));
+            Assert.Equal(new[] { false, true }, PegsActive(device));
 
             device.Tap("This PC");
             Assert.Equal(2, Windows(device).Length);
             Assert.Same(window, Windows(device).Last());
-            Assert.Equal(new[] { true, false }, Pegs(device).Select(p => p.Active));
+            Assert.Equal(new[] { true, false }, PegsActive(device));
             Assert.Empty(device.Crashes);
         }
 
