@@ -146,6 +146,7 @@ namespace Android.Provider
                 {
                     ScreenBrightness => state.Brightness,
                     ScreenBrightnessMode => state.AutoBrightness ? 1 : 0,
+                    AccelerometerRotation => state.AutoRotate ? 1 : 0,
                     _ => Values.TryGetValue(name, out int v) ? v : def,
                 };
             }
@@ -162,6 +163,7 @@ namespace Android.Provider
                 {
                     case ScreenBrightness: state.Brightness = value; break;
                     case ScreenBrightnessMode: state.AutoBrightness = value == 1; break;
+                    case AccelerometerRotation: state.AutoRotate = value == 1; break;
                     default: Values[name] = value; break;
                 }
                 Device.Current.Record("setting " + name + "=" + value);

@@ -114,6 +114,9 @@ namespace Android
 
         public bool AutoBrightness { get; set; }
 
+        /// <summary>The screen turns with the device (accelerometer_rotation); off means rotation is locked.</summary>
+        public bool AutoRotate { get; set; } = true;
+
         public bool Flashlight { get; set; }
 
         public bool DeviceLockSet { get; set; } = true;
