@@ -252,7 +252,8 @@ namespace Android.Provider
 
 namespace Android
 {
-    /// <summary>The device's content providers: calendars and their events from the device's state, files by URI.</summary>
+    /// <summary>The device's content providers: calendars and their events from the device's state, the media store from
+    /// the files under the storage root, files by URI.</summary>
     internal sealed class DeviceContentResolver : ContentResolver
     {
         private readonly Device device;
@@ -291,6 +292,13 @@ namespace Android
                     }).ToArray());
                 }
             }
+            else if (MediaType(uri) != null)
+            {
+                foreach (var (id, file) in Ordered(Selected(uri, selection, selectionArgs), sortOrder))
+                {
+                    cursor.AddRow(projection.Select(c => MediaValue(id, file, c)).ToArray());
+                }
+            }
             return cursor;
         }
 
@@ -303,11 +311,114 @@ namespace Android
             _ => null,
         };
 
-        private string FileOf(Android.Net.Uri uri) => uri.Scheme == "file" ? uri.Path : throw new Java.IO.FileNotFoundException(uri.ToString());
+        // The media store: the files under the storage root whose extension gives the collection's type
+        // (content://media/external/images|video|audio/media), each with an id that stays while the device runs.
+        private readonly Dictionary<string, long> mediaIds = new Dictionary<string, long>();
+
+        private static string MediaType(Android.Net.Uri uri) => uri.Scheme == "content" && uri.Authority == "media" && uri.PathSegments.Count >= 3
+            ? uri.PathSegments[1] switch { "images" => "image/", "video" => "video/", "audio" => "audio/", _ => null }
+            : null;
+
+        /// <summary>The collection's rows, or the one row a URI ending in an id names.</summary>
+        private List<(long id, FileInfo file)> MediaRows(Android.Net.Uri uri)
+        {
+            string type = MediaType(uri);
+            var rows = new List<(long id, FileInfo file)>();
+            foreach (var file in new DirectoryInfo(device.StorageRoot).EnumerateFiles("*", SearchOption.AllDirectories))
+            {
+                string mime = Android.Webkit.MimeTypeMap.Singleton.GetMimeTypeFromExtension(file.Extension.TrimStart('.'));
+                if (mime != null && mime.StartsWith(type))
+                {
+                    lock (mediaIds)
+                    {
+                        if (!mediaIds.TryGetValue(file.FullName, out long id))
+                        {
+                            mediaIds[file.FullName] = id = mediaIds.Count + 1;
+                        }
+                        rows.Add((id, file));
+                    }
+                }
+            }
+            if (uri.PathSegments.Count > 3)
+            {
+                rows.RemoveAll(r => r.id.ToString() != uri.LastPathSegment);
+            }
+            return rows;
+        }
+
+        private static object MediaValue(long id, FileInfo file, string column) => column switch
+        {
+            "_id" => id,
+            "_display_name" => file.Name,
+            "_size" => file.Length,
+            "datetaken" => new DateTimeOffset(file.LastWriteTimeUtc).ToUnixTimeMilliseconds(),
+            "date_added" => new DateTimeOffset(file.LastWriteTimeUtc).ToUnixTimeSeconds(),
+            "bucket_display_name" => file.Directory.Name,
+            "_data" => file.FullName,
+            _ => null,
+        };
+
+        /// <summary>
+        /// The rows the selection picks: conditions joined by AND, each "column = ?" or "column IN (?, …)", whose values
+        /// are the selection arguments in order.
+        /// </summary>
+        private List<(long id, FileInfo file)> Selected(Android.Net.Uri uri, string selection, string[] args)
+        {
+            var rows = MediaRows(uri);
+            if (string.IsNullOrWhiteSpace(selection))
+            {
+                return rows;
+            }
+            int next = 0;
+            foreach (string condition in System.Text.RegularExpressions.Regex.Split(selection, @"\s+AND\s+", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+            {
+                var match = System.Text.RegularExpressions.Regex.Match(condition, @"^\s*(\w+)\s*(=\s*\?|IN\s*\(\s*\?(\s*,\s*\?)*\s*\))\s*$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (!match.Success)
+                {
+                    throw new Java.Lang.IllegalArgumentException("Unsupported selection: " + condition);
+                }
+                var values = (args ?? Array.Empty<string>()).Skip(next).Take(condition.Count(c => c == '?')).ToList();
+                next += values.Count;
+                rows.RemoveAll(r => !values.Contains(MediaValue(r.id, r.file, match.Groups[1].Value)?.ToString()));
+            }
+            return rows;
+        }
+
+        /// <summary>The rows in the sort order "column ASC|DESC" (numbers by value, text by its characters).</summary>
+        private static IEnumerable<(long id, FileInfo file)> Ordered(List<(long id, FileInfo file)> rows, string sortOrder)
+        {
+            var parts = (sortOrder ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0)
+            {
+                return rows.OrderBy(r => r.id);
+            }
+            var comparer = Comparer<object>.Create((a, b) => a is string x && b is string y ? string.CompareOrdinal(x, y) : Comparer<object>.Default.Compare(a, b));
+            return parts.Length > 1 && parts[1].Equals("DESC", StringComparison.OrdinalIgnoreCase)
+                ? rows.OrderByDescending(r => MediaValue(r.id, r.file, parts[0]), comparer)
+                : rows.OrderBy(r => MediaValue(r.id, r.file, parts[0]), comparer);
+        }
+
+        private string FileOf(Android.Net.Uri uri) => uri.Scheme == "file" ? uri.Path
+            : MediaType(uri) != null && uri.PathSegments.Count > 3 && MediaRows(uri).FirstOrDefault() is var row && row.file != null ? row.file.FullName
+            : throw new Java.IO.FileNotFoundException(uri.ToString());
 
         public override Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(FileOf(uri));
 
-        public override int Delete(Android.Net.Uri url, string where, string[] selectionArgs) => 0;
+        /// <summary>Deletes the media files the selection picks; other providers delete nothing here.</summary>
+        public override int Delete(Android.Net.Uri url, string where, string[] selectionArgs)
+        {
+            if (MediaType(url) == null)
+            {
+                return 0;
+            }
+            var rows = Selected(url, where, selectionArgs);
+            foreach (var (id, file) in rows)
+            {
+                file.Delete();
+                device.Record("media deleted " + file.FullName);
+            }
+            return rows.Count;
+        }
 
         public override Bitmap LoadThumbnail(Android.Net.Uri uri, Size size, Java.Lang.Object signal)
         {

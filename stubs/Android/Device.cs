@@ -168,6 +168,10 @@ namespace Android
             Root = Path.GetFullPath(root);
             State = state ?? new DeviceState();
             Directory.CreateDirectory(StorageRoot);
+            foreach (string standard in new[] { "DCIM", "Documents", "Download", "Movies", "Music", "Pictures" })
+            {
+                Directory.CreateDirectory(Path.Combine(StorageRoot, standard));
+            }
             Directory.CreateDirectory(DataRoot);
             DisplayMetrics = new DisplayMetrics { Density = State.Density, ScaledDensity = State.Density, WidthPixels = State.ScreenWidth, HeightPixels = State.ScreenHeight };
         }
@@ -931,6 +935,7 @@ namespace Android
             {
                 target = shared;
                 Shares.Add(DescribeShare(shared));
+                Record("share " + Shares[Shares.Count - 1]);
             }
             if (target.Component != null && target.Component.PackageName != PackageName && FindApp(target.Component.PackageName) == null)
             {
