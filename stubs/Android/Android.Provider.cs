@@ -354,7 +354,6 @@ namespace Android
             "datetaken" => new DateTimeOffset(file.LastWriteTimeUtc).ToUnixTimeMilliseconds(),
             "date_added" => new DateTimeOffset(file.LastWriteTimeUtc).ToUnixTimeSeconds(),
             "bucket_display_name" => file.Directory.Name,
-            "_data" => file.FullName,
             _ => null,
         };
 
