@@ -1366,9 +1366,18 @@ namespace Android.Widget
             DataChanged();
         }
 
-        public virtual void SetSelectionFromTop(int position, int y) { }
+        private int firstVisible;
 
-        public void SetSelection(int position) { }
+        /// <summary>The row at the top of the list: rows above it are scrolled out.</summary>
+        public override int FirstVisiblePosition => firstVisible;
+
+        public virtual void SetSelectionFromTop(int position, int y)
+        {
+            firstVisible = System.Math.Max(0, position);
+            RequestLayout();
+        }
+
+        public void SetSelection(int position) => SetSelectionFromTop(position, 0);
 
         internal virtual void Populate()
         {
@@ -1460,8 +1469,9 @@ namespace Android.Widget
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
-            int y = paddingTop;
-            foreach (var child in Children.Where(c => c.Visibility != ViewStates.Gone))
+            var shown = Children.Where(c => c.Visibility != ViewStates.Gone).ToList();
+            int y = paddingTop - shown.Take(firstVisible).Sum(c => c.MeasuredHeight);
+            foreach (var child in shown)
             {
                 child.Layout(paddingLeft, y, paddingLeft + child.MeasuredWidth, y + child.MeasuredHeight);
                 y += child.MeasuredHeight;
@@ -1506,7 +1516,16 @@ namespace Android.Widget
 
         public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
 
-        public virtual void SetSelectedGroup(int groupPosition) { }
+        /// <summary>Scrolls the list so the group's header is the top row.</summary>
+        public virtual void SetSelectedGroup(int groupPosition)
+        {
+            int row = 0;
+            for (int g = 0; g < groupPosition; g++)
+            {
+                row += 1 + (expanded.Contains(g) ? expandableAdapter.GetChildrenCount(g) : 0);
+            }
+            SetSelectionFromTop(row, 0);
+        }
 
         public virtual void SetOnGroupClickListener(IOnGroupClickListener onGroupClickListener) => groupClickListener = onGroupClickListener;
 

@@ -521,12 +521,21 @@ namespace Android
         /// <summary>The name of an id in the app's Resource.Id, or its number.</summary>
         public string IdName(int id) => AppResources != null && AppResources.Table.TryNameOf(id, out var name) && name.kind == "id" ? name.name : "0x" + id.ToString("x");
 
-        /// <summary>A view on the screen by its id name, else by its text (exact, then contained); topmost window first.</summary>
+        /// <summary>
+        /// A view on the screen by its id name, else by its text (exact, then contained); topmost window first.
+        /// "scope/target" looks for the target only inside the view whose id name is scope.
+        /// </summary>
         public View Find(string target) => Ui(() => FindOnUi(target));
 
-        private View FindOnUi(string target)
+        private View FindOnUi(string target, View scope = null)
         {
-            var shown = VisibleWindows.Reverse().SelectMany(w => Descendants(w.Root)).Where(v => v.IsShown).ToList();
+            int slash = target.IndexOf('/');
+            if (scope == null && slash > 0 && AppResources.GetIdentifier(target.Substring(0, slash), "id", PackageName) != 0
+                && FindOnUi(target.Substring(0, slash)) is View inside)
+            {
+                return FindOnUi(target.Substring(slash + 1), inside);
+            }
+            var shown = (scope != null ? Descendants(scope) : VisibleWindows.Reverse().SelectMany(w => Descendants(w.Root))).Where(v => v.IsShown).ToList();
             int id = AppResources.GetIdentifier(target, "id", PackageName);
             if (id != 0)
             {
@@ -760,8 +769,17 @@ namespace Android
                 {
                     return;
                 }
+                if (ctrl)
+                {
+                    // A keyboard sends the Ctrl key itself around the key it modifies.
+                    activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.CtrlLeft) { IsCtrlPressed = true });
+                }
                 activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code) { IsCtrlPressed = ctrl });
                 activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code) { IsCtrlPressed = ctrl });
+                if (ctrl)
+                {
+                    activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.CtrlLeft));
+                }
             });
             WaitForIdle();
         }
@@ -931,6 +949,7 @@ namespace Android
             {
                 target = shared;
                 Shares.Add(DescribeShare(shared));
+                Record("share " + Shares[Shares.Count - 1]);
             }
             if (target.Component != null && target.Component.PackageName != PackageName && FindApp(target.Component.PackageName) == null)
             {
@@ -1215,6 +1234,7 @@ namespace Android
                 if (!view.Enabled) sb.Append(" [disabled]");
                 if (view.Selected) sb.Append(" [selected]");
                 if (view is ProgressBar p && !p.Indeterminate) sb.Append(" [").Append(p.Progress).Append('/').Append(p.Max).Append(']');
+                if (view is ListView list && list.FirstVisiblePosition > 0) sb.Append(" [scrolled to row ").Append(list.FirstVisiblePosition).Append(']');
                 if (view.IsFocused) sb.Append(" [focused]");
                 sb.AppendLine();
                 depth++;
