@@ -43,7 +43,9 @@ namespace WinX.Host
                         case "tap": device.Tap(Rest(parts)); break;
                         case "longtap": device.LongTap(Rest(parts)); break;
                         case "type": device.Type(parts[1], parts.Length > 2 ? parts[2] : string.Empty); break;
-                        case "key": device.Key(Enum.Parse<Keycode>(parts[1], true)); break;
+                        case "key": device.Key(Enum.Parse<Keycode>(parts[parts.Length - 1], true), parts.Length > 2 && parts[1] == "ctrl"); break;
+                        case "rightclick": device.RightClick(Rest(parts)); break;
+                        case "crash": device.Crash(); break;
                         case "back": device.Back(); break;
                         case "home": device.Home(); break;
                         case "install": device.Install(parts[1], parts.Length > 2 ? parts[2] : parts[1]); break;

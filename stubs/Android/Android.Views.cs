@@ -961,7 +961,12 @@ namespace Android.Views
             return true;
         }
 
-        internal void DispatchHover(MotionEvent e) => Hover?.Invoke(this, new HoverEventArgs(true, e));
+        /// <summary>A hover of the mouse pointer; true when the view listens for hovers (and so takes it).</summary>
+        internal bool DispatchHover(MotionEvent e)
+        {
+            Hover?.Invoke(this, new HoverEventArgs(true, e));
+            return Hover != null;
+        }
 
         public bool RequestFocus()
         {

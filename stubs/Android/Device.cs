@@ -772,13 +772,44 @@ namespace Android
                 {
                     return;
                 }
+                // A chord comes as Android sends it: Ctrl goes down first and up last, each a key event of its own.
+                if (ctrl) activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.CtrlLeft) { IsCtrlPressed = true });
                 activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, code) { IsCtrlPressed = ctrl });
                 activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, code) { IsCtrlPressed = ctrl });
+                if (ctrl) activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.CtrlLeft));
             });
             WaitForIdle();
         }
 
         public void Back() => Key(Keycode.Back);
+
+        private View hovered;
+
+        /// <summary>
+        /// A mouse right-click on the view: the pointer moves onto it (a hover enter to the first view up from it that
+        /// listens for hovers, a hover exit to the one before), then the button comes as Android hands it on: a Back
+        /// key whose source is the mouse.
+        /// </summary>
+        public void RightClick(string target)
+        {
+            var view = Require(target);
+            Ui(() =>
+            {
+                var (x, y) = Center(view);
+                hovered?.DispatchHover(new MotionEvent(MotionEventActions.HoverExit, x, y, SystemClock.UptimeMillis()) { Source = InputSourceType.Mouse }.For(hovered));
+                hovered = null;
+                for (View v = view; v != null && hovered == null; v = v.Parent as View)
+                {
+                    hovered = v.DispatchHover(new MotionEvent(MotionEventActions.HoverEnter, x, y, SystemClock.UptimeMillis()) { Source = InputSourceType.Mouse }.For(v)) ? v : null;
+                }
+                if (activity != null && activity.Resumed)
+                {
+                    activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back) { Source = InputSourceType.Mouse });
+                    activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Back) { Source = InputSourceType.Mouse });
+                }
+            });
+            WaitForIdle();
+        }
 
         /// <summary>The Home button: the home activity comes to the front (paused and resumed if it already is).</summary>
         public void Home()
@@ -1183,6 +1214,13 @@ namespace Android
                     listener.Post(new Android.Service.Notification.StatusBarNotification(package, notification));
                 }
             });
+            WaitForIdle();
+        }
+
+        /// <summary>Crashes the app as `adb shell am crash` does: an exception is thrown on its UI thread.</summary>
+        public void Crash()
+        {
+            looper.Enqueue(() => throw new Java.Lang.RuntimeException("shell-induced crash"), 0);
             WaitForIdle();
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for Play Core in-app review (Com.Google.Android.Play.Core.Review): the review flow completes without showing anything.
+// Stand-in for Play Core in-app review (Com.Google.Android.Play.Core.Review): the review flow completes; the device records
+// that the review sheet was shown.
 
 using System;
 using Android.App;
@@ -37,6 +38,7 @@ namespace Com.Google.Android.Play.Core.Review
         {
             // As in Play Core, a launch needs the ReviewInfo of a request.
             if (reviewInfo == null) throw new ArgumentNullException(nameof(reviewInfo));
+            global::Android.Device.Current?.Record("in-app review shown");
             return new CompletedTask(null);
         }
     }
