@@ -44,7 +44,9 @@ namespace WinX.Host
                         case "longtap": device.LongTap(Rest(parts)); break;
                         case "type": device.Type(parts[1], parts.Length > 2 ? parts[2] : string.Empty); break;
                         case "slide": device.Slide(parts[1], int.Parse(parts[2])); break;
-                        case "key": device.Key(Enum.Parse<Keycode>(parts[1], true), parts.Length > 2 && parts[2] == "ctrl"); break;
+                        case "key": device.Key(Enum.Parse<Keycode>(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).First(w => w != "ctrl"), true), line.Contains(" ctrl")); break;
+                        case "rightclick": device.RightClick(Rest(parts)); break;
+                        case "crash": device.Crash(); break;
                         case "back": device.Back(); break;
                         case "home": device.Home(); break;
                         case "install": device.Install(parts[1], parts.Length > 2 ? parts[2] : parts[1]); break;
