@@ -110,7 +110,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             mainActivity = (MainActivity)Context;
             appService = mainActivity.AppService;
             RegisterEvents();
-            DoThingsOnStartupOfApp();
             handler = new Handler(Looper.MainLooper);
             // The runnable calls RecurringCallback, and RecurringCallback schedules the runnable
             // again, so the wallpaper check repeats for the life of the view.
@@ -129,6 +128,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 SetDesktopBackgroundAsync();
             }
+            DoThingsOnStartupOfApp();
 
             pagerTabStrip = FindViewById<PagerTabStrip>(Resource.Id.desktop_page_strip);
             SetPagerTabStripVisibility();

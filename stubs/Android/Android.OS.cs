@@ -56,7 +56,8 @@ namespace Android.OS
         {
             lock (sync)
             {
-                queue.Add((Now + Math.Max(0, delayMillis), seq++, action));
+                // Now counts whole milliseconds, so delayed work waits one more: it never runs before its full delay.
+                queue.Add((Now + Math.Max(0, delayMillis) + (delayMillis > 0 ? 1 : 0), seq++, action));
                 lastActivity = Now;
                 Monitor.PulseAll(sync);
             }

@@ -766,7 +766,16 @@ namespace Android
             WaitForIdle();
         }
 
-        public void Back() => Key(Keycode.Back);
+        /// <summary>The Back key; on a screen started for a result (in front of the launcher) it closes it as cancelled.</summary>
+        public void Back()
+        {
+            if (activity != null && Foreground != activity.GetType().Name && PendingResults.Count > 0)
+            {
+                AnswerActivity(PendingResults[^1].requestCode, Result.Canceled);
+                return;
+            }
+            Key(Keycode.Back);
+        }
 
         /// <summary>The Home button: the home activity comes to the front (paused and resumed if it already is).</summary>
         public void Home()
