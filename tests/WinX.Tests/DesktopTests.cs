@@ -50,11 +50,16 @@ namespace WinX.Tests
             return device.Ui(() => (desktop.GetCellWidth(), desktop.GetCellHeight()));
         }
 
-        private static void EnableGestures(Device device) => device.Ui(() =>
+        /// <summary>Personalize > Gestures: gestures on, double-tap locks.</summary>
+        private static void EnableGestures(Device device)
         {
-            MainActivity.MainActivityInstance.LauncherSettings.UpdateEnableGesturesSetting(true);
-            MainActivity.MainActivityInstance.LauncherSettings.UpdateLockDeviceOnDoubleTapSetting(true);
-        });
+            device.LongTap("desktopPager");
+            device.Tap("Personalize");
+            device.Tap("Gestures");
+            device.Tap("Enable gestures");
+            device.Tap("Double-tap the desktop to lock the device");
+            device.Tap("closeButton");
+        }
 
         private static void DoubleTapDesktop(Device device)
         {
@@ -71,6 +76,18 @@ namespace WinX.Tests
             device.Tap("Personalize");
             device.Tap("Background");
             device.Tap(choice);
+        }
+
+        /// <summary>A web stand-in folder whose Bing archive holds one 40x30 picture, "Lake".</summary>
+        private static string BingFolder()
+        {
+            string folder = Directory.CreateTempSubdirectory("winx-web").FullName;
+            string images = Directory.CreateDirectory(Path.Combine(folder, "www.bing.com", "images")).FullName;
+            var bitmap = Android.Graphics.Bitmap.CreateBitmap(40, 30, Android.Graphics.Bitmap.Config.Argb8888);
+            new Android.Graphics.Canvas(bitmap).DrawColor(Color.Rgb(70, 120, 170));
+            using var file = File.Create(Path.Combine(images, "Lake_1366x768.jpg"));
+            bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
+            return folder;
         }
 
         private static string WallpaperFile(Device device) => Path.Combine(device.Root, "system", "wallpaper.png");
@@ -274,6 +291,22 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void J39_ItemCutInAFolderIsPastedOnTheDesktop()
+        {
+            var device = Launcher.Start();
+            device.Tap("Welcome");
+            device.LongTap("Introduction");
+            device.Tap("Cut");
+            device.Tap("closeButton");
+
+            device.LongTap("desktopPager");
+            device.Tap("Paste");
+
+            Assert.True(string.IsNullOrEmpty(Stored(device).Single(a => a.Label == "Introduction").ParentId));
+            Assert.Contains("\"Introduction\"", device.Screen());
+        }
+
+        [Fact]
         public void J40_FolderOpensAsAWindowListingItsItems()
         {
             var device = Launcher.Start();
@@ -285,6 +318,26 @@ namespace WinX.Tests
             Assert.Contains("BreadCrumSegment", screen);
             Assert.Contains("\"Introduction\"", screen);
             Assert.Contains("\"3 items\"", screen);
+        }
+
+        [Fact]
+        public void J40_ALockedFolderOpensOnlyAfterTheDeviceCredential()
+        {
+            var first = Launcher.Start();
+            first.LongTap("Welcome");
+            first.Tap("Lock folder");
+            first.AnswerActivity(Assert.Single(first.PendingResults).requestCode, Result.Ok);
+            Assert.True(Stored(first).Single(a => a.Label == "Welcome").IsSecure);
+
+            var device = Launcher.Start(root: first.Root);
+            device.Tap("Welcome");
+            Assert.Single(device.PendingResults);
+            device.Back();
+            Assert.DoesNotContain("\"Introduction\"", device.Screen());
+
+            device.Tap("Welcome");
+            device.AnswerActivity(Assert.Single(device.PendingResults).requestCode, Result.Ok);
+            Assert.Contains("\"Introduction\"", device.Screen());
         }
 
         [Fact]
@@ -391,15 +444,7 @@ namespace WinX.Tests
         [Fact]
         public void J45_DailyBingPictureBecomesTheWallpaper()
         {
-            string folder = Directory.CreateTempSubdirectory("winx-web").FullName;
-            string images = Directory.CreateDirectory(Path.Combine(folder, "www.bing.com", "images")).FullName;
-            var bitmap = Android.Graphics.Bitmap.CreateBitmap(40, 30, Android.Graphics.Bitmap.Config.Argb8888);
-            new Android.Graphics.Canvas(bitmap).DrawColor(Color.Rgb(70, 120, 170));
-            using (var file = File.Create(Path.Combine(images, "Lake_1366x768.jpg")))
-            {
-                bitmap.Compress(Android.Graphics.Bitmap.CompressFormat.Jpeg, 90, file);
-            }
-            using var web = Stand.In.Web.WebServer.Start(folder);
+            using var web = Stand.In.Web.WebServer.Start(BingFolder());
             var device = Launcher.Start();
 
             Background(device, "Bing wallpaper of the day");
@@ -408,6 +453,47 @@ namespace WinX.Tests
             Assert.True(device.WaitUntil(() => MainActivity.MainActivityInstance.LauncherSettings.BingWallpaperTitle == "Lake"));
             var changeAt = device.Ui(() => MainActivity.MainActivityInstance.LauncherSettings.BingWallpaperToChangeAtDateTimeUtc);
             Assert.Equal(System.DateTime.UtcNow.Date.AddDays(1).AddHours(7), changeAt);
+        }
+
+        [Fact]
+        public void J45_TheThemeColourIsTakenFromTheBingPictureWhenAsked()
+        {
+            using var web = Stand.In.Web.WebServer.Start(BingFolder());
+            var device = Launcher.Start();
+            device.LongTap("desktopPager");
+            device.Tap("Personalize");
+            device.Tap("Take the theme colour from the wallpaper");
+
+            device.Tap("Background");
+            device.Tap("Bing wallpaper of the day");
+
+            // The picture's (70, 120, 170) in the palette's buckets (64, 112, 160), darkened by 0.6 in dark mode.
+            Assert.True(device.WaitUntil(() =>
+            {
+                var theme = Color.ParseColor(MainActivity.MainActivityInstance.LauncherSettings.ThemeColor);
+                return (theme.R, theme.G, theme.B) == (38, 67, 96);
+            }, 8000));
+        }
+
+        [Fact]
+        public void J45_ADueDailyPictureIsFetchedAgainAtTheNextStart()
+        {
+            using var web = Stand.In.Web.WebServer.Start(BingFolder());
+            var device = Launcher.Start();
+            Background(device, "Bing wallpaper of the day");
+            device.Tap("Change the wallpaper every day");
+            Assert.True(device.WaitUntil(() => MainActivity.MainActivityInstance.LauncherSettings.BingWallpaperTitle == "Lake"));
+            device.Ui(() =>
+            {
+                var settings = MainActivity.MainActivityInstance.LauncherSettings;
+                settings.BingWallpaperToChangeAtDateTimeUtc = System.DateTime.UtcNow.AddHours(-1);
+                MainActivity.MainActivityInstance.LocalStorageService.SaveSettings(settings);
+            });
+
+            var later = Launcher.Start(root: device.Root);
+
+            Assert.True(later.WaitUntil(() => later.Log.Contains("wallpaper set 40x30")));
+            Assert.True(later.WaitUntil(() => MainActivity.MainActivityInstance.LauncherSettings.BingWallpaperToChangeAtDateTimeUtc > System.DateTime.UtcNow));
         }
 
         [Fact]
