@@ -1386,6 +1386,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 switch (e.RequestCode)
                 {
+                    case ActivityRequestCodes.REQUEST_BIND_APPWIDGET:
                     case WidgetPickRequestCode://Add widget
                         AddWidget(e.Data);
                         break;
@@ -1407,6 +1408,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 switch (e.RequestCode)
                 {
+                    case ActivityRequestCodes.REQUEST_BIND_APPWIDGET:
                     case WidgetPickRequestCode:
                         // When a widget pick is cancelled, the id allocated for it is handed back
                         // to the host so it is not left bound to nothing. The id -1 means none was

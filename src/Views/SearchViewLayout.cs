@@ -229,11 +229,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         /// <summary>
         /// Runs on the worker thread: downloads the suggest feed (toolbar XML) for the query passed
-        /// as the worker argument, and hands its text on as the result.
+        /// as the worker argument (already URL-encoded), and hands its text on as the result.
         /// </summary>
         private void BackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            string url = string.Format(QuerySuggestionUrlFormat, System.Uri.EscapeDataString((string)e.Argument));
+            string url = string.Format(QuerySuggestionUrlFormat, (string)e.Argument);
             using (var reader = new System.IO.StreamReader(new Java.Net.URL(url).OpenStream()))
             {
                 e.Result = reader.ReadToEnd();

@@ -108,7 +108,11 @@ namespace Android.Appwidget
 
         public virtual int AllocateAppWidgetId() => nextId++;
 
-        public virtual void DeleteAppWidgetId(int appWidgetId) => AppWidgetManager.Bound.Remove(appWidgetId);
+        public virtual void DeleteAppWidgetId(int appWidgetId)
+        {
+            AppWidgetManager.Bound.Remove(appWidgetId);
+            Device.Current.Record("widget " + appWidgetId + " deleted");
+        }
 
         public virtual void StartListening() => Listening = true;
 

@@ -56,7 +56,9 @@ namespace Android.OS
         {
             lock (sync)
             {
-                queue.Add((Now + Math.Max(0, delayMillis), seq++, action));
+                // A delayed message never runs before its delay has passed (the clock's part millisecond counts).
+                long due = delayMillis > 0 ? (long)Math.Ceiling(clock.Elapsed.TotalMilliseconds) + delayMillis : Now;
+                queue.Add((due, seq++, action));
                 lastActivity = Now;
                 Monitor.PulseAll(sync);
             }

@@ -48,6 +48,8 @@ namespace Android.Service.Notification
             }
         }
 
+        internal bool Connected => connected;
+
         internal void Connect()
         {
             OnBind(new Intent("android.service.notification.NotificationListenerService"));

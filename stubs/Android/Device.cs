@@ -250,6 +250,7 @@ namespace Android
         public static Device Create(string root, DeviceState state = null)
         {
             Current?.Shutdown();
+            Android.Service.Notification.NotificationListenerService.Reset();
             var device = new Device(root, state);
             Current = device;
             return device;
@@ -800,6 +801,7 @@ namespace Android
         private void BringLauncherToFront(Intent intent)
         {
             Foreground = activity.GetType().Name;
+            ConnectNotificationListeners();
             if (!activity.Started)
             {
                 activity.PerformRestart();
@@ -1075,6 +1077,15 @@ namespace Android
             return intent.Component;
         }
 
+        /// <summary>The system binds the running notification listeners once the user has given access (on a settings screen).</summary>
+        private void ConnectNotificationListeners()
+        {
+            foreach (var listener in services.Values.OfType<Android.Service.Notification.NotificationListenerService>().Where(l => State.NotificationAccess && !l.Connected))
+            {
+                listener.Connect();
+            }
+        }
+
         internal void StopService(Android.App.Service service)
         {
             foreach (var entry in services.Where(s => s.Value == service).ToList())
@@ -1157,12 +1168,16 @@ namespace Android
             WaitForIdle();
         }
 
-        /// <summary>Another app posts a notification; the notification listener (if connected) gets it.</summary>
-        public void Notify(string package, string title, string text)
+        /// <summary>
+        /// Another app posts a notification; the notification listener (if connected) gets it. Each action is a button
+        /// whose PendingIntent sends that action to the app.
+        /// </summary>
+        public void Notify(string package, string title, string text, params string[] actions)
         {
             Ui(() =>
             {
                 var notification = new Notification { ContentIntent = new PendingIntent(PackageManager.GetLaunchIntentForPackage(package) ?? new Intent(Intent.ActionMain)) };
+                notification.Actions = actions.Select(a => new Notification.Action(null, a, new PendingIntent(new Intent(a).SetPackage(package)))).ToArray();
                 notification.Extras.PutString(Notification.ExtraTitle, title);
                 notification.Extras.PutString(Notification.ExtraText, text);
                 Record("notification posted by " + package);
