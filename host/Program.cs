@@ -42,7 +42,6 @@ namespace WinX.Host
                         case "screen": screen = null; break;
                         case "tap": device.Tap(Rest(parts)); break;
                         case "longtap": device.LongTap(Rest(parts)); break;
-                        case "drag": Drag(device, line); break;
                         case "type": device.Type(parts[1], parts.Length > 2 ? parts[2] : string.Empty); break;
                         case "slide": device.Slide(parts[1], int.Parse(parts[2])); break;
                         case "key": device.Key(Enum.Parse<Keycode>(line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).First(w => w != "ctrl"), true), line.Contains(" ctrl")); break;
@@ -98,15 +97,6 @@ namespace WinX.Host
         }
 
         private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
-
-        /// <summary>drag &lt;target&gt; &lt;dx&gt; &lt;dy&gt; [holdMillis]: the target may hold spaces; the numbers close the line.</summary>
-        private static void Drag(Device device, string line)
-        {
-            var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToList();
-            int numbers = words.Count >= 4 && int.TryParse(words[^3], out _) ? 3 : 2;
-            var n = words.Skip(words.Count - numbers).Select(int.Parse).ToList();
-            device.Drag(string.Join(" ", words.Take(words.Count - numbers)), n[0], n[1], numbers == 3 ? n[2] : 0);
-        }
 
         /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt;: a title of several words is written in quotes.</summary>
         private static void Notify(Device device, string line)

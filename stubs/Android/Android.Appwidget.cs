@@ -48,7 +48,7 @@ namespace Android.Appwidget
         public const string ExtraAppwidgetId = "appWidgetId";
         public const string ExtraAppwidgetProvider = "appWidgetProvider";
 
-        internal static readonly Dictionary<int, string> Bound = new Dictionary<int, string>();
+        internal static Dictionary<int, string> Bound => WidgetRegistry.Current.Bound;
 
         public static AppWidgetManager GetInstance(Context context) => new AppWidgetManager();
 
@@ -87,13 +87,13 @@ namespace Android.Appwidget
         internal static void Bind(int appWidgetId, string provider)
         {
             Bound[appWidgetId] = provider;
+            WidgetRegistry.Current.Save();
             Device.Current.Record("widget " + appWidgetId + " bound to " + provider);
         }
     }
 
     public class AppWidgetHost : Java.Lang.Object
     {
-        private static int nextId = 1;
         private readonly Context context;
 
         public AppWidgetHost(Context context, int hostId)
@@ -106,11 +106,17 @@ namespace Android.Appwidget
 
         internal bool Listening { get; private set; }
 
-        public virtual int AllocateAppWidgetId() => nextId++;
+        public virtual int AllocateAppWidgetId()
+        {
+            int id = WidgetRegistry.Current.NextId++;
+            WidgetRegistry.Current.Save();
+            return id;
+        }
 
         public virtual void DeleteAppWidgetId(int appWidgetId)
         {
             AppWidgetManager.Bound.Remove(appWidgetId);
+            WidgetRegistry.Current.Save();
             Device.Current.Record("widget " + appWidgetId + " deleted");
         }
 
@@ -156,6 +162,40 @@ namespace Android.Appwidget
             AppWidgetInfo = info;
             RemoveAllViews();
             AddView(info == null ? ErrorView : new TextView(Context) { Text = info.LoadLabel(null) });
+        }
+    }
+}
+
+namespace Android.Appwidget
+{
+    /// <summary>The device's widget ids and what they are bound to, kept in its system folder across restarts.</summary>
+    internal sealed class WidgetRegistry
+    {
+        private static WidgetRegistry current;
+        private string path;
+
+        public Dictionary<int, string> Bound { get; set; } = new Dictionary<int, string>();
+
+        public int NextId { get; set; } = 1;
+
+        public static WidgetRegistry Current
+        {
+            get
+            {
+                string file = System.IO.Path.Combine(Device.Current.Root, "system", "appwidgets.json");
+                if (current?.path != file)
+                {
+                    current = System.IO.File.Exists(file) ? System.Text.Json.JsonSerializer.Deserialize<WidgetRegistry>(System.IO.File.ReadAllText(file)) : new WidgetRegistry();
+                    current.path = file;
+                }
+                return current;
+            }
+        }
+
+        public void Save()
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(this));
         }
     }
 }
