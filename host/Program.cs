@@ -15,6 +15,7 @@ namespace WinX.Host
         {
             string folder = args.Length > 0 ? args[0] : FindHostFolder();
             var state = Device.LoadState(Path.Combine(folder, "device.json"));
+            state.Apps.Where(a => a.ResourceFolder != null).ToList().ForEach(a => a.ResourceFolder = Path.Combine(folder, a.ResourceFolder));
             using var web = Stand.In.Web.WebServer.Start(Path.Combine(folder, "web"));
             MakeWallpapers(Path.Combine(folder, "web", "www.bing.com", "images"));
             var device = Device.Create(Path.Combine(folder, "device"), state);

@@ -100,6 +100,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 					// below depends on this being reset first.
 					DesktopAppControlBase.CanAppBeMovedWithTouch = false;
 					locationBeforeMove = new Point((int)e.RawX, (int)e.RawY);
+					locationDuringMove = locationBeforeMove;
 					timeOfClickingDown = DateTime.Now;
 					moveHappened = false;
 					touchDownHappened = true;
