@@ -1253,6 +1253,7 @@ namespace Android
                 if (!view.Enabled) sb.Append(" [disabled]");
                 if (view.Selected) sb.Append(" [selected]");
                 if (view is ProgressBar p && !p.Indeterminate) sb.Append(" [").Append(p.Progress).Append('/').Append(p.Max).Append(']');
+                if (view is ImageView image && image.Drawable is Android.Graphics.Drawables.BitmapDrawable { Bitmap: { IsRecycled: false } bitmap }) sb.Append(" [image ").Append(bitmap.Width).Append('x').Append(bitmap.Height).Append(" #").Append((bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2) & 0xFFFFFF).ToString("X6")).Append(']');
                 if (view is ListView list && list.FirstVisiblePosition > 0) sb.Append(" [scrolled to row ").Append(list.FirstVisiblePosition).Append(']');
                 if (view.IsFocused) sb.Append(" [focused]");
                 sb.AppendLine();

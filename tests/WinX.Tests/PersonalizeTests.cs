@@ -42,6 +42,20 @@ namespace WinX.Tests
 
         private static int Background(Device device, string target) => device.Ui(() => device.Find(target).GetBackgroundColor().ToArgb());
 
+        /// <summary>Runs a test as a subscriber: the store holds the user's lifelong purchase, which the launcher finds when it starts.</summary>
+        private static void AsSubscriber(Action test)
+        {
+            PlayStoreTestPurchases.Add(BillingService.LIFELONG_MEMBERSHIP_SKU, BillingClient.SkuType.Inapp);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                PlayStoreTestPurchases.Clear();
+            }
+        }
+
         [Fact]
         public void J86_PersonalizeOpensFromStartAndAtTheRequestedPage()
         {
@@ -102,8 +116,7 @@ namespace WinX.Tests
             Assert.Contains("\"This feature needs a subscription. Subscribe now?\"", device.Screen());
             Assert.Equal(ColorScheme.Dark, Settings(device).ColorScheme);
 
-            PlayStoreTestPurchases.Add(BillingService.LIFELONG_MEMBERSHIP_SKU, BillingClient.SkuType.Inapp);
-            try
+            AsSubscriber(() =>
             {
                 device = Restart(device);
                 device.Tap("startButtonIcon");
@@ -116,11 +129,22 @@ namespace WinX.Tests
                 device = Restart(device);
                 Assert.Equal(ColorScheme.Light, Settings(device).ColorScheme);
                 Assert.False(Settings(device).IsDarkMode);
-            }
-            finally
-            {
-                PlayStoreTestPurchases.Clear();
-            }
+            });
+        }
+
+        [Fact]
+        public void J87_ACancelledColourPickKeepsTheThemeColour()
+        {
+            var device = Launcher.Start();
+            string colour = Settings(device).ThemeColor;
+            device.Tap("startButtonIcon");
+            device.Tap("ribbonPersonalize");
+            device.Tap("changeColorButton");
+            device.Slide("controlColorPickerRedSlider", 0xC8);
+            device.Tap("colorPickerCancelButton");
+
+            Assert.Null(device.Find("colorPickerControlView"));
+            Assert.Equal(colour, Settings(device).ThemeColor);
         }
 
         [Fact]
@@ -146,6 +170,21 @@ namespace WinX.Tests
             OpenPage(device, "Background");
             Assert.Contains("RadioButton #personalize_background_radio_color \"Solid colour\" [checked]", device.Screen());
             Assert.Empty(device.Crashes);
+        }
+
+        [Fact]
+        public void J88_APickedPictureBecomesTheWallpaper()
+        {
+            var device = Launcher.Start();
+            string picture = Path.Combine(device.StorageRoot, "Pictures", "blue.png");
+            Directory.CreateDirectory(Path.GetDirectoryName(picture));
+            Png(picture, Color.Rgb(0x10, 0x20, 0xC0), 50);
+            OpenPage(device, "Background");
+
+            device.Tap("Add a wallpaper");
+            Assert.Contains(device.PendingResults, p => p.requestCode == 1000);
+            device.AnswerActivity(1000, Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(picture))));
+            Assert.Contains("wallpaper set 50x50", device.Log);
         }
 
         [Fact]
@@ -316,6 +355,18 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void J93_ACancelledCredentialLeavesTheHiddenAppsUnprotected()
+        {
+            var device = Launcher.Start();
+            OpenPage(device, "Apps");
+            device.Tap("Protect hidden apps");
+            device.AnswerActivity(ConfirmCredentials, Android.App.Result.Canceled);
+
+            Assert.False(Settings(device).ProtectHiddenApps);
+            Assert.False(Checked(device, "enable_fingerprint_protection_switch"));
+        }
+
+        [Fact]
         public void J94_WindowsCloseOnHomeWhenAskedAndTheOneDriveAccountIsShown()
         {
             Microsoft.Identity.Client.MsalLocalAccounts.Clear();
@@ -375,6 +426,25 @@ namespace WinX.Tests
             Assert.False(Checked(device, "showEventsInCalendarSwitch"));
             Assert.Empty(device.Crashes);
         }
+
+        [Fact]
+        public void J95_ASubscriberSeesEventsAndTheDevicesCalendars() => AsSubscriber(() =>
+        {
+            var state = Launcher.State();
+            state.Calendars.Add(new CalendarState { Id = 1, Name = "Work", Account = "me@example.com" });
+            var device = Launcher.Start(state);
+            OpenPage(device, "Calendar");
+
+            device.Tap("Show events in the calendar");
+            Assert.Contains("permissions requested android.permission.READ_CALENDAR", device.Log);
+            Assert.False(Settings(device).ShowEventsInCalendar);
+            device.Tap("Show events in the calendar");
+            Assert.True(Settings(device).ShowEventsInCalendar);
+            device.Tap("Calendars");
+            Assert.Contains("\"Work\"", device.Screen());
+            device.Tap("dateAndTimeButton");
+            Assert.True(device.Ui(() => Calendar(device).ShowEventsInline));
+        });
 
         [Fact]
         public void J96_NotificationCentreHidesWhenEmptySavedAndKept()
@@ -481,7 +551,7 @@ namespace WinX.Tests
             return state;
         }
 
-        /// <summary>The icon the start menu shows for an app: its size and the colours at its centre and its corner.</summary>
+        /// <summary>The icon the start menu shows for an app: its size and the colours at its centre and its corner; zeros for the app's own icon.</summary>
         private static (int size, int centre, int corner) StartIcon(Device device, string label)
         {
             if (device.Find("windowsStartView") == null)
@@ -498,7 +568,11 @@ namespace WinX.Tests
             {
                 control = (View)control.Parent;
             }
-            var bitmap = ((BitmapDrawable)Device.Descendants(control).OfType<ImageView>().First().Drawable).Bitmap;
+            var bitmap = (Device.Descendants(control).OfType<ImageView>().First().Drawable as BitmapDrawable)?.Bitmap;
+            if (bitmap == null)
+            {
+                return (0, 0, 0);
+            }
             return (bitmap.Width, bitmap.GetPixel(bitmap.Width / 2, bitmap.Height / 2) & 0xFFFFFF, bitmap.GetPixel(0, 0) & 0xFFFFFF);
         }
 
@@ -535,6 +609,27 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void J99_APackWithoutConfigIconpackIsNotOffered()
+        {
+            var device = Launcher.Start(StateWithIconPack(supported: false));
+            OpenPage(device, "Icons");
+            Assert.Contains("\"No icon packs are installed.\"", device.Screen());
+            Assert.Null(device.Find("Square Icons"));
+        }
+
+        [Fact]
+        public void J99_UninstallingThePackInUseAsksToRestartAndAppsGetTheirOwnIcons()
+        {
+            var device = Launcher.Start(StateWithIconPack());
+            UseIconPack(device, "Square Icons");
+
+            device.Uninstall(IconPackPackage);
+            Assert.Contains("\"The icon pack in use was uninstalled. Restart the launcher?\"", device.Screen());
+            device.Tap("Restart");
+            Assert.Equal(0, StartIcon(device, "Mail").size);
+            Assert.Empty(device.Crashes);
+        }
+        [Fact]
         public void J100_ChangingOneAppsIconNeedsASubscription()
         {
             var device = Launcher.Start(StateWithIconPack());
@@ -547,40 +642,74 @@ namespace WinX.Tests
             Assert.Empty(device.Crashes);
         }
 
-        [Fact]
-        public void J100_APickedImageBecomesOneAppsIconAfterTheRestart()
+        /// <summary>Change icon > Pick an image for the app, with a green picture from the gallery, answered as the picker would.</summary>
+        private static void PickImageAsIcon(Device device, string label, Android.App.Result answer = Android.App.Result.Ok)
         {
-            PlayStoreTestPurchases.Add(BillingService.LIFELONG_MEMBERSHIP_SKU, BillingClient.SkuType.Inapp);
-            try
+            string picture = Path.Combine(device.StorageRoot, "Pictures", "green.png");
+            Directory.CreateDirectory(Path.GetDirectoryName(picture));
+            Png(picture, Color.Rgb(0x20, 0xA0, 0x40), 40);
+            if (device.Find("windowsStartView") == null)
             {
-                var device = Launcher.Start(StateWithIconPack());
-                UseIconPack(device, "Square Icons");
-                string picture = Path.Combine(device.StorageRoot, "Pictures", "green.png");
-                Directory.CreateDirectory(Path.GetDirectoryName(picture));
-                Png(picture, Color.Rgb(0x20, 0xA0, 0x40), 40);
-
                 device.Tap("startButtonIcon");
-                device.LongTap("Notes");
-                device.Tap("Change icon");
-                Assert.NotNull(device.Find("iconChangeControl"));
-                device.Tap("Pick an image");
-                device.Tap("select_app_icon_from_image_button");
-                Assert.Contains(device.PendingResults, p => p.requestCode == 1100);
-                device.AnswerActivity(1100, Android.App.Result.Ok, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(picture))));
-                Assert.Contains("\"Restart needed\"", device.Screen());
-                device.Tap("Restart");
-
-                var icon = StartIcon(device, "Notes");
-                Assert.Equal((0x20A040, 0x20A040), (icon.centre, icon.corner));
-                device = Restart(device);
-                Assert.Equal(icon, StartIcon(device, "Notes"));
-                Assert.Equal((16, 0xDC2828, 0xDC2828), StartIcon(device, "Mail"));
-                Assert.Empty(device.Crashes);
             }
-            finally
-            {
-                PlayStoreTestPurchases.Clear();
-            }
+            device.LongTap(label);
+            device.Tap("Change icon");
+            device.Tap("Pick an image");
+            device.Tap("select_app_icon_from_image_button");
+            Assert.Contains(device.PendingResults, p => p.requestCode == 1100);
+            device.AnswerActivity(1100, answer, new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(picture))));
         }
+
+        [Fact]
+        public void J100_APickedImageBecomesOneAppsIconAfterTheRestart() => AsSubscriber(() =>
+        {
+            var device = Launcher.Start(StateWithIconPack());
+            UseIconPack(device, "Square Icons");
+
+            PickImageAsIcon(device, "Notes");
+            Assert.Contains("\"Restart needed\"", device.Screen());
+            device.Tap("Restart");
+            var icon = StartIcon(device, "Notes");
+            Assert.Equal((0x20A040, 0x20A040), (icon.centre, icon.corner));
+
+            device = Restart(device);
+            Assert.Equal(icon, StartIcon(device, "Notes"));
+            Assert.Equal((16, 0xDC2828, 0xDC2828), StartIcon(device, "Mail"));
+            Assert.Empty(device.Crashes);
+        });
+
+        [Fact]
+        public void J100_ACancelledPickLeavesTheIconAsItWas() => AsSubscriber(() =>
+        {
+            var device = Launcher.Start(StateWithIconPack());
+            UseIconPack(device, "Square Icons");
+            var icon = StartIcon(device, "Notes");
+
+            PickImageAsIcon(device, "Notes", Android.App.Result.Canceled);
+            Assert.DoesNotContain("\"Restart needed\"", device.Screen());
+            device = Restart(device);
+            Assert.Equal(icon, StartIcon(device, "Notes"));
+        });
+
+        [Fact]
+        public void J93_CustomIconsAreResetFromTheAppsPage() => AsSubscriber(() =>
+        {
+            var device = Launcher.Start(StateWithIconPack());
+            UseIconPack(device, "Square Icons");
+            PickImageAsIcon(device, "Notes");
+            device.Tap("Later");
+
+            OpenPage(device, "Apps");
+            Assert.NotNull(device.Find("appIconPackCustomizationsListLayout"));
+            device.Tap("iconPacks_selectAll");
+            device.Tap("iconPacks_resetAll");
+            device.Tap("okay_button");
+            Assert.Contains("\"No app has a custom icon.\"", device.Screen());
+            device.Tap("Restart");
+
+            Assert.Equal(0xFAC81E, StartIcon(device, "Notes").corner);
+            Assert.Empty(device.Crashes);
+        });
+
     }
 }
