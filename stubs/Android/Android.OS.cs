@@ -56,8 +56,9 @@ namespace Android.OS
         {
             lock (sync)
             {
-                // Now counts whole milliseconds, so delayed work waits one more: it never runs before its full delay.
-                queue.Add((Now + Math.Max(0, delayMillis) + (delayMillis > 0 ? 1 : 0), seq++, action));
+                // A delayed message never runs before its delay has passed (the clock's part millisecond counts).
+                long due = delayMillis > 0 ? (long)Math.Ceiling(clock.Elapsed.TotalMilliseconds) + delayMillis : Now;
+                queue.Add((due, seq++, action));
                 lastActivity = Now;
                 Monitor.PulseAll(sync);
             }
