@@ -55,7 +55,6 @@ namespace WinX.Host
                         case "uninstall": device.Uninstall(parts[1]); break;
                         case "notify": Notify(device, line); break;
                         case "wait": device.Wait(int.Parse(parts[1])); break;
-                        case "drag": Drag(device, line); break;
                         case "rotate": device.Rotate(); break;
                         case "where": Where(device, Rest(parts)); break;
                         default: Console.WriteLine("unknown command: " + parts[0]); continue;
@@ -99,15 +98,6 @@ namespace WinX.Host
         }
 
         private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
-
-        /// <summary>drag &lt;target&gt; &lt;dx&gt; &lt;dy&gt; [holdMillis]: the target may hold spaces; the numbers close the line.</summary>
-        private static void Drag(Device device, string line)
-        {
-            var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToList();
-            int numbers = words.Count >= 4 && int.TryParse(words[^3], out _) ? 3 : 2;
-            var n = words.Skip(words.Count - numbers).Select(int.Parse).ToList();
-            device.Drag(string.Join(" ", words.Take(words.Count - numbers)), n[0], n[1], numbers == 3 ? n[2] : 0);
-        }
 
         /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt;: a title of several words is written in quotes.</summary>
         private static void Notify(Device device, string line)

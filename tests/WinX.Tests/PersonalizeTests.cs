@@ -27,8 +27,8 @@ namespace WinX.Tests
                 device.Tap("startButtonIcon");
             }
             device.Tap("ribbonPersonalize");
-            device.Tap("Settings");
-            device.Tap(page);
+            device.Tap("personalize_hamburger_button_container/Settings");
+            device.Tap("personalize_view_ribbon_container/" + page);
         }
 
         /// <summary>The launcher starts again as a new process on the same storage.</summary>
@@ -66,8 +66,8 @@ namespace WinX.Tests
             Assert.Contains("PersonalizeThemeSettings", device.Screen());
             Assert.DoesNotContain("WindowsStartViewLayout", device.Screen());
 
-            device.Tap("Settings");
-            device.Tap("Taskbar");
+            device.Tap("personalize_hamburger_button_container/Settings");
+            device.Tap("personalize_view_ribbon_container/Taskbar");
             string taskbarPage = device.Screen();
             Assert.Contains("PersonalizeTaskbarSettings", taskbarPage);
             Assert.DoesNotContain("PersonalizeThemeSettings", taskbarPage);
