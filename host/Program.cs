@@ -15,6 +15,7 @@ namespace WinX.Host
         {
             string folder = args.Length > 0 ? args[0] : FindHostFolder();
             var state = Device.LoadState(Path.Combine(folder, "device.json"));
+            Android.BillingClient.Api.PlayStoreCatalog.Load(Path.Combine(folder, "playstore.json"));
             using var web = Stand.In.Web.WebServer.Start(Path.Combine(folder, "web"));
             MakeWallpapers(Path.Combine(folder, "web", "www.bing.com", "images"));
             var device = Device.Create(Path.Combine(folder, "device"), state);
@@ -56,6 +57,7 @@ namespace WinX.Host
                         case "drag": Drag(device, line); break;
                         case "rotate": device.Rotate(); break;
                         case "where": Where(device, Rest(parts)); break;
+                        case "answer": device.AnswerActivity(int.Parse(parts[1]), parts[2] switch { "ok" => Android.App.Result.Ok, "cancel" => Android.App.Result.Canceled, _ => throw new ArgumentException("answer <requestCode> ok|cancel") }); break;
                         default: Console.WriteLine("unknown command: " + parts[0]); continue;
                     }
                 }

@@ -1039,6 +1039,7 @@ namespace Android
             if (requestCode.HasValue)
             {
                 PendingResults.Add((requestCode.Value, intent));
+                Record("waits for result " + requestCode.Value);
             }
             LeaveLauncher(target.Component?.PackageName ?? target.Action ?? "activity");
         }
@@ -1071,11 +1072,17 @@ namespace Android
             }, 0);
         }
 
-        /// <summary>The screen started for a result is done: the launcher comes back and gets the answer.</summary>
+        /// <summary>The screen started for a result is done: the launcher comes back and gets the answer. A device-admin screen answered Ok makes its admin active.</summary>
         public void AnswerActivity(int requestCode, Result result, Intent data = null)
         {
             Ui(() =>
             {
+                var answered = PendingResults.FirstOrDefault(p => p.requestCode == requestCode).intent;
+                if (result == Result.Ok && answered?.Action == Android.App.Admin.DevicePolicyManager.ActionAddDeviceAdmin && answered.GetParcelableExtra(Android.App.Admin.DevicePolicyManager.ExtraDeviceAdmin) is ComponentName admin)
+                {
+                    State.ActiveAdmins.Add(admin.FlattenToString());
+                    Record("device admin added " + admin.FlattenToString());
+                }
                 PendingResults.RemoveAll(p => p.requestCode == requestCode);
                 if (result == Result.Ok && PendingResults.Count == 0)
                 {

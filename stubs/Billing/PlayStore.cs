@@ -34,6 +34,16 @@ namespace Android.BillingClient.Api
             lock (gate) products.Clear();
         }
 
+        /// <summary>Adds the products a JSON file lists: [{ "Sku", "Type", "Title", "Description", "Price" }, ...].</summary>
+        public static void Load(string jsonFile)
+        {
+            var listed = System.Text.Json.JsonSerializer.Deserialize<List<Dictionary<string, string>>>(System.IO.File.ReadAllText(jsonFile));
+            foreach (var p in listed)
+            {
+                AddProduct(p["Sku"], p["Type"], p["Title"], p["Description"], p["Price"]);
+            }
+        }
+
         /// <summary>The details of the requested ids of that type, in the order asked.</summary>
         internal static IList<SkuDetails> Find(IEnumerable<string> skus, string skuType)
         {

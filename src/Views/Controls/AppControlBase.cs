@@ -364,7 +364,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             }
             else if(AppType == AppType.Folder)
             {
-                TextIcon = string.Empty;
+                IsSecure = app.IsSecure;
             }
         }
 
