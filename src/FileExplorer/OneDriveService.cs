@@ -253,7 +253,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         TextIcon = icon,
                         SizeInBytes = iconSizeInBytes,
                         ModifiedDate = modifiedDate,
-                        AppType = isFolder ? AppType.SystemFolder : AppType.File,
+                        AppType = isFolder ? AppType.SystemFolder : AppType.SystemFile,
                         Name = StorageMediaType.OneDrive.ToString(),
                     };
 

@@ -468,7 +468,8 @@ namespace Microsoft.Graph
             string extension = System.IO.Path.GetExtension(path).ToLowerInvariant();
             if (item.Folder == null && (extension == ".png" || extension == ".jpg" || extension == ".jpeg" || extension == ".bmp" || extension == ".gif" || extension == ".webp"))
             {
-                string url = (string)item.AdditionalData["@microsoft.graph.downloadUrl"];
+                // Read with Java.Net.URL, which sends https://<host>/<path> to the web stand-in's folder <host>.
+                string url = "https://onedrive/" + string.Join("/", path.Split('/').Select(Uri.EscapeDataString));
                 thumbnails.Add(new ThumbnailSet { Id = "0", Small = new Thumbnail { Url = url }, Medium = new Thumbnail { Url = url } });
             }
             return new ThumbnailsPage(thumbnails);
