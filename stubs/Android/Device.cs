@@ -47,7 +47,7 @@ namespace Android
         public bool Home { get; set; }
 
         [JsonIgnore]
-        internal int IconColor => unchecked((int)(0xFF000000 | (uint)(Package ?? string.Empty).GetHashCode() & 0x00FFFFFF));
+        internal int IconColor => unchecked((int)(0xFF000000 | (uint)(Package ?? string.Empty).Aggregate(17, (hash, c) => hash * 31 + c) & 0x00FFFFFF));
     }
 
     public sealed class WifiNetworkState
