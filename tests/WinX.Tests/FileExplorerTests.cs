@@ -6,6 +6,7 @@ using Android.Views;
 using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Xunit;
+using static WinX.Tests.Launcher;
 
 namespace WinX.Tests
 {
@@ -33,27 +34,11 @@ namespace WinX.Tests
             return device;
         }
 
-        /// <summary>The row of the open folder window with this label.</summary>
-        private static FolderedAppControl Row(Device device, string label) => device.Ui(() =>
-            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().First(r => r.Label == label));
-
-        /// <summary>Taps a row of the open folder window (the desktop may show the same name).</summary>
-        private static void Open(Device device, string label) => device.Tap(Row(device, label));
-
-        private static string[] Labels(Device device) => device.Ui(() =>
-            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().Select(r => r.Label).ToArray());
-
         /// <summary>Selects only this row: clears the selection (which shows the checkboxes), then ticks the row.</summary>
         private static void Select(Device device, string label)
         {
             device.Tap("file_view_footer_unselect_all_button");
             device.Tap(device.Ui(() => Row(device, label).FindViewById(Com.TalmeRex.Launcher.WinX.Resource.Id.checkBox)));
-        }
-
-        private static void Menu(Device device, string label, string item)
-        {
-            device.LongTap(Row(device, label));
-            device.Tap(item);
         }
 
         private static string Bin(Device device) => Path.Combine(device.DataRoot, "Recycle Bin");

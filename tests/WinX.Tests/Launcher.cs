@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using Android;
 using Com.TalmeRex.Launcher.WinX;
+using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,6 +26,23 @@ namespace WinX.Tests
             var device = Device.Create(root ?? Directory.CreateTempSubdirectory("winx-device").FullName, state ?? State());
             device.Start<MainActivity>();
             return device;
+        }
+
+        /// <summary>The row of the open folder window with this label.</summary>
+        public static FolderedAppControl Row(Device device, string label) => device.Ui(() =>
+            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().First(r => r.Label == label));
+
+        /// <summary>Taps a row of the open folder window (the desktop may show the same name).</summary>
+        public static void Open(Device device, string label) => device.Tap(Row(device, label));
+
+        public static string[] Labels(Device device) => device.Ui(() =>
+            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().Select(r => r.Label).ToArray());
+
+        /// <summary>Picks an item of a row's context menu.</summary>
+        public static void Menu(Device device, string label, string item)
+        {
+            device.LongTap(Row(device, label));
+            device.Tap(item);
         }
     }
 }

@@ -11,6 +11,7 @@ using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Microsoft.Identity.Client;
 using Stand.In.Web;
 using Xunit;
+using static WinX.Tests.Launcher;
 
 namespace WinX.Tests
 {
@@ -75,20 +76,6 @@ namespace WinX.Tests
             device.Tap("This PC");
             device.Tap("OneDrive");
             return device;
-        }
-
-        private static FolderedAppControl Row(Device device, string label) => device.Ui(() =>
-            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().First(r => r.Label == label));
-
-        private static void Open(Device device, string label) => device.Tap(Row(device, label));
-
-        private static string[] Labels(Device device) => device.Ui(() =>
-            Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().Select(r => r.Label).ToArray());
-
-        private static void Menu(Device device, string label, string item)
-        {
-            device.LongTap(Row(device, label));
-            device.Tap(item);
         }
 
         [Fact]
