@@ -57,7 +57,8 @@ namespace WinX.Host
                         case "wait": device.Wait(int.Parse(parts[1])); break;
                         case "rotate": device.Rotate(); break;
                         case "where": Where(device, Rest(parts)); break;
-                        case "answer": device.AnswerActivity(int.Parse(parts[1]), parts[2] switch { "ok" => Android.App.Result.Ok, "cancel" => Android.App.Result.Canceled, _ => throw new ArgumentException("answer <requestCode> ok|cancel") }); break;
+                        case "answer": Answer(device, parts); break;
+                        case "broadcast": device.SendBroadcast(new Android.Content.Intent(Rest(parts))); device.WaitForIdle(); break;
                         default: Console.WriteLine("unknown command: " + parts[0]); continue;
                     }
                 }
@@ -99,6 +100,24 @@ namespace WinX.Host
         }
 
         private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
+
+        /// <summary>answer &lt;requestCode&gt; ok|cancel [package/activity | file]: what the user picked on that screen, if anything.</summary>
+        private static void Answer(Device device, string[] parts)
+        {
+            var answer = parts[2].Split(' ', 2);
+            var result = answer[0] switch { "ok" => Android.App.Result.Ok, "cancel" => Android.App.Result.Canceled, _ => throw new ArgumentException("answer <requestCode> ok|cancel [package/activity | file]") };
+            Android.Content.Intent data = null;
+            if (answer.Length == 2 && File.Exists(answer[1]))
+            {
+                data = new Android.Content.Intent().SetData(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(answer[1]))));
+            }
+            else if (answer.Length == 2)
+            {
+                var component = answer[1].Split('/');
+                data = new Android.Content.Intent().SetClassName(component[0], component[1]);
+            }
+            device.AnswerActivity(int.Parse(parts[1]), result, data);
+        }
 
         /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt;: a title of several words is written in quotes.</summary>
         private static void Notify(Device device, string line)
