@@ -55,6 +55,7 @@ namespace WinX.Host
                         case "uninstall": device.Uninstall(parts[1]); break;
                         case "notify": Notify(device, line); break;
                         case "wait": device.Wait(int.Parse(parts[1])); break;
+                        case "drag": Drag(device, line); break;
                         case "rotate": device.Rotate(); break;
                         case "where": Where(device, Rest(parts)); break;
                         case "answer": Answer(device, parts); break;
@@ -101,11 +102,11 @@ namespace WinX.Host
 
         private static string Rest(string[] parts) => string.Join(" ", parts.Skip(1));
 
-        /// <summary>answer &lt;requestCode&gt; ok|cancel [package/activity | file]: what the user picked on that screen, if anything.</summary>
+        /// <summary>answer &lt;requestCode&gt; ok|cancel [package/activity [name] | file]: what the user picked or named on that screen, if anything.</summary>
         private static void Answer(Device device, string[] parts)
         {
             var answer = parts[2].Split(' ', 2);
-            var result = answer[0] switch { "ok" => Android.App.Result.Ok, "cancel" => Android.App.Result.Canceled, _ => throw new ArgumentException("answer <requestCode> ok|cancel [package/activity | file]") };
+            var result = answer[0] switch { "ok" => Android.App.Result.Ok, "cancel" => Android.App.Result.Canceled, _ => throw new ArgumentException("answer <requestCode> ok|cancel [package/activity [name] | file]") };
             Android.Content.Intent data = null;
             if (answer.Length == 2 && File.Exists(answer[1]))
             {
@@ -113,17 +114,23 @@ namespace WinX.Host
             }
             else if (answer.Length == 2)
             {
-                var component = answer[1].Split('/');
+                var picked = answer[1].Split(' ', 2);
+                var component = picked[0].Split('/');
                 data = new Android.Content.Intent().SetClassName(component[0], component[1]);
+                if (picked.Length == 2)
+                {
+                    data.PutExtra(Android.Content.Intent.ExtraShortcutName, picked[1]);
+                }
             }
             device.AnswerActivity(int.Parse(parts[1]), result, data);
         }
 
-        /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt;: a title of several words is written in quotes.</summary>
+        /// <summary>notify &lt;package&gt; &lt;title&gt; &lt;text&gt; [| &lt;action&gt;...]: a title of several words is written in quotes.</summary>
         private static void Notify(Device device, string line)
         {
             var words = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToList();
-            device.Notify(words[1], words[2], string.Join(" ", words.Skip(3)));
+            int bar = words.IndexOf("|") < 0 ? words.Count : words.IndexOf("|");
+            device.Notify(words[1], words[2], string.Join(" ", words.Take(bar).Skip(3)), words.Skip(bar + 1).ToArray());
         }
 
         /// <summary>drag &lt;id-name|text&gt; &lt;dx&gt; &lt;dy&gt; [holdMillis]: a target of several words is written in quotes.</summary>

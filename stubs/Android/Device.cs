@@ -170,6 +170,12 @@ namespace Android
         {
             Root = Path.GetFullPath(root);
             State = state ?? new DeviceState();
+            if (File.Exists(GrantsFile))
+            {
+                var kept = JsonSerializer.Deserialize<DeviceState>(File.ReadAllText(GrantsFile), jsonOptions);
+                State.GrantedPermissions = State.GrantedPermissions.Union(kept.GrantedPermissions).ToList();
+                State.ActiveAdmins = State.ActiveAdmins.Union(kept.ActiveAdmins).ToList();
+            }
             Directory.CreateDirectory(StorageRoot);
             foreach (string standard in new[] { "DCIM", "Documents", "Download", "Movies", "Music", "Pictures" })
             {
@@ -188,6 +194,15 @@ namespace Android
         public string Root { get; }
 
         public string StorageRoot => Path.Combine(Root, "sdcard");
+
+        /// <summary>Where the system keeps the permissions the user granted and the active device admins across restarts.</summary>
+        private string GrantsFile => Path.Combine(Root, "system", "grants.json");
+
+        private void SaveGrants()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(GrantsFile));
+            File.WriteAllText(GrantsFile, JsonSerializer.Serialize(new { State.GrantedPermissions, State.ActiveAdmins }, jsonOptions));
+        }
 
         public string DataRoot => Path.Combine(Root, "data", PackageName);
 
@@ -531,31 +546,36 @@ namespace Android
 
         /// <summary>
         /// A view on the screen by its id name, else by its text (exact, then contained); topmost window first.
-        /// "scope/target" looks for the target only inside the view whose id name is scope.
+        /// "scope/target" looks for the target only inside the view whose id name is scope; "target#n" is its n-th match.
         /// </summary>
         public View Find(string target) => Ui(() => FindOnUi(target));
 
-        private View FindOnUi(string target, View scope = null)
+        private View FindOnUi(string target, View scope = null, int skip = 0)
         {
+            var nth = System.Text.RegularExpressions.Regex.Match(target, @"#(\d+)$");
+            if (nth.Success && nth.Index > 0)
+            {
+                return FindOnUi(target.Substring(0, nth.Index), scope, int.Parse(nth.Groups[1].Value) - 1);
+            }
             int slash = target.IndexOf('/');
             if (scope == null && slash > 0 && AppResources.GetIdentifier(target.Substring(0, slash), "id", PackageName) != 0
                 && FindOnUi(target.Substring(0, slash)) is View inside)
             {
-                return FindOnUi(target.Substring(slash + 1), inside);
+                return FindOnUi(target.Substring(slash + 1), inside, skip);
             }
             var shown = (scope != null ? Descendants(scope) : VisibleWindows.Reverse().SelectMany(w => Descendants(w.Root))).Where(v => v.IsShown).ToList();
             int id = AppResources.GetIdentifier(target, "id", PackageName);
             if (id != 0)
             {
-                var byId = shown.FirstOrDefault(v => v.Id == id);
+                var byId = shown.Where(v => v.Id == id).Skip(skip).FirstOrDefault();
                 if (byId != null)
                 {
                     return byId;
                 }
             }
-            return shown.FirstOrDefault(v => string.Equals(TextOf(v), target, StringComparison.OrdinalIgnoreCase))
-                ?? shown.FirstOrDefault(v => TextOf(v)?.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0)
-                ?? shown.FirstOrDefault(v => string.Equals(v.TooltipText, target, StringComparison.OrdinalIgnoreCase));
+            return shown.Where(v => string.Equals(TextOf(v), target, StringComparison.OrdinalIgnoreCase)).Skip(skip).FirstOrDefault()
+                ?? shown.Where(v => TextOf(v)?.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0).Skip(skip).FirstOrDefault()
+                ?? shown.Where(v => string.Equals(v.TooltipText, target, StringComparison.OrdinalIgnoreCase)).Skip(skip).FirstOrDefault();
         }
 
         internal static IEnumerable<View> Descendants(View view)
@@ -928,6 +948,7 @@ namespace Android
         internal void RemoveAdmin(ComponentName admin)
         {
             State.ActiveAdmins.Remove(admin.FlattenToString());
+            SaveGrants();
             Record("device admin removed " + admin.FlattenToString());
         }
 
@@ -982,6 +1003,7 @@ namespace Android
                     if (!State.GrantedPermissions.Contains(p))
                     {
                         State.GrantedPermissions.Add(p);
+                        SaveGrants();
                     }
                     return Android.Content.PM.Permission.Granted;
                 }
@@ -1006,8 +1028,11 @@ namespace Android
             if (intent.Action == Intent.ActionChooser && intent.GetParcelableExtra(Intent.ExtraIntent) is Intent shared)
             {
                 target = shared;
-                Shares.Add(DescribeShare(shared));
-                Record("share " + Shares[Shares.Count - 1]);
+                if (shared.Action?.StartsWith(Intent.ActionSend) == true)
+                {
+                    Shares.Add(DescribeShare(shared));
+                    Record("share " + Shares[Shares.Count - 1]);
+                }
             }
             if (target.Component != null && target.Component.PackageName != PackageName && FindApp(target.Component.PackageName) == null)
             {
@@ -1077,14 +1102,25 @@ namespace Android
         {
             Ui(() =>
             {
+                if (!PendingResults.Any(p => p.requestCode == requestCode))
+                {
+                    throw new ArgumentException("Nothing waits for result " + requestCode + ".");
+                }
                 var answered = PendingResults.FirstOrDefault(p => p.requestCode == requestCode).intent;
                 if (result == Result.Ok && answered?.Action == Android.App.Admin.DevicePolicyManager.ActionAddDeviceAdmin && answered.GetParcelableExtra(Android.App.Admin.DevicePolicyManager.ExtraDeviceAdmin) is ComponentName admin)
                 {
                     State.ActiveAdmins.Add(admin.FlattenToString());
+                    SaveGrants();
                     Record("device admin added " + admin.FlattenToString());
                 }
+                if (answered?.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetBind)
+                {
+                    // The bind screen hands back its widget id; allowing it lets the launcher bind widgets from then on.
+                    data ??= answered;
+                    State.WidgetBindAllowed |= result == Result.Ok;
+                }
                 PendingResults.RemoveAll(p => p.requestCode == requestCode);
-                if (result == Result.Ok && PendingResults.Count == 0)
+                if (result == Result.Ok && answered.Action == Android.App.KeyguardManager.ActionConfirmDeviceCredential)
                 {
                     lastUserAuthentication = DateTime.UtcNow;
                 }

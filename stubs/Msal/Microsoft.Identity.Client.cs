@@ -160,13 +160,36 @@ namespace Microsoft.Identity.Client
     }
 
     /// <summary>
-    /// The signed-in account of each client id, kept in process memory (MSAL's token cache).
+    /// The signed-in account of each client id (MSAL's token cache), kept in the device's system folder across restarts.
     /// The username is the setting WINX_MS_ACCOUNT, or "user@localhost".
     /// </summary>
     public static class MsalLocalAccounts
     {
         private static readonly object gate = new object();
-        private static readonly Dictionary<string, LocalAccount> signedIn = new Dictionary<string, LocalAccount>();
+        private static Dictionary<string, LocalAccount> cache = new Dictionary<string, LocalAccount>();
+        private static string path;
+
+        private static Dictionary<string, LocalAccount> SignedIn
+        {
+            get
+            {
+                string file = System.IO.Path.Combine(Android.Device.Current.Root, "system", "msal.json");
+                if (path != file)
+                {
+                    path = file;
+                    cache = System.IO.File.Exists(file)
+                        ? System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(System.IO.File.ReadAllText(file)).ToDictionary(a => a.Key, a => new LocalAccount(a.Value[0], a.Value[1]))
+                        : new Dictionary<string, LocalAccount>();
+                }
+                return cache;
+            }
+        }
+
+        private static void Save()
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(cache.ToDictionary(a => a.Key, a => new[] { a.Value.Username, a.Value.AccessToken })));
+        }
 
         private static string Username
         {
@@ -180,29 +203,30 @@ namespace Microsoft.Identity.Client
         /// <summary>Forgets every signed-in account (a test's fresh start).</summary>
         public static void Clear()
         {
-            lock (gate) signedIn.Clear();
+            lock (gate) { cache.Clear(); path = null; }
         }
 
         internal static LocalAccount SignIn(string clientId)
         {
             var account = new LocalAccount(Username, Convert.ToBase64String(Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray()));
-            lock (gate) signedIn[clientId ?? ""] = account;
+            lock (gate) { SignedIn[clientId ?? ""] = account; Save(); }
             return account;
         }
 
         internal static LocalAccount Get(string clientId)
         {
-            lock (gate) return signedIn.TryGetValue(clientId ?? "", out var account) ? account : null;
+            lock (gate) return SignedIn.TryGetValue(clientId ?? "", out var account) ? account : null;
         }
 
         internal static void Remove(string clientId, IAccount account)
         {
             lock (gate)
             {
-                if (account != null && signedIn.TryGetValue(clientId ?? "", out var current)
+                if (account != null && SignedIn.TryGetValue(clientId ?? "", out var current)
                     && string.Equals(current.Username, account.Username, StringComparison.OrdinalIgnoreCase))
                 {
-                    signedIn.Remove(clientId ?? "");
+                    SignedIn.Remove(clientId ?? "");
+                    Save();
                 }
             }
         }
