@@ -100,6 +100,9 @@ namespace WinX.Tests
 
             device.Key(Keycode.P, ctrl: true);
             Assert.Contains("Personalize\"", device.Screen());
+
+            device.Key(Keycode.F, ctrl: true);
+            Assert.Contains("\"Local disk (C:)\"", device.Screen());
             Assert.Empty(device.Crashes);
         }
 
