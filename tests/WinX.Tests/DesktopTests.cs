@@ -11,6 +11,7 @@ using Com.TalmeRex.Launcher.WinX.Data.App;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views;
 using Xunit;
+using static WinX.Tests.Launcher;
 using Color = Android.Graphics.Color;
 
 namespace WinX.Tests
@@ -59,14 +60,6 @@ namespace WinX.Tests
             device.Tap("Enable gestures");
             device.Tap("Double-tap the desktop to lock the device");
             device.Tap("closeButton");
-        }
-
-        private static void DoubleTapDesktop(Device device)
-        {
-            device.Tap("desktopPager");
-            device.Wait(200);
-            device.Tap("desktopPager");
-            device.Wait(700);
         }
 
         /// <summary>Personalize > Background from the desktop menu, then the choice.</summary>

@@ -28,6 +28,18 @@ namespace WinX.Tests
             return device;
         }
 
+        /// <summary>Whether a view with this id name is on the screen.</summary>
+        public static bool Shown(Device device, string idName) => device.Find(idName) != null;
+
+        /// <summary>Two taps on the desktop within the double-tap time, then the wait for the gesture to settle.</summary>
+        public static void DoubleTapDesktop(Device device)
+        {
+            device.Tap("desktopPager");
+            device.Wait(200);
+            device.Tap("desktopPager");
+            device.Wait(700);
+        }
+
         /// <summary>The row of the open folder window with this label.</summary>
         public static FolderedAppControl Row(Device device, string label) => device.Ui(() =>
             Device.Descendants(device.Find("result_list_view")).OfType<FolderedAppControl>().First(r => r.Label == label));

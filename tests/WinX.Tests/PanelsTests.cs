@@ -5,6 +5,7 @@ using Android.BillingClient.Api;
 using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Xunit;
+using static WinX.Tests.Launcher;
 
 namespace WinX.Tests
 {
@@ -30,8 +31,6 @@ namespace WinX.Tests
         }
 
         private static bool Started(Device device, string action) => device.StartedIntents.Any(i => i.Action == action);
-
-        private static bool Shown(Device device, string idName) => device.Ui(() => device.Find(idName)?.IsShown == true);
 
         private static LauncherSettings Settings => MainActivity.MainActivityInstance.LauncherSettings;
 

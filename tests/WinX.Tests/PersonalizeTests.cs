@@ -12,6 +12,7 @@ using Com.TalmeRex.Launcher.WinX.Data.Settings;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Xunit;
+using static WinX.Tests.Launcher;
 
 namespace WinX.Tests
 {
@@ -469,14 +470,6 @@ namespace WinX.Tests
             device.Notify("com.example.mail", "Hello", "A new message");
             Assert.NotNull(device.Find("notificationsContainer"));
             Assert.Empty(device.Crashes);
-        }
-
-        private static void DoubleTapDesktop(Device device)
-        {
-            device.Tap("desktopPager");
-            device.Wait(200);
-            device.Tap("desktopPager");
-            device.Wait(700);
         }
 
         [Fact]

@@ -5,14 +5,13 @@ using Android.Views;
 using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Xunit;
+using static WinX.Tests.Launcher;
 
 namespace WinX.Tests
 {
     /// <summary>The taskbar, Home and Back, and what the system sends the launcher (jobs J5-J9, J27-J33).</summary>
     public class TaskbarTests
     {
-        private static bool Shown(Device device, string idName) => device.Find(idName) != null;
-
         private static T Ui<T>(Device device, System.Func<MainActivity, T> read) => device.Ui(() => read(MainActivity.MainActivityInstance));
 
         private static void Set(Device device, System.Action<Com.TalmeRex.Launcher.WinX.Data.Settings.LauncherSettings> change) =>
