@@ -494,11 +494,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             var enablePrtection = enableFingerprintProtectionSwitch.Checked;
             // This check keeps the reverting assignment below, and the one in
-            // UpdateControlsBasedOnLauncherSetting, from opening the dialog a second time.
+            // UpdateControlsBasedOnLauncherSetting, from opening the dialog a second time. The switch
+            // is reverted first, since a recent credential check runs the callback at once.
             if (LauncherSettings.ProtectHiddenApps != enablePrtection)
             {
-                MainActivity.FingerPrintService.ShowSecurityDialog(ToggleFingerprintProtectionCallBack);
                 enableFingerprintProtectionSwitch.Checked = !enablePrtection;
+                MainActivity.FingerPrintService.ShowSecurityDialog(ToggleFingerprintProtectionCallBack);
             }
         }
 

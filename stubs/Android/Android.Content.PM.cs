@@ -183,9 +183,30 @@ namespace Android.Content.PM
             }
             else
             {
-                apps = apps.Where(a => a.Actions.Contains(intent.Action) || intent.Categories.Any(c => a.Actions.Contains(c)));
+                apps = apps.Where(a => a.Actions.Any(declared => Answers(declared, intent)) || intent.Categories.Any(c => a.Actions.Contains(c)));
             }
             return apps.Select(Resolve).ToList();
+        }
+
+        /// <summary>
+        /// Whether an action an app declares answers the intent: "action" answers it whatever its data, "action scheme"
+        /// (e.g. "android.intent.action.VIEW https") only for data of that scheme, "action type/subtype" (e.g.
+        /// "android.intent.action.VIEW image/*") only for a matching MIME type; an intent's "*/*" matches any type.
+        /// </summary>
+        private static bool Answers(string declared, Intent intent)
+        {
+            var parts = declared.Split(' ', 2);
+            if (parts[0] != intent.Action || parts.Length == 1)
+            {
+                return parts[0] == intent.Action;
+            }
+            string data = parts[1];
+            if (!data.Contains('/'))
+            {
+                return data == intent.Data?.Scheme;
+            }
+            string type = intent.Type;
+            return type != null && (type == "*/*" || data == "*/*" || data == type || (data.EndsWith("/*") && type.StartsWith(data.Substring(0, data.Length - 1))));
         }
 
         public override ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => QueryIntentActivities(intent, flags).FirstOrDefault();
@@ -230,7 +251,7 @@ namespace Android.Content.PM
             {
                 if (!packageResources.TryGetValue(packageName, out var resources))
                 {
-                    resources = new Resources(new ResourceTable(app.ResourceFolder ?? string.Empty, null, 0x7f));
+                    resources = new Resources(new ResourceTable(app.ResourceFolder ?? string.Empty, null, 0x7f, device.SmallestWidthDp));
                     packageResources[packageName] = resources;
                 }
                 return resources;

@@ -59,9 +59,13 @@ namespace Android.Content.Res
         private readonly Dictionary<(string kind, string name), string> files = new Dictionary<(string, string), string>();
         private int nextId;
 
-        public ResourceTable(string root, Type resourceClass, int packageId)
+        private readonly int smallestWidthDp;
+
+        /// <summary>The package's table; values folders qualified by a smallest width (values-sw600dp) apply up to smallestWidthDp.</summary>
+        public ResourceTable(string root, Type resourceClass, int packageId, int smallestWidthDp)
         {
             Root = root;
+            this.smallestWidthDp = smallestWidthDp;
             nextId = (packageId << 24) | 0x00ff0000;
             if (resourceClass != null)
             {
@@ -94,10 +98,11 @@ namespace Android.Content.Res
             {
                 return;
             }
-            foreach (var dir in Directory.GetDirectories(Root))
+            // The widest qualified values folder that fits the screen is read last, so its values win.
+            foreach (var dir in Directory.GetDirectories(Root).OrderBy(d => QualifiedWidth(System.IO.Path.GetFileName(d))))
             {
                 string folder = System.IO.Path.GetFileName(dir);
-                if (folder == "values")
+                if (folder == "values" || (folder.StartsWith("values-sw") && QualifiedWidth(folder) <= smallestWidthDp))
                 {
                     foreach (var file in Directory.GetFiles(dir, "*.xml"))
                     {
@@ -129,6 +134,8 @@ namespace Android.Content.Res
                 }
             }
         }
+
+        private static int QualifiedWidth(string folder) => Regex.Match(folder, @"-sw(\d+)dp$") is { Success: true } m ? int.Parse(m.Groups[1].Value) : 0;
 
         /// <summary>The id of a resource name; names the Resource class lacks get a fresh id.</summary>
         public int IdOf(string kind, string name)

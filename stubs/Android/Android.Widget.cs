@@ -791,6 +791,7 @@ namespace Android.Widget
     public abstract class CompoundButton : Button
     {
         private bool isChecked;
+        private bool broadcasting;
 
         protected CompoundButton(Context context) : base(context) { }
 
@@ -811,9 +812,22 @@ namespace Android.Widget
                 if (isChecked != value)
                 {
                     isChecked = value;
-                    CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
-                    OnCheckedChanged();
                     Invalidate();
+                    // As on Android, a change made by a change handler is not raised again.
+                    if (broadcasting)
+                    {
+                        return;
+                    }
+                    broadcasting = true;
+                    try
+                    {
+                        CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                        OnCheckedChanged();
+                    }
+                    finally
+                    {
+                        broadcasting = false;
+                    }
                 }
             }
         }

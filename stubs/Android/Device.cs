@@ -159,6 +159,12 @@ namespace Android
         private readonly Dictionary<string, object> systemServices = new Dictionary<string, object>();
         private readonly HashSet<string> deniedPermissions = new HashSet<string>();
         private readonly HashSet<string> manifestPermissions = new HashSet<string>();
+        /// <summary>The system's own screens, which the device plays; any other implicit intent needs an app that answers it.</summary>
+        private static readonly HashSet<string> systemScreens = new HashSet<string>
+        {
+            Intent.ActionChooser, KeyguardManager.ActionConfirmDeviceCredential, Android.App.Admin.DevicePolicyManager.ActionAddDeviceAdmin,
+            Android.Appwidget.AppWidgetManager.ActionAppwidgetBind, Intent.ActionUninstallPackage, "android.intent.action.DELETE",
+        };
         private readonly Dictionary<string, string> platformClasses = new Dictionary<string, string> { ["android.app.StatusBarManager"] = "statusbar" };
         private Looper looper;
         private Activity activity;
@@ -221,6 +227,9 @@ namespace Android
         public int ScreenWidth => State.ScreenWidth;
 
         public int ScreenHeight => State.ScreenHeight;
+
+        /// <summary>The screen's smallest width in dp, which picks the qualified resources (values-sw600dp on a tablet).</summary>
+        public int SmallestWidthDp => (int)(Math.Min(State.ScreenWidth, State.ScreenHeight) / State.Density);
 
         public DisplayMetrics DisplayMetrics { get; }
 
@@ -309,7 +318,7 @@ namespace Android
             var designer = app.GetCustomAttribute<ResourceDesignerAttribute>();
             var resourceClass = designer == null ? null : app.GetType(designer.FullName);
             string appFolder = Path.GetDirectoryName(app.Location);
-            AppResources = new Resources(new ResourceTable(Path.Combine(appFolder, "Resources"), resourceClass, 0x7f));
+            AppResources = new Resources(new ResourceTable(Path.Combine(appFolder, "Resources"), resourceClass, 0x7f, SmallestWidthDp));
             ReadManifest(Path.Combine(appFolder, "Properties", "AndroidManifest.xml"));
             ResetStatics(app);
             AndroidEnvironment.Reset();
@@ -992,10 +1001,18 @@ namespace Android
 
         internal bool PermissionDenied(string permission) => deniedPermissions.Contains(permission);
 
-        /// <summary>The system's permission prompt: granted when the app's manifest declares the permission.</summary>
+        /// <summary>
+        /// The system's permission prompt: granted when the app's manifest declares the permission. While the prompt is
+        /// on the screen the activity is paused; it gets the answer when the prompt closes, then is resumed.
+        /// </summary>
         internal void RequestPermissions(Activity from, string[] permissions, int requestCode)
         {
             Record("permissions requested " + string.Join(",", permissions));
+            bool prompt = from.Resumed && permissions.Any(p => manifestPermissions.Contains(p) && !State.GrantedPermissions.Contains(p));
+            if (prompt)
+            {
+                looper.Enqueue(from.PerformPause, 0);
+            }
             var results = permissions.Select(p =>
             {
                 if (manifestPermissions.Contains(p))
@@ -1010,7 +1027,14 @@ namespace Android
                 deniedPermissions.Add(p);
                 return Android.Content.PM.Permission.Denied;
             }).ToArray();
-            looper.Enqueue(() => from.OnRequestPermissionsResult(requestCode, permissions, results), 0);
+            looper.Enqueue(() =>
+            {
+                from.OnRequestPermissionsResult(requestCode, permissions, results);
+                if (prompt && !from.Resumed)
+                {
+                    from.PerformResume();
+                }
+            }, 0);
         }
 
         /// <summary>
@@ -1035,6 +1059,10 @@ namespace Android
                 }
             }
             if (target.Component != null && target.Component.PackageName != PackageName && FindApp(target.Component.PackageName) == null)
+            {
+                throw new ActivityNotFoundException("No Activity found to handle " + intent);
+            }
+            if (intent.Component == null && !systemScreens.Contains(intent.Action) && PackageManager.ResolveActivity(intent, 0) == null)
             {
                 throw new ActivityNotFoundException("No Activity found to handle " + intent);
             }
@@ -1113,11 +1141,11 @@ namespace Android
                     SaveGrants();
                     Record("device admin added " + admin.FlattenToString());
                 }
-                if (answered?.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetBind)
+                if (answered?.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetBind || answered?.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetConfigure)
                 {
-                    // The bind screen hands back its widget id; allowing it lets the launcher bind widgets from then on.
+                    // The bind and configure screens hand back their widget id; allowing the bind lets the launcher bind widgets from then on.
                     data ??= answered;
-                    State.WidgetBindAllowed |= result == Result.Ok;
+                    State.WidgetBindAllowed |= result == Result.Ok && answered.Action == Android.Appwidget.AppWidgetManager.ActionAppwidgetBind;
                 }
                 PendingResults.RemoveAll(p => p.requestCode == requestCode);
                 if (result == Result.Ok && answered.Action == Android.App.KeyguardManager.ActionConfirmDeviceCredential)

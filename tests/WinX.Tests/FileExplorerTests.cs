@@ -358,15 +358,20 @@ namespace WinX.Tests
         [Fact]
         public void J62_OpenAFileStartsItsViewerWithTheMimeType()
         {
-            var device = OpenThisPc("Documents/report.pdf");
+            var device = OpenThisPc("Documents/report.txt", "Documents/report.pdf");
             Open(device, "Documents");
 
+            // No installed app views PDF files; Notes views text.
             Open(device, "report.pdf");
+            Assert.Empty(device.StartedIntents);
+            Assert.Contains("No app can open this file.", device.Toasts);
+
+            Open(device, "report.txt");
 
             var intent = Assert.Single(device.StartedIntents);
             Assert.Equal(Intent.ActionView, intent.Action);
-            Assert.Equal("application/pdf", intent.Type);
-            Assert.Equal("file://" + Path.Combine(device.StorageRoot, "Documents", "report.pdf"), intent.Data.ToString());
+            Assert.Equal("text/plain", intent.Type);
+            Assert.Equal("file://" + Path.Combine(device.StorageRoot, "Documents", "report.txt"), intent.Data.ToString());
         }
 
         [Fact]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WinX.Tests
 {
-    /// <summary>Starts the launcher on a fresh device, as the host does, with a few installed apps.</summary>
+    /// <summary>Starts the launcher on a fresh device, as the host does, with a few installed apps (Notes views text, a browser web pages).</summary>
     internal static class Launcher
     {
         public static DeviceState State() => new DeviceState
@@ -17,7 +17,8 @@ namespace WinX.Tests
             Apps =
             {
                 new InstalledApp { Package = "com.example.mail", Activity = "com.example.mail.Inbox", Label = "Mail" },
-                new InstalledApp { Package = "com.example.notes", Activity = "com.example.notes.Main", Label = "Notes" },
+                new InstalledApp { Package = "com.example.notes", Activity = "com.example.notes.Main", Label = "Notes", Actions = { "android.intent.action.VIEW text/*" } },
+                new InstalledApp { Package = "com.example.browser", Label = "Browser", Actions = { "android.intent.action.VIEW http", "android.intent.action.VIEW https" } },
             },
         };
 

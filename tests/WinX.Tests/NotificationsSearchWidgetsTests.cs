@@ -101,7 +101,9 @@ namespace WinX.Tests
         [Fact]
         public void J82_NotificationAccessSwitchOpensTheListenerSettings()
         {
-            var device = Launcher.Start();
+            var state = Launcher.State();
+            state.Apps.Add(new InstalledApp { Package = "com.android.settings", Label = "Settings", Actions = { "android.settings.ACTION_NOTIFICATION_LISTENER_SETTINGS" } });
+            var device = Launcher.Start(state);
             device.Notify("com.example.mail", "New mail", "Lunch at noon?");
             device.Tap("quickActionOptionsButton");
             Assert.Contains("IconizedSwitch #listenToNotificationsSwitch", device.Screen());
@@ -228,11 +230,12 @@ namespace WinX.Tests
             var device = Launcher.Start(state);
 
             PickStickyNote(device);
-            var (code, configure) = device.PendingResults.Single();
+            var (code, _) = device.PendingResults.Single();
             Assert.Equal(900, code);
             Assert.Equal("", Widgets(device));
 
-            device.AnswerActivity(900, Result.Ok, configure);
+            // The configure screen hands back the widget id itself.
+            device.AnswerActivity(900, Result.Ok);
             Assert.Contains("\"Sticky note\"", device.Screen());
         }
 

@@ -23,7 +23,7 @@ namespace WinX.Tests
             {
                 Package = "com.android.settings",
                 Label = "Settings",
-                Actions = { "android.settings.WIRELESS_SETTINGS", "android.settings.DISPLAY_SETTINGS", "android.settings.action.MANAGE_WRITE_SETTINGS", "android.settings.NOTIFICATION_POLICY_ACCESS_SETTINGS", "android.settings.LOCALE_SETTINGS", "android.settings.MEMORY_CARD_SETTINGS" },
+                Actions = { "android.settings.WIRELESS_SETTINGS", "android.settings.AIRPLANE_MODE_SETTINGS", "android.settings.BLUETOOTH_SETTINGS", "android.settings.WIFI_SETTINGS", "android.settings.BATTERY_SAVER_SETTINGS", "android.settings.DISPLAY_SETTINGS", "android.settings.action.MANAGE_WRITE_SETTINGS", "android.settings.NOTIFICATION_POLICY_ACCESS_SETTINGS", "android.settings.LOCALE_SETTINGS", "android.settings.MEMORY_CARD_SETTINGS" },
             });
             state.NotificationPolicyAccess = true;
             state.GrantedPermissions.AddRange(granted);
@@ -392,6 +392,7 @@ namespace WinX.Tests
             const string sku = "com.talmerex.launcher.winx.subscription.annual.professional";
             var state = State();
             state.Apps.Add(new InstalledApp { Package = "com.example.clock", Label = "Clock", Actions = { "android.intent.action.SHOW_ALARMS" } });
+            state.Apps.Add(new InstalledApp { Package = "com.example.calendar", Label = "Calendar", Actions = { "android.intent.action.VIEW content" } });
             state.Calendars.Add(new CalendarState { Id = 1, Name = "Personal" });
             long noon = new DateTimeOffset(DateTime.Today.AddHours(12)).ToUnixTimeMilliseconds();
             state.CalendarEvents.Add(new CalendarEventState { Id = 10, CalendarId = 1, Title = "Dentist", Begin = noon, End = noon + 3600000 });

@@ -356,6 +356,21 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void J93_ProtectionTurnsOffRightAfterACredentialCheckWithoutAskingAgain()
+        {
+            var device = Launcher.Start();
+            OpenPage(device, "Apps");
+            device.Tap("Protect hidden apps");
+            device.AnswerActivity(ConfirmCredentials, Android.App.Result.Ok);
+
+            device.Tap("Protect hidden apps");
+
+            Assert.Empty(device.PendingResults);
+            Assert.False(Settings(device).ProtectHiddenApps);
+            Assert.False(Checked(device, "enable_fingerprint_protection_switch"));
+        }
+
+        [Fact]
         public void J93_ACancelledCredentialLeavesTheHiddenAppsUnprotected()
         {
             var device = Launcher.Start();

@@ -49,7 +49,7 @@ namespace WinX.Tests
             {
                 Package = "com.android.settings",
                 Label = "Settings",
-                Actions = { "android.settings.SETTINGS", "android.settings.AIRPLANE_MODE_SETTINGS", "android.settings.WIRELESS_SETTINGS", "android.settings.HOME_SETTINGS", "android.settings.NOTIFICATION_POLICY_ACCESS_SETTINGS" },
+                Actions = { "android.settings.SETTINGS", "android.settings.AIRPLANE_MODE_SETTINGS", "android.settings.WIRELESS_SETTINGS", "android.settings.HOME_SETTINGS", "android.settings.NOTIFICATION_POLICY_ACCESS_SETTINGS", "android.settings.APPLICATION_DETAILS_SETTINGS" },
             });
             return state;
         }
@@ -308,7 +308,7 @@ namespace WinX.Tests
         [Fact]
         public void J20_AppInfoOpensTheAppDetailsScreen()
         {
-            var device = OpenStart();
+            var device = OpenStart(WithSettingsApp(Launcher.State()));
 
             Menu(device, "Mail", "App info");
 

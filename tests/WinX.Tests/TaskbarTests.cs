@@ -18,7 +18,7 @@ namespace WinX.Tests
             device.Ui(() => change(MainActivity.MainActivityInstance.LauncherSettings));
 
         /// <summary>The system's Settings app, which answers the settings screens the code checks for.</summary>
-        private static InstalledApp SettingsApp => new InstalledApp { Package = "com.android.settings", Label = "Settings", Actions = { "android.settings.WIRELESS_SETTINGS" } };
+        private static InstalledApp SettingsApp => new InstalledApp { Package = "com.android.settings", Label = "Settings", Actions = { "android.settings.WIRELESS_SETTINGS", "android.settings.BLUETOOTH_SETTINGS" } };
 
         [Fact]
         public void J5_HomeBackAndEscCloseTheOpenPanel()
@@ -51,6 +51,25 @@ namespace WinX.Tests
             Assert.Equal("com.example.mail", device.Foreground);
             device.Home();
             Assert.False(Shown(device, "windowsStartView"));
+        }
+
+        [Fact]
+        public void J5_TabletHomeButtonClosesTheStartMenuAndCanBeHidden()
+        {
+            var state = Launcher.State();
+            (state.ScreenWidth, state.ScreenHeight) = (2560, 1600);
+            var device = Launcher.Start(state);
+
+            device.Tap("startButtonIcon");
+            device.Tap("homeButton");
+            Assert.False(Shown(device, "windowsStartView"));
+
+            device.Tap("startButtonIcon");
+            device.Tap("ribbonPersonalize");
+            device.Tap("personalize_hamburger_button_container/Settings");
+            device.Tap("personalize_view_ribbon_container/Taskbar");
+            device.Tap("Show the home button");
+            Assert.False(Shown(device, "homeButton"));
         }
 
         [Fact]
@@ -176,6 +195,19 @@ namespace WinX.Tests
         }
 
         [Fact]
+        public void J9_GrantedLocationReopensTheLocationPanelAfterThePromptPausedTheLauncher()
+        {
+            var device = Launcher.Start();
+
+            device.Tap("quickActionOptionsButton");
+            device.Tap("Location");
+
+            Assert.Contains(device.Log, l => l.StartsWith("permissions requested android.permission.ACCESS_FINE_LOCATION"));
+            Assert.True(Shown(device, "clockWidget"));
+            Assert.False(Shown(device, "quickActionButtonView"));
+        }
+
+        [Fact]
         public void J9_DeniedPermissionOpensNoPanel()
         {
             var device = Launcher.Start();
@@ -295,12 +327,29 @@ namespace WinX.Tests
         [Fact]
         public void J29_BluetoothButtonOpensBluetoothSettings()
         {
-            var device = Launcher.Start();
+            var state = Launcher.State();
+            state.Apps.Add(SettingsApp);
+            var device = Launcher.Start(state);
             Set(device, s => s.UpdateShowBluetoothButtonSetting(true));
 
             device.Tap("bluetoothButton");
 
             Assert.Equal("android.settings.BLUETOOTH_SETTINGS", device.StartedIntents.Last().Action);
+        }
+
+        [Fact]
+        public void BluetoothButtonOpensTheSettingsComponentWhenNoAppAnswersTheAction()
+        {
+            var state = Launcher.State();
+            state.Apps.Add(new InstalledApp { Package = "com.android.settings", Label = "Settings" });
+            var device = Launcher.Start(state);
+            Set(device, s => s.UpdateShowBluetoothButtonSetting(true));
+
+            device.Tap("bluetoothButton");
+
+            var intent = Assert.Single(device.StartedIntents);
+            Assert.Equal("com.android.settings/com.android.settings.bluetooth.BluetoothSettings", intent.Component.FlattenToString());
+            Assert.Empty(device.Toasts);
         }
 
         [Fact]
