@@ -134,8 +134,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             IconizedButton resizeButton = FindViewById<IconizedButton>(Resource.Id.personalizestart_resize_button);
             resizeButton.Click += (s, e) =>
             {
-                // The last argument presumably hides the colour picker frame so it does not stay
-                // open over the resize flow. The out value is discarded.
+                // Shows the Start menu for the resize that follows; with the last argument true an
+                // open Start menu stays open instead of toggling closed. The out value is discarded.
                 Utilities.UpdateDynamicViewsVisibility(MainActivity, Resource.Id.windowsStartView, out _, true);
                 // The returned task is not awaited, so this click handler returns before the
                 // resize completes.

@@ -8,9 +8,6 @@ namespace Com.Androidquery
 {
     public partial class AQuery : Java.Lang.Object
     {
-        /// <summary>Scroll states of a list, as Android's AbsListView.IOnScrollListener reports them.</summary>
-        public const int ScrollStateIdle = 0;
-        public const int ScrollStateTouchScroll = 1;
         public const int ScrollStateFling = 2;
 
         // AQuery learns a list's scroll state by listening to it; here the device or a test reports it.
@@ -18,13 +15,6 @@ namespace Com.Androidquery
 
         public AQuery(Activity act, View root) { }
         public AQuery(View root) { }
-
-        /// <summary>Reports the scroll state of a list (ScrollStateIdle, ScrollStateTouchScroll or ScrollStateFling).</summary>
-        public static void SetScrollState(ViewGroup list, int scrollState)
-        {
-            if (list == null) return;
-            scrollStates.AddOrUpdate(list, new StrongBox<int>(scrollState));
-        }
 
         /// <summary>Group item of an expandable list (or an item of a plain list): see the other overload.</summary>
         public virtual bool ShouldDelay(int groupPosition, bool isExpanded, View convertView, ViewGroup parent, string url)

@@ -17,7 +17,6 @@ namespace Android.App
     public enum Result
     {
         Canceled = 0,
-        FirstUser = 1,
         Ok = -1,
     }
 
@@ -34,8 +33,6 @@ namespace Android.App
         internal bool Started { get; private set; }
 
         internal bool Resumed { get; private set; }
-
-        internal bool Finishing { get; private set; }
 
         internal WindowRootView Decor
         {
@@ -61,8 +58,6 @@ namespace Android.App
 
         public Intent Intent { get; set; }
 
-        public bool IsFinishing => Finishing;
-
         public bool IsDestroyed { get; private set; }
 
         public virtual void SetContentView(int layoutResID)
@@ -71,13 +66,6 @@ namespace Android.App
             content.RemoveAllViews();
             LayoutInflater.Inflate(layoutResID, content, true);
             root.RequestLayout();
-        }
-
-        public virtual void SetContentView(View view)
-        {
-            var root = Decor;
-            content.RemoveAllViews();
-            content.AddView(view);
         }
 
         public T FindViewById<T>(int id) where T : View => Decor.FindViewById<T>(id);
@@ -174,10 +162,6 @@ namespace Android.App
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => Device.Current.PermissionDenied(permission);
 
         public virtual void Recreate() => Device.Current.Recreate(this);
-
-        public virtual void Finish() => Finishing = true;
-
-        public void MoveTaskToBack(bool nonRoot) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -218,8 +202,6 @@ namespace Android.App
         public string Name { get; }
 
         public string Resource { get; set; }
-
-        public string Value { get; set; }
     }
 
     public class ActivityManager : Java.Lang.Object
@@ -252,15 +234,11 @@ namespace Android.App
 
         public Dialog(Context context) { this.context = context; }
 
-        public Context Context => context;
-
         public Window Window => window ??= new DialogWindow(this);
 
         public bool IsShowing { get; private set; }
 
         public event EventHandler DismissEvent;
-
-        public event EventHandler CancelEvent;
 
         public virtual void SetTitle(string title) => this.title = title;
 
@@ -273,8 +251,6 @@ namespace Android.App
         public void SetCancelable(bool flag) => Cancelable = flag;
 
         internal bool Cancelable { get; private set; } = true;
-
-        public void SetCanceledOnTouchOutside(bool cancel) { }
 
         public void SetDismissMessage(Message msg) { }
 
@@ -297,14 +273,6 @@ namespace Android.App
             }
         }
 
-        public void Cancel()
-        {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
-            Dismiss();
-        }
-
-        public View FindViewById(int id) => ContentView?.FindViewById(id);
-
         private sealed class DialogWindow : Window
         {
             private readonly Dialog dialog;
@@ -322,11 +290,8 @@ namespace Android.App
 
     public enum InterruptionFilter
     {
-        Unknown = 0,
         All = 1,
-        Priority = 2,
         None = 3,
-        Alarms = 4,
     }
 
     public class KeyguardManager : Java.Lang.Object
@@ -416,18 +381,7 @@ namespace Android.App
 
         public IntentSender IntentSender => new IntentSender(Intent);
 
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
-
         public void Send() => Device.Current.SendPendingIntent(this);
-
-        public class CanceledException : Android.Util.AndroidException { }
-    }
-
-    [Flags]
-    public enum PendingIntentFlags
-    {
-        UpdateCurrent = 134217728,
-        Immutable = 67108864,
     }
 
     public sealed class RecoverableSecurityException : SecurityException
@@ -439,8 +393,6 @@ namespace Android.App
 
     public sealed class RemoteAction : Java.Lang.Object, IParcelable
     {
-        public RemoteAction(PendingIntent intent) { ActionIntent = intent; }
-
         public PendingIntent ActionIntent { get; }
     }
 
@@ -451,13 +403,10 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
 
         public virtual void OnDestroy() { }
-
-        public void StopSelf() => Device.Current.StopService(this);
     }
 
     public enum StartCommandResult
     {
-        NotSticky = 2,
         Sticky = 1,
     }
 
@@ -479,7 +428,6 @@ namespace Android.App
     public enum WallpaperManagerFlags
     {
         System = 1,
-        Lock = 2,
     }
 
     /// <summary>The device's wallpaper: an image kept in the device's data folder.</summary>

@@ -15,7 +15,6 @@ namespace Android.Appwidget
     public enum AppWidgetCategory
     {
         HomeScreen = 1,
-        Keyguard = 2,
     }
 
     public class AppWidgetProviderInfo : Java.Lang.Object, IParcelable
@@ -44,7 +43,6 @@ namespace Android.Appwidget
     {
         public const string ActionAppwidgetBind = "android.appwidget.action.APPWIDGET_BIND";
         public const string ActionAppwidgetConfigure = "android.appwidget.action.APPWIDGET_CONFIGURE";
-        public const string ActionAppwidgetPick = "android.appwidget.action.APPWIDGET_PICK";
         public const string ExtraAppwidgetId = "appWidgetId";
         public const string ExtraAppwidgetProvider = "appWidgetProvider";
 

@@ -25,8 +25,6 @@ namespace Android.Content.PM
 
     public enum LaunchMode
     {
-        Multiple = 0,
-        SingleTop = 1,
         SingleTask = 2,
     }
 
@@ -39,8 +37,6 @@ namespace Android.Content.PM
     [Flags]
     public enum PackageInfoFlags
     {
-        Activities = 1,
-        MetaData = 128,
     }
 
     public class PackageItemInfo : Java.Lang.Object
@@ -59,22 +55,15 @@ namespace Android.Content.PM
     public class ApplicationInfo : PackageItemInfo, IParcelable
     {
         public string DataDir => Path.Combine(Device.Current.Root, "data", PackageName);
-
-        public string SourceDir => Path.Combine(Device.Current.Root, "app", PackageName + ".apk");
     }
 
     public class ActivityInfo : PackageItemInfo
     {
-        public ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName, Name = PackageName, App = App };
     }
 
     public class ResolveInfo : Java.Lang.Object
     {
         public ActivityInfo ActivityInfo { get; set; }
-
-        public string LoadLabel(PackageManager pm) => ActivityInfo.LoadLabel(pm);
-
-        public Drawable LoadIcon(PackageManager pm) => ActivityInfo.LoadIcon(pm);
     }
 
     public class PackageInfo : Java.Lang.Object
@@ -98,13 +87,7 @@ namespace Android.Content.PM
 
         public virtual string Name => App.Activity;
 
-        public virtual ComponentName ComponentName => new ComponentName(App.Package, App.Activity);
-
         public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = App.Package, Name = App.Package, App = App };
-
-        public virtual UserHandle User => Process.MyUserHandle();
-
-        public virtual long FirstInstallTime => App.InstallTime;
 
         public virtual Drawable GetIcon(int density) => Device.Current.PackageManager.GetApplicationIcon(App.Package);
 
@@ -121,8 +104,6 @@ namespace Android.Content.PM
             var intent = new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetComponent(component).SetFlags(ActivityFlags.NewTask);
             Device.Current.StartActivity(Device.Current.Application, intent, null);
         }
-
-        public bool IsActivityEnabled(ComponentName component, UserHandle user) => Device.Current.FindApp(component.PackageName) != null;
     }
 
     public abstract class PackageManager : Java.Lang.Object

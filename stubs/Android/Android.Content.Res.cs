@@ -26,7 +26,6 @@ namespace Android.Content.Res
     {
         NightNo = 16,
         NightYes = 32,
-        NightMask = 48,
     }
 
     public class Configuration : Java.Lang.Object
@@ -173,8 +172,6 @@ namespace Android.Content.Res
             var match = files.Keys.FirstOrDefault(k => k.kind == kind && string.Equals(k.name, name, StringComparison.OrdinalIgnoreCase));
             return match.name != null ? files[match] : null;
         }
-
-        public IEnumerable<XElement> AllValues(string kind) => values.Where(v => v.Key.kind == kind).Select(v => v.Value);
     }
 
     public class Resources : Java.Lang.Object
@@ -228,19 +225,13 @@ namespace Android.Content.Res
             return ResolveText(e.Value);
         }
 
-        public string GetText(int id) => GetString(id);
-
         public virtual string[] GetTextArray(int id) => ValueOf(id).Elements("item").Select(i => ResolveText(i.Value)).ToArray();
-
-        public string[] GetStringArray(int id) => GetTextArray(id);
 
         public virtual int GetInteger(int id) => int.Parse(ResolveText(ValueOf(id).Value), CultureInfo.InvariantCulture);
 
         public virtual bool GetBoolean(int id) => bool.Parse(ResolveText(ValueOf(id).Value));
 
         public virtual float GetDimension(int id) => ParseDimension(ResolveText(ValueOf(id).Value));
-
-        public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
 
         public int GetColor(int id) => ParseColor(ResolveText(ValueOf(id).Value));
 
@@ -499,10 +490,6 @@ namespace Android.Content.Res
             this.rawValues = rawValues;
         }
 
-        public int Length() => rawValues.Length;
-
-        public bool HasValue(int index) => rawValues[index] != null;
-
         public virtual string GetString(int index) => rawValues[index] == null ? null : resources.ResolveText(rawValues[index]);
 
         public virtual bool GetBoolean(int index, bool defValue) => rawValues[index] == null ? defValue : bool.Parse(resources.ResolveText(rawValues[index]));
@@ -510,8 +497,6 @@ namespace Android.Content.Res
         public virtual float GetDimension(int index, float defValue) => rawValues[index] == null ? defValue : Resources.ParseDimension(resources.ResolveText(rawValues[index]));
 
         public virtual Color GetColor(int index, Color defValue) => rawValues[index] == null ? defValue : new Color(resources.ResolveColor(rawValues[index]));
-
-        public virtual int GetInt(int index, int defValue) => rawValues[index] == null ? defValue : int.Parse(resources.ResolveText(rawValues[index]), CultureInfo.InvariantCulture);
 
         public virtual void Recycle() { }
     }

@@ -49,26 +49,11 @@ namespace Android.Content
 
         public virtual ContentResolver ContentResolver => Device.Current.ContentResolver;
 
-        public virtual Java.IO.File FilesDir => Dir("files");
-
-        public virtual Java.IO.File CacheDir => Dir("cache");
-
-        private static Java.IO.File Dir(string name)
-        {
-            string path = System.IO.Path.Combine(Device.Current.DataRoot, name);
-            Directory.CreateDirectory(path);
-            return new Java.IO.File(path);
-        }
-
         public string GetString(int resId) => Resources.GetString(resId);
-
-        public string GetText(int resId) => Resources.GetString(resId);
 
         public Drawable GetDrawable(int id) => Resources.GetDrawable(id);
 
         public virtual void SetTheme(int resid) => Theme.ApplyStyle(Resources.Table.NameOf(resid).name);
-
-        public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs) => ObtainStyledAttributes(set, attrs, 0, 0);
 
         /// <summary>The values the view's XML gives for the styleable's attributes (references kept for the array to resolve).</summary>
         public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes)
@@ -98,8 +83,6 @@ namespace Android.Content
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) => Device.Current.RegisterReceiver(this, receiver, filter);
 
         public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.Current.UnregisterReceiver(receiver);
-
-        public virtual void SendBroadcast(Intent intent) => Device.Current.SendBroadcast(intent);
 
         /// <summary>A context of another installed package: its resources.</summary>
         public virtual Context CreatePackageContext(string packageName, PackageContextFlags flags) =>
@@ -134,7 +117,6 @@ namespace Android.Content
         GrantReadUriPermission = 1,
         GrantWriteUriPermission = 2,
         GrantPersistableUriPermission = 64,
-        ClearTop = 67108864,
         NewTask = 268435456,
     }
 
@@ -149,8 +131,6 @@ namespace Android.Content
     public class BroadcastReceiverAttribute : Attribute
     {
         public string Permission { get; set; }
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
     }
 
     public class ComponentName : Java.Lang.Object, IParcelable
@@ -222,10 +202,6 @@ namespace Android.Content
     {
         string GetString(string key, string defValue);
         ICollection<string> GetStringSet(string key, ICollection<string> defValues);
-        int GetInt(string key, int defValue);
-        bool GetBoolean(string key, bool defValue);
-        long GetLong(string key, long defValue);
-        bool Contains(string key);
         ISharedPreferencesEditor Edit();
     }
 
@@ -233,11 +209,7 @@ namespace Android.Content
     {
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values);
-        ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutLong(string key, long value);
         ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
         void Apply();
     }
@@ -308,20 +280,6 @@ namespace Android.Content
             return set != null ? new HashSet<string>(set) : defValues;
         }
 
-        public int GetInt(string key, int defValue) => Get(key, defValue);
-
-        public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
-
-        public long GetLong(string key, long defValue) => Get(key, defValue);
-
-        public bool Contains(string key)
-        {
-            lock (values)
-            {
-                return values.ContainsKey(key);
-            }
-        }
-
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         private void Write()
@@ -363,19 +321,7 @@ namespace Android.Content
 
             public ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values) => Put(key, values == null ? null : new HashSet<string>(values));
 
-            public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-
-            public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-
             public ISharedPreferencesEditor Remove(string key) => Put(key, null);
-
-            public ISharedPreferencesEditor Clear()
-            {
-                clear = true;
-                return this;
-            }
 
             public bool Commit()
             {
@@ -408,13 +354,11 @@ namespace Android.Content
     public enum IntentUriType
     {
         None = 0,
-        Scheme = 1,
     }
 
     public class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionBatteryLow = "android.intent.action.BATTERY_LOW";
-        public const string ActionBatteryChanged = "android.intent.action.BATTERY_CHANGED";
         public const string ActionCall = "android.intent.action.CALL";
         public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string ActionCreateShortcut = "android.intent.action.CREATE_SHORTCUT";
@@ -487,8 +431,6 @@ namespace Android.Content
 
         public virtual ActivityFlags Flags { get; set; }
 
-        public virtual string Package => Component?.PackageName;
-
         public ICollection<string> Categories => categories;
 
         public virtual Bundle Extras => extras;
@@ -520,8 +462,6 @@ namespace Android.Content
 
         public virtual int GetIntExtra(string name, int defaultValue) => extras?.GetInt(name, defaultValue) ?? defaultValue;
 
-        public virtual bool GetBooleanExtra(string name, bool defaultValue) => extras?.GetBoolean(name, defaultValue) ?? defaultValue;
-
         public virtual Java.Lang.Object GetParcelableExtra(string name) => extras?.GetParcelable(name);
 
         internal object GetExtra(string name) => extras?.Raw(name);
@@ -541,8 +481,6 @@ namespace Android.Content
         public virtual Intent SetDataAndTypeAndNormalize(Android.Net.Uri data, string type) => SetDataAndType(data, type?.ToLowerInvariant());
 
         public virtual Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-
-        public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
 
         public static Intent CreateChooser(Intent target, string title)
         {
@@ -662,7 +600,6 @@ namespace Android.Content
 
     public enum PackageContextFlags
     {
-        IncludeCode = 1,
         IgnoreSecurity = 2,
     }
 

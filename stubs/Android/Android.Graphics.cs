@@ -50,15 +50,11 @@ namespace Android.Graphics
 
         public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
 
-        public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-
         public static int GetRedComponent(int color) => (color >> 16) & 0xFF;
 
         public static int GetGreenComponent(int color) => (color >> 8) & 0xFF;
 
         public static int GetBlueComponent(int color) => color & 0xFF;
-
-        public static int GetAlphaComponent(int color) => (color >> 24) & 0xFF;
 
         public static implicit operator int(Color color) => color.ToArgb();
 
@@ -78,14 +74,10 @@ namespace Android.Graphics
         public float Green() => Color.GetGreenComponent(argb) / 255f;
 
         public float Blue() => Color.GetBlueComponent(argb) / 255f;
-
-        public int ToArgb() => argb;
     }
 
     public class Point : Java.Lang.Object, Android.OS.IParcelable
     {
-        public Point() { }
-
         public Point(int x, int y)
         {
             X = x;
@@ -103,14 +95,6 @@ namespace Android.Graphics
     {
         public Rect() { }
 
-        public Rect(int left, int top, int right, int bottom)
-        {
-            Left = left;
-            Top = top;
-            Right = right;
-            Bottom = bottom;
-        }
-
         public int Left { get; set; }
 
         public int Top { get; set; }
@@ -118,12 +102,6 @@ namespace Android.Graphics
         public int Right { get; set; }
 
         public int Bottom { get; set; }
-
-        public int Width() => Right - Left;
-
-        public int Height() => Bottom - Top;
-
-        public bool Contains(int x, int y) => x >= Left && x < Right && y >= Top && y < Bottom;
     }
 
     /// <summary>A bitmap with real pixels.</summary>
@@ -153,17 +131,6 @@ namespace Android.Graphics
 
         public int GetPixel(int x, int y) => unchecked((int)(uint)Skia.GetPixel(x, y));
 
-        public void GetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int row = 0; row < height; row++)
-            {
-                for (int col = 0; col < width; col++)
-                {
-                    pixels[offset + row * stride + col] = GetPixel(x + col, y + row);
-                }
-            }
-        }
-
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             using var image = SKImage.FromBitmap(Skia);
@@ -183,8 +150,6 @@ namespace Android.Graphics
             public static CompressFormat Png { get; } = new CompressFormat(SKEncodedImageFormat.Png);
 
             public static CompressFormat Jpeg { get; } = new CompressFormat(SKEncodedImageFormat.Jpeg);
-
-            public static CompressFormat Webp { get; } = new CompressFormat(SKEncodedImageFormat.Webp);
         }
 
         public sealed class Config : Java.Lang.Object
@@ -199,9 +164,6 @@ namespace Android.Graphics
     {
         public class Options : Java.Lang.Object
         {
-            public int InSampleSize { get; set; }
-
-            public bool InJustDecodeBounds { get; set; }
         }
 
         private static Bitmap Decode(SKBitmap skia) => skia == null ? null : new Bitmap(skia);
@@ -289,8 +251,6 @@ namespace Android.Graphics
             public static Mode SrcIn { get; } = new Mode(SKBlendMode.SrcIn);
 
             public static Mode DstOut { get; } = new Mode(SKBlendMode.DstOut);
-
-            public static Mode SrcOver { get; } = new Mode(SKBlendMode.SrcOver);
         }
     }
 
@@ -317,24 +277,6 @@ namespace Android.Graphics
         public PorterDuffXfermode(PorterDuff.Mode mode) { Mode = mode; }
 
         internal PorterDuff.Mode Mode { get; }
-    }
-
-    public enum TypefaceStyle
-    {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-    }
-
-    public class Typeface : Java.Lang.Object
-    {
-        public static Typeface Default { get; } = new Typeface();
-
-        public static Typeface DefaultBold { get; } = new Typeface();
-
-        public static Typeface CreateFromAsset(AssetManager manager, string path) => new Typeface();
-
-        public static Typeface Create(Typeface family, TypefaceStyle style) => family ?? Default;
     }
 
     /// <summary>Drawing on a bitmap; a canvas without one (the screen's) draws nothing.</summary>
@@ -402,23 +344,6 @@ namespace Android.Graphics
 
 namespace Android.Content.Res
 {
-    /// <summary>The app's Assets folder.</summary>
-    public class AssetManager : Java.Lang.Object
-    {
-        private static string Root => Path.Combine(AppContext.BaseDirectory, "Assets");
-
-        public string[] List(string path)
-        {
-            string dir = Path.Combine(Root, path ?? string.Empty);
-            if (File.Exists(dir))
-            {
-                return new[] { Path.GetFileName(dir) };
-            }
-            return Directory.Exists(dir) ? Directory.GetFileSystemEntries(dir) : Array.Empty<string>();
-        }
-
-        public Stream Open(string fileName) => File.OpenRead(Path.Combine(Root, fileName));
-    }
 }
 
 namespace Android.Graphics.Drawables
@@ -452,8 +377,6 @@ namespace Android.Graphics.Drawables
 
     public class ColorDrawable : Drawable
     {
-        public ColorDrawable() { }
-
         public ColorDrawable(Color color) { Color = color; }
 
         public virtual Color Color { get; set; }
@@ -537,8 +460,6 @@ namespace Android.Graphics.Drawables
         private readonly Bitmap bitmap;
 
         private Icon(Bitmap bitmap) { this.bitmap = bitmap; }
-
-        public static Icon CreateWithBitmap(Bitmap bits) => new Icon(bits);
 
         public Drawable LoadDrawable(Context context) => new BitmapDrawable(bitmap);
     }

@@ -29,15 +29,12 @@ namespace Android.Media
     [Flags]
     public enum VolumeNotificationFlags
     {
-        ShowUi = 1,
         PlaySound = 4,
     }
 
     public enum RingtoneType
     {
-        Ringtone = 1,
         Notification = 2,
-        Alarm = 4,
     }
 
     /// <summary>Stream volumes (0 to 15, alarm and call 0 to 7) and the ringer mode of the device.</summary>
@@ -156,7 +153,6 @@ namespace Android.Telephony
     [Flags]
     public enum PhoneStateListenerFlags
     {
-        None = 0,
         ServiceState = 1,
         CallState = 32,
         DataConnectionState = 64,

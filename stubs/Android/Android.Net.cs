@@ -17,10 +17,6 @@ namespace Android.Net
 
         public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
 
-        public static Uri WithAppendedPath(Uri baseUri, string pathSegment) => new Uri(baseUri.text.TrimEnd('/') + "/" + System.Uri.EscapeDataString(pathSegment));
-
-        public static readonly Uri Empty = new Uri(string.Empty);
-
         public virtual string Scheme
         {
             get
@@ -86,8 +82,6 @@ namespace Android.Net
         {
             private string text;
 
-            public Builder() { text = string.Empty; }
-
             internal Builder(string text) { this.text = text; }
 
             public Builder AppendPath(string newSegment)
@@ -128,8 +122,6 @@ namespace Android.Net
         internal NetworkInfo(ConnectivityType type) { Type = type; }
 
         public virtual ConnectivityType Type { get; }
-
-        public bool IsConnected => true;
     }
 
     /// <summary>The active network: Wi-Fi while connected, else the mobile network while there is a carrier.</summary>
@@ -186,8 +178,6 @@ namespace Android.Net.Wifi
     {
         public const string ScanResultsAvailableAction = "android.net.wifi.SCAN_RESULTS";
 
-        public bool IsWifiEnabled => Device.Current.State.WifiEnabled;
-
         public virtual IList<ScanResult> ScanResults =>
             Device.Current.State.WifiEnabled
                 ? Device.Current.State.WifiNetworks.Select(n => new ScanResult { Ssid = n.Ssid, Bssid = n.Ssid, Level = n.Level, Capabilities = n.Capabilities }).ToList()
@@ -220,7 +210,5 @@ namespace Android.Net.Wifi
             Device.Current.SendBroadcast(new Android.Content.Intent(ScanResultsAvailableAction));
             return true;
         }
-
-        public static int CalculateSignalLevel(int rssi, int numLevels) => rssi <= -100 ? 0 : rssi >= -55 ? numLevels - 1 : (int)((rssi + 100) * (numLevels - 1) / 45.0);
     }
 }

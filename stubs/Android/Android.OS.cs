@@ -44,8 +44,6 @@ namespace Android.OS
             return looper;
         }
 
-        public static Looper MyLooper() => MainLooper != null && MainLooper.IsCurrentThread ? MainLooper : null;
-
         internal void Quit()
         {
             quit = true;
@@ -192,11 +190,7 @@ namespace Android.OS
         private readonly Looper looper;
         private bool disposed;
 
-        public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper) { }
-
         public Handler(Looper looper) { this.looper = looper; }
-
-        public Looper Looper => looper;
 
         public bool Post(Action action) => PostDelayed(action, 0);
 
@@ -210,15 +204,12 @@ namespace Android.OS
             return true;
         }
 
-        public void RemoveCallbacks(Action action) => looper.Remove(action);
-
         protected override void Dispose(bool disposing) => disposed = true;
     }
 
     public static class SystemClock
     {
         public static long UptimeMillis() => Looper.Now;
-        public static long ElapsedRealtime() => Looper.Now;
     }
 
     public interface IBinder : Android.Runtime.IJavaObject { }
@@ -230,10 +221,6 @@ namespace Android.OS
     public class BaseBundle : Java.Lang.Object
     {
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public bool ContainsKey(string key) => values.ContainsKey(key);
-
-        public ICollection<string> KeySet() => values.Keys;
     }
 
     public class Bundle : BaseBundle, IParcelable
@@ -252,12 +239,6 @@ namespace Android.OS
 
         public void PutString(string key, string value) => values[key] = value;
 
-        public void PutInt(string key, int value) => values[key] = value;
-
-        public void PutBoolean(string key, bool value) => values[key] = value;
-
-        public void PutParcelable(string key, IParcelable value) => values[key] = value;
-
         internal void Put(string key, object value) => values[key] = value;
 
         internal object Raw(string key) => values.TryGetValue(key, out object v) ? v : null;
@@ -274,10 +255,6 @@ namespace Android.OS
 
     public class Build : Java.Lang.Object
     {
-        public static string Manufacturer => "WinX";
-
-        public static string Model => "Device stand-in";
-
         public class VERSION : Java.Lang.Object
         {
             public static BuildVersionCodes SdkInt => (BuildVersionCodes)(Android.Device.Current?.SdkInt ?? 30);
@@ -307,12 +284,6 @@ namespace Android.OS
 
         public static string DirectoryDownloads => "Download";
 
-        public static string DirectoryPictures => "Pictures";
-
-        public static string DirectoryMusic => "Music";
-
-        public static string DirectoryMovies => "Movies";
-
         public static string ExternalStorageState => MediaMounted;
 
         public static string MediaMounted => "mounted";
@@ -325,8 +296,6 @@ namespace Android.OS
         private readonly IList<Java.Util.Locale> locales;
 
         internal LocaleList(IList<Java.Util.Locale> locales) { this.locales = locales; }
-
-        public int Size() => locales.Count;
 
         public Java.Util.Locale Get(int index) => locales[index];
     }

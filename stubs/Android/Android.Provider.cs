@@ -16,7 +16,6 @@ namespace Android.Database
         bool MoveToFirst();
         bool MoveToNext();
         int GetColumnIndex(string columnName);
-        int GetColumnIndexOrThrow(string columnName);
         string GetString(int columnIndex);
         int GetInt(int columnIndex);
         long GetLong(int columnIndex);
@@ -41,8 +40,6 @@ namespace Android.Database
         public bool MoveToNext() => ++position < rows.Count;
 
         public int GetColumnIndex(string columnName) => Array.IndexOf(columns, columnName);
-
-        public int GetColumnIndexOrThrow(string columnName) => GetColumnIndex(columnName) is int i && i >= 0 ? i : throw new Java.Lang.IllegalArgumentException("column '" + columnName + "' does not exist");
 
         private object Value(int column) => rows[position][column];
 
@@ -71,13 +68,11 @@ namespace Android.Provider
 
     public enum ThumbnailKind
     {
-        MiniKind = 1,
         MicroKind = 3,
     }
 
     public enum VideoThumbnailKind
     {
-        MiniKind = 1,
         MicroKind = 3,
     }
 
@@ -99,8 +94,6 @@ namespace Android.Provider
         public const string ActionSettings = "android.settings.SETTINGS";
         public const string ActionWifiSettings = "android.settings.WIFI_SETTINGS";
         public const string ActionWirelessSettings = "android.settings.WIRELESS_SETTINGS";
-        public const string ActionInternalStorageSettings = "android.settings.INTERNAL_STORAGE_SETTINGS";
-        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
 
         internal static readonly Dictionary<string, int> Values = new Dictionary<string, int>();
 
@@ -119,8 +112,6 @@ namespace Android.Provider
 
         public class Secure : Java.Lang.Object
         {
-            public const string EnabledNotificationListeners = "enabled_notification_listeners";
-
             public static string GetString(ContentResolver resolver, string name) => name switch
             {
                 "enabled_notification_listeners" => Device.Current.State.NotificationAccess ? Device.Current.PackageName + "/" + Device.Current.PackageName + ".LauncherNotificationListenerService" : string.Empty,

@@ -34,8 +34,6 @@ namespace Android.Runtime
 
     public enum JniHandleOwnership
     {
-        DoNotTransfer = 0,
-        TransferLocalRef = 1,
     }
 
     /// <summary>Names the app's generated Resource class, so the device can map ids to names.</summary>

@@ -5,8 +5,6 @@ namespace Android.Util
 {
     public class AndroidException : Java.Lang.Exception
     {
-        public AndroidException() { }
-
         public AndroidException(string message) : base(message) { }
     }
 
@@ -23,19 +21,9 @@ namespace Android.Util
 
         public float ScaledDensity { get; set; }
 
-        public int DensityDpi => (int)(Density * 160);
-
         public int WidthPixels { get; set; }
 
         public int HeightPixels { get; set; }
-
-        internal void CopyFrom(DisplayMetrics other)
-        {
-            Density = other.Density;
-            ScaledDensity = other.ScaledDensity;
-            WidthPixels = other.WidthPixels;
-            HeightPixels = other.HeightPixels;
-        }
     }
 
     public interface IAttributeSet : Android.Runtime.IJavaObject { }
@@ -58,8 +46,6 @@ namespace Android.Util
 
         public static int Info(string tag, string msg) => Write("I", tag, msg);
 
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
-
         public static int Error(string tag, string msg) => Write("E", tag, msg);
     }
 
@@ -79,13 +65,6 @@ namespace Android.Util
     public class TypedValue : Java.Lang.Object
     {
         public int Data { get; set; }
-
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
-        {
-            ComplexUnitType.Dip => value * metrics.Density,
-            ComplexUnitType.Sp => value * metrics.ScaledDensity,
-            _ => value,
-        };
     }
 }
 

@@ -51,13 +51,11 @@ namespace Android.Views
     [Flags]
     public enum StatusBarVisibility
     {
-        Visible = 0,
     }
 
     [Flags]
     public enum SystemUiFlags
     {
-        Visible = 0,
         HideNavigation = 2,
         Fullscreen = 4,
         LayoutFullscreen = 1024,
@@ -66,8 +64,6 @@ namespace Android.Views
 
     public enum TextAlignment
     {
-        Inherit = 0,
-        Gravity = 1,
         ViewStart = 5,
     }
 
@@ -89,7 +85,6 @@ namespace Android.Views
         Up = 1,
         Move = 2,
         Cancel = 3,
-        HoverMove = 7,
         HoverEnter = 9,
         HoverExit = 10,
     }
@@ -167,8 +162,6 @@ namespace Android.Views
 
         public MotionEventActions Action { get; internal set; }
 
-        public MotionEventActions ActionMasked => Action;
-
         public float RawX { get; }
 
         public float RawY { get; }
@@ -176,10 +169,6 @@ namespace Android.Views
         public long DownTime { get; }
 
         public long EventTime { get; }
-
-        public int PointerCount => 1;
-
-        public float GetX() => x;
 
         public float GetY() => y;
 
@@ -189,8 +178,6 @@ namespace Android.Views
             var location = view.LocationOnScreen();
             return new MotionEvent(Action, RawX, RawY, DownTime) { x = RawX - location.X, y = RawY - location.Y, Source = Source };
         }
-
-        public void Recycle() { }
     }
 
     public interface IViewParent : IJavaObject
@@ -226,10 +213,6 @@ namespace Android.Views
 
         /// <summary>A custom attribute: any namespace but android's, or none.</summary>
         internal string GetCustom(string name) => Element.Attributes().FirstOrDefault(a => a.Name.LocalName == name && a.Name.Namespace != Android && !a.IsNamespaceDeclaration)?.Value;
-
-        public int AttributeCount => Element.Attributes().Count(a => !a.IsNamespaceDeclaration);
-
-        public string GetAttributeValue(string ns, string name) => (string)Element.Attribute(XNamespace.Get(ns ?? string.Empty) + name);
     }
 
     public class View : Java.Lang.Object
@@ -268,10 +251,6 @@ namespace Android.Views
                 ReadAttributes(xml);
             }
         }
-
-        public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
-
-        public View(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context, attrs) { }
 
         protected View(IntPtr javaReference, JniHandleOwnership transfer) { }
 
@@ -381,12 +360,6 @@ namespace Android.Views
             set => clickable = value;
         }
 
-        public virtual bool LongClickable
-        {
-            get => longClickable;
-            set => longClickable = value;
-        }
-
         public virtual bool Focusable
         {
             get => focusable;
@@ -401,23 +374,15 @@ namespace Android.Views
             set => selected = value;
         }
 
-        public bool Pressed => pressed;
-
         public bool IsFocused => Device.Current.FocusedView == this;
-
-        public bool HasFocus => IsFocused;
 
         public virtual int NextFocusForwardId { get; set; }
 
         public virtual string TooltipText { get; set; }
 
-        public virtual string ContentDescription { get; set; }
-
         public virtual TextAlignment TextAlignment { get; set; }
 
         public virtual StatusBarVisibility SystemUiVisibility { get; set; }
-
-        public float Alpha { get; set; } = 1f;
 
         public virtual Drawable Background
         {
@@ -433,8 +398,6 @@ namespace Android.Views
 
         public virtual void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Resources.GetDrawable(resid);
 
-        public void SetBackgroundDrawable(Drawable d) => Background = d;
-
         public virtual ViewGroup.LayoutParams LayoutParameters
         {
             get => layoutParams;
@@ -449,28 +412,7 @@ namespace Android.Views
 
         public virtual IWindowInsetsController WindowInsetsController => Device.Current.InsetsController;
 
-        public View RootView
-        {
-            get
-            {
-                View v = this;
-                while (v.parent is View p)
-                {
-                    v = p;
-                }
-                return v;
-            }
-        }
-
         #region Geometry
-
-        public int Left => left;
-
-        public int Top => top;
-
-        public int Right => right;
-
-        public int Bottom => bottom;
 
         public int Width => right - left;
 
@@ -479,18 +421,6 @@ namespace Android.Views
         public int MeasuredWidth => measuredWidth;
 
         public int MeasuredHeight => measuredHeight;
-
-        public int PaddingLeft => paddingLeft;
-
-        public int PaddingTop => paddingTop;
-
-        public int PaddingRight => paddingRight;
-
-        public int PaddingBottom => paddingBottom;
-
-        public int PaddingStart => paddingLeft;
-
-        public int PaddingEnd => paddingRight;
 
         public float TranslationX
         {
@@ -545,8 +475,6 @@ namespace Android.Views
             location[0] = p.X;
             location[1] = p.Y;
         }
-
-        public void GetLocationInWindow(int[] location) => GetLocationOnScreen(location);
 
         /// <summary>The view's top-left corner on the screen.</summary>
         internal (int X, int Y) LocationOnScreen()
@@ -642,8 +570,6 @@ namespace Android.Views
 
         public void Invalidate() => Device.Current?.ScheduleFrame();
 
-        public void ForceLayout() => RequestLayout();
-
         public void Draw(Canvas canvas)
         {
             OnDraw(canvas);
@@ -693,8 +619,6 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => id == Id && id != -1 && id != 0 ? this : null;
 
-        public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
-
         internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => Equals(Tag, tag) ? this : null;
 
         public static int GenerateViewId() => 0x00100000 + nextGeneratedId++;
@@ -716,11 +640,6 @@ namespace Android.Views
         public interface IOnTouchListener : IJavaObject
         {
             bool OnTouch(View v, MotionEvent e);
-        }
-
-        public interface IOnFocusChangeListener : IJavaObject
-        {
-            void OnFocusChange(View v, bool hasFocus);
         }
 
         public class LongClickEventArgs : EventArgs
@@ -1007,12 +926,6 @@ namespace Android.Views
             return true;
         }
 
-        public bool RemoveCallbacks(Action action)
-        {
-            Looper.MainLooper.Remove(action);
-            return true;
-        }
-
         public virtual void BringToFront()
         {
             if (parent is ViewGroup group)
@@ -1030,8 +943,6 @@ namespace Android.Views
             this.animation = animation;
             animation?.Run(this);
         }
-
-        public void ClearAnimation() => animation = null;
 
         public override string ToString() => GetType().Name + (Id > 0 ? "#" + Device.Current?.IdName(Id) : string.Empty);
     }
@@ -1052,8 +963,6 @@ namespace Android.Views
 
         protected ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        protected ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
-
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         IViewParent IViewParent.Parent => Parent;
@@ -1061,8 +970,6 @@ namespace Android.Views
         public virtual int ChildCount => children.Count;
 
         public virtual View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-
-        public int IndexOfChild(View child) => children.IndexOf(child);
 
         internal IReadOnlyList<View> Children => children;
 
@@ -1079,14 +986,6 @@ namespace Android.Views
         }
 
         public virtual void AddView(View child, ViewGroup.LayoutParams @params) => AddView(child, -1, @params);
-
-        public void AddView(View child, int width, int height)
-        {
-            var lp = GenerateDefaultLayoutParams();
-            lp.Width = width;
-            lp.Height = height;
-            AddView(child, -1, lp);
-        }
 
         public virtual void AddView(View child, int index, ViewGroup.LayoutParams @params)
         {
@@ -1122,15 +1021,6 @@ namespace Android.Views
             if (children.Remove(view))
             {
                 Detach(view);
-            }
-        }
-
-        public void RemoveViewAt(int index)
-        {
-            var view = GetChildAt(index);
-            if (view != null)
-            {
-                RemoveView(view);
             }
         }
 
@@ -1211,8 +1101,6 @@ namespace Android.Views
         }
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
-
-        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept) => DisallowIntercept = disallowIntercept;
 
         internal bool DisallowIntercept { get; private set; }
 
@@ -1318,7 +1206,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
@@ -1421,8 +1308,6 @@ namespace Android.Views
 
         public int WindowY { get; set; }
 
-        public bool WrapContent { get; set; }
-
         public View Owner => this;
 
         IViewParent IViewParent.Parent => null;
@@ -1435,8 +1320,6 @@ namespace Android.Views
         private readonly Context context;
 
         internal LayoutInflater(Context context) { this.context = context; }
-
-        public Context Context => context;
 
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
 
@@ -1582,24 +1465,12 @@ namespace Android.Views
     public class Display : Java.Lang.Object
     {
         public virtual SurfaceOrientation Rotation => Device.Current.Landscape ? SurfaceOrientation.Rotation90 : SurfaceOrientation.Rotation0;
-
-        public void GetSize(Point outSize)
-        {
-            outSize.X = Device.Current.ScreenWidth;
-            outSize.Y = Device.Current.ScreenHeight;
-        }
-
-        public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.CopyFrom(Device.Current.DisplayMetrics);
-
-        public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
     }
 
     public enum SurfaceOrientation
     {
         Rotation0 = 0,
         Rotation90 = 1,
-        Rotation180 = 2,
-        Rotation270 = 3,
     }
 
     public interface IWindowManager : IViewManager
@@ -1621,8 +1492,6 @@ namespace Android.Views
         int SystemBarsBehavior { get; set; }
 
         void Hide(int types);
-
-        void Show(int types);
     }
 
     internal sealed class InsetsController : Java.Lang.Object, IWindowInsetsController
@@ -1632,8 +1501,6 @@ namespace Android.Views
         public int HiddenTypes { get; private set; }
 
         public void Hide(int types) => HiddenTypes |= types;
-
-        public void Show(int types) => HiddenTypes &= ~types;
     }
 
     public enum WindowInsetsControllerBehavior
@@ -1651,13 +1518,6 @@ namespace Android.Views
         }
     }
 
-    [Flags]
-    public enum WindowManagerFlags
-    {
-        Fullscreen = 1024,
-        LayoutNoLimits = 512,
-    }
-
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
     {
         public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
@@ -1667,26 +1527,6 @@ namespace Android.Views
     public abstract class Window : Java.Lang.Object
     {
         public abstract View DecorView { get; }
-
-        public virtual IWindowInsetsController InsetsController => Device.Current.InsetsController;
-
-        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
-
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-
-        internal WindowManagerFlags Flags { get; private set; }
-
-        public void SetSoftInputMode(SoftInput mode) { }
-
-        public void SetBackgroundDrawable(Drawable drawable) { }
-
-        public void SetBackgroundDrawableResource(int resid) { }
-
-        public void SetLayout(int width, int height) { }
-
-        public void SetDecorFitsSystemWindows(bool decorFitsSystemWindows) { }
     }
 
     internal sealed class PhoneWindow : Window
@@ -1708,16 +1548,11 @@ namespace Android.Views.Animations
         {
             void OnAnimationStart(Animation animation);
             void OnAnimationEnd(Animation animation);
-            void OnAnimationRepeat(Animation animation);
         }
 
         public event EventHandler AnimationStart;
 
         public event EventHandler AnimationEnd;
-
-        public long Duration { get; set; }
-
-        public void SetAnimationListener(IAnimationListener listener) => Listener = listener;
 
         private IAnimationListener Listener { get; set; }
 
@@ -1749,17 +1584,11 @@ namespace Android.Views.InputMethods
 
     public enum ShowFlags
     {
-        Implicit = 1,
         Forced = 2,
     }
 
     public enum ImeAction
     {
-        None = 1,
-        Go = 2,
-        Search = 3,
-        Send = 4,
-        Next = 5,
         Done = 6,
     }
 
@@ -1771,12 +1600,6 @@ namespace Android.Views.InputMethods
             bool wasShown = Device.Current.SoftKeyboardShown;
             Device.Current.SoftKeyboardShown = false;
             return wasShown;
-        }
-
-        public bool ShowSoftInput(View view, ShowFlags flags)
-        {
-            Device.Current.SoftKeyboardShown = true;
-            return true;
         }
 
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => Device.Current.SoftKeyboardShown = !Device.Current.SoftKeyboardShown;

@@ -21,13 +21,6 @@ namespace Android.Webkit
 
         public static MimeTypeMap Singleton { get; } = new MimeTypeMap();
 
-        public static string GetFileExtensionFromUrl(string url)
-        {
-            string name = url?.Split('?', '#')[0] ?? string.Empty;
-            string ext = Path.GetExtension(name);
-            return string.IsNullOrEmpty(ext) ? string.Empty : ext.Substring(1);
-        }
-
         public virtual string GetMimeTypeFromExtension(string extension)
         {
             return extension != null && types.TryGetValue(extension, out string type) ? type : null;

@@ -45,7 +45,6 @@ namespace Android.Widget
 
     public enum ToastLength
     {
-        Short = 0,
         Long = 1,
     }
 
@@ -54,8 +53,6 @@ namespace Android.Widget
         public FrameLayout(Context context) : base(context) { }
 
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
 
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
@@ -70,8 +67,6 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
 
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 
@@ -137,8 +132,6 @@ namespace Android.Widget
             Gravity = gravity;
             RequestLayout();
         }
-
-        public float WeightSum { get; set; }
 
         protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
 
@@ -257,8 +250,6 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
 
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
@@ -415,10 +406,6 @@ namespace Android.Widget
 
             public virtual void AddRule(LayoutRules verb) => rules[verb] = -1;
 
-            public virtual void AddRule(LayoutRules verb, int subject) => rules[verb] = subject;
-
-            public void RemoveRule(LayoutRules verb) => rules.Remove(verb);
-
             internal bool Has(LayoutRules verb) => rules.ContainsKey(verb);
 
             internal int Rule(LayoutRules verb) => rules.TryGetValue(verb, out int v) && v != -1 ? v : 0;
@@ -427,8 +414,6 @@ namespace Android.Widget
 
     public class GridLayout : ViewGroup
     {
-        public GridLayout(Context context) : base(context) { }
-
         public GridLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             if (attrs is XmlAttributeSet xml && int.TryParse(xml.Get("columnCount"), out int columns))
@@ -438,8 +423,6 @@ namespace Android.Widget
         }
 
         public virtual int ColumnCount { get; set; } = 1;
-
-        public virtual int RowCount { get; set; }
 
         public class Spec : Java.Lang.Object
         {
@@ -510,12 +493,6 @@ namespace Android.Widget
         {
             public LayoutParams() : base(WrapContent, WrapContent) { }
 
-            public LayoutParams(Spec rowSpec, Spec columnSpec) : this()
-            {
-                RowSpec = rowSpec;
-                ColumnSpec = columnSpec;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
             {
                 if (source is LayoutParams g)
@@ -534,8 +511,6 @@ namespace Android.Widget
     /// <summary>A scrolling frame: its child is as long as it needs to be.</summary>
     public class ScrollView : FrameLayout, ScrollingParent
     {
-        public ScrollView(Context context) : base(context) { }
-
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int ScrollOffsetX => 0;
@@ -543,10 +518,6 @@ namespace Android.Widget
         public int ScrollOffsetY => ScrollY;
 
         public int ScrollY { get; set; }
-
-        public void ScrollTo(int x, int y) => ScrollY = System.Math.Max(0, y);
-
-        public bool FullScroll(FocusSearchDirection direction) => true;
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
@@ -561,8 +532,6 @@ namespace Android.Widget
 
     public class HorizontalScrollView : FrameLayout, ScrollingParent
     {
-        public HorizontalScrollView(Context context) : base(context) { }
-
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int ScrollOffsetX => ScrollX;
@@ -570,8 +539,6 @@ namespace Android.Widget
         public int ScrollOffsetY => 0;
 
         public int ScrollX { get; set; }
-
-        public void ScrollTo(int x, int y) => ScrollX = System.Math.Max(0, x);
 
         public virtual bool FullScroll(FocusSearchDirection direction)
         {
@@ -594,8 +561,6 @@ namespace Android.Widget
     public class Toolbar : ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
-
-        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class TextView : View
@@ -636,10 +601,6 @@ namespace Android.Widget
             }
         }
 
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
-
-        protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
         public virtual string Text
         {
             get => text;
@@ -655,17 +616,9 @@ namespace Android.Widget
             }
         }
 
-        public string TextFormatted => text;
-
         public string Hint { get; set; }
 
         public int MaxLines { get; set; } = int.MaxValue;
-
-        public void SetMaxLines(int maxLines) => MaxLines = maxLines;
-
-        public void SetSingleLine(bool singleLine) => MaxLines = singleLine ? 1 : int.MaxValue;
-
-        public void SetLines(int lines) => MaxLines = lines;
 
         public virtual GravityFlags Gravity { get; set; }
 
@@ -694,17 +647,11 @@ namespace Android.Widget
 
         public virtual int CompoundDrawablePadding { get; set; }
 
-        public Typeface Typeface { get; set; }
-
-        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
-
         public virtual void SetCompoundDrawablesRelative(Drawable start, Drawable top, Drawable end, Drawable bottom) { }
 
         public virtual void SetHorizontallyScrolling(bool whether) { }
 
         public virtual void SetMaxWidth(int maxPixels) => maxWidth = maxPixels;
-
-        public void SetLineSpacing(float add, float mult) { }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
@@ -761,22 +708,11 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context)
-        {
-            Focusable = true;
-            FocusableInTouchMode = true;
-            Clickable = true;
-        }
-
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Focusable = true;
             FocusableInTouchMode = true;
         }
-
-        public void SetSelection(int index) { }
-
-        public void SelectAll() { }
 
         public override void SetOnEditorActionListener(IOnEditorActionListener l) => base.SetOnEditorActionListener(l);
     }
@@ -854,8 +790,6 @@ namespace Android.Widget
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context) { Clickable = true; }
-
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -885,27 +819,7 @@ namespace Android.Widget
 
     public class RadioGroup : LinearLayout
     {
-        public RadioGroup(Context context) : base(context) { Orientation = Orientation.Vertical; }
-
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public int CheckedRadioButtonId => Children.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
-
-        public void Check(int id)
-        {
-            if (FindViewById(id) is RadioButton button)
-            {
-                button.Checked = true;
-            }
-        }
-
-        public void ClearCheck()
-        {
-            foreach (var r in Children.OfType<RadioButton>())
-            {
-                r.Checked = false;
-            }
-        }
 
         internal void OnChildChecked(RadioButton checkedButton)
         {
@@ -954,8 +868,6 @@ namespace Android.Widget
 
         public virtual void SetScaleType(ScaleType scaleType) { }
 
-        public void SetColorFilter(Color color) { }
-
         internal override (int width, int height) ContentSize(int widthSpec, int heightSpec) => (System.Math.Max(0, drawable?.IntrinsicWidth ?? 0), System.Math.Max(0, drawable?.IntrinsicHeight ?? 0));
 
         public class ScaleType : Java.Lang.Object
@@ -964,19 +876,13 @@ namespace Android.Widget
 
             public static ScaleType CenterInside { get; } = new ScaleType();
 
-            public static ScaleType CenterCrop { get; } = new ScaleType();
-
             public static ScaleType FitXy { get; } = new ScaleType();
-
-            public static ScaleType FitCenter { get; } = new ScaleType();
         }
     }
 
     public class ProgressBar : View
     {
         private int progress;
-
-        public ProgressBar(Context context) : base(context) { }
 
         public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs)
         {
@@ -1007,15 +913,11 @@ namespace Android.Widget
 
     public class AbsSeekBar : ProgressBar
     {
-        public AbsSeekBar(Context context) : base(context) { }
-
         public AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class SeekBar : AbsSeekBar
     {
-        public SeekBar(Context context) : base(context) { }
-
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         internal override void SetProgress(int value, bool fromUser)
@@ -1118,10 +1020,6 @@ namespace Android.Widget
 
         public virtual View GetView(int position, View convertView, ViewGroup parent) => null;
 
-        public virtual bool HasStableIds => false;
-
-        public virtual bool IsEmpty => Count == 0;
-
         public virtual void NotifyDataSetChanged() => Notify();
 
         public virtual void NotifyDataSetInvalidated() => Notify();
@@ -1157,8 +1055,6 @@ namespace Android.Widget
 
         public virtual Filter Filter => null;
 
-        public void SetNotifyOnChange(bool notifyOnChange) { }
-
         /// <summary>The item's text in a TextView inflated from the adapter's layout.</summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -1173,29 +1069,7 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int textViewResourceId) : base(context, textViewResourceId, new List<T>()) { }
-
         public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) : base(context, textViewResourceId, (System.Collections.IList)(objects ?? new List<T>())) { }
-
-        public new T GetItem(int position) => (T)Items[position];
-
-        public void Add(T item)
-        {
-            Items.Add(item);
-            NotifyDataSetChanged();
-        }
-
-        public void Remove(T item)
-        {
-            Items.Remove(item);
-            NotifyDataSetChanged();
-        }
-
-        public void Clear()
-        {
-            Items.Clear();
-            NotifyDataSetChanged();
-        }
     }
 
     public abstract class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
@@ -1270,8 +1144,6 @@ namespace Android.Widget
     {
         private IOnItemClickListener itemClickListener;
 
-        protected AdapterView(Context context) : base(context) { }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         internal bool DataDirty { get; set; } = true;
@@ -1333,15 +1205,11 @@ namespace Android.Widget
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
     {
-        protected AdapterView(Context context) : base(context) { }
-
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
-        protected AbsListView(Context context) : base(context) { }
-
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public new class LayoutParams : ViewGroup.LayoutParams
@@ -1364,8 +1232,6 @@ namespace Android.Widget
         internal const int MaxRows = 500;
         private IListAdapter adapter;
         private readonly List<View> footers = new List<View>();
-
-        public ListView(Context context) : base(context) { }
 
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
@@ -1397,8 +1263,6 @@ namespace Android.Widget
             firstVisible = System.Math.Max(0, position);
             RequestLayout();
         }
-
-        public void SetSelection(int position) => SetSelectionFromTop(position, 0);
 
         internal virtual void Populate()
         {
@@ -1508,8 +1372,6 @@ namespace Android.Widget
         private IOnChildClickListener childClickListener;
         private readonly Dictionary<View, (int group, int child)> positions = new Dictionary<View, (int, int)>();
 
-        public ExpandableListView(Context context) : base(context) { }
-
         public ExpandableListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public virtual void SetAdapter(IExpandableListAdapter adapter)
@@ -1519,23 +1381,12 @@ namespace Android.Widget
             DataChanged();
         }
 
-        public IExpandableListAdapter ExpandableListAdapter => expandableAdapter;
-
         public virtual bool ExpandGroup(int groupPos)
         {
             bool added = expanded.Add(groupPos);
             DataChanged();
             return added;
         }
-
-        public bool CollapseGroup(int groupPos)
-        {
-            bool removed = expanded.Remove(groupPos);
-            DataChanged();
-            return removed;
-        }
-
-        public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
 
         /// <summary>Scrolls the list so the group's header is the top row.</summary>
         public virtual void SetSelectedGroup(int groupPosition)
@@ -1626,8 +1477,6 @@ namespace Android.Widget
         private IOnQueryTextListener listener;
         private string query = string.Empty;
 
-        public SearchView(Context context) : base(context) { Focusable = true; }
-
         public SearchView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Focusable = true;
@@ -1642,10 +1491,6 @@ namespace Android.Widget
         public string Query => query;
 
         public string QueryHint { get; set; }
-
-        public bool Iconified { get; set; }
-
-        public void SetIconifiedByDefault(bool iconified) => Iconified = iconified;
 
         public virtual void SetOnQueryTextListener(IOnQueryTextListener listener) => this.listener = listener;
 
@@ -1680,19 +1525,9 @@ namespace Android.Widget
 
         public PopupWindow(View contentView) { this.contentView = contentView; }
 
-        public PopupWindow(View contentView, int width, int height) : this(contentView)
-        {
-            Width = width;
-            Height = height;
-        }
-
-        public View ContentView => contentView;
-
         public virtual bool OutsideTouchable { get; set; }
 
         public virtual bool Touchable { get; set; } = true;
-
-        public bool Focusable { get; set; }
 
         public virtual int AnimationStyle { get; set; }
 
@@ -1734,13 +1569,6 @@ namespace Android.Widget
     public class RemoteViews : Java.Lang.Object, IParcelable
     {
         private readonly string packageName;
-        private readonly int layoutId;
-
-        public RemoteViews(string packageName, int layoutId)
-        {
-            this.packageName = packageName;
-            this.layoutId = layoutId;
-        }
 
         public virtual View Apply(Context context, ViewGroup parent) => new TextView(context) { Text = packageName };
     }
@@ -1754,8 +1582,6 @@ namespace Android.Widget
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
 
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.GetString(resId));
-
         public virtual void Show() => Device.Current.Toast(text);
     }
 }
@@ -1764,24 +1590,11 @@ namespace Android.Text
 {
     public class TextUtils : Java.Lang.Object
     {
-        public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
-
         public sealed class TruncateAt : Java.Lang.Object
         {
             private TruncateAt() { }
 
             public static TruncateAt End { get; } = new TruncateAt();
-
-            public static TruncateAt Marquee { get; } = new TruncateAt();
-
-            public static TruncateAt Middle { get; } = new TruncateAt();
-
-            public static TruncateAt Start { get; } = new TruncateAt();
         }
-    }
-
-    public enum InputTypes
-    {
-        ClassText = 1,
     }
 }

@@ -90,8 +90,6 @@ namespace Android
 
         public List<WifiNetworkState> WifiNetworks { get; set; } = new List<WifiNetworkState>();
 
-        public bool BluetoothEnabled { get; set; }
-
         public bool AirplaneMode { get; set; }
 
         public string Carrier { get; set; }
@@ -136,8 +134,6 @@ namespace Android
         public List<string> GrantedPermissions { get; set; } = new List<string>();
 
         public List<string> Features { get; set; } = new List<string> { "android.hardware.bluetooth", "android.hardware.telephony", "android.hardware.camera.flash" };
-
-        public string Clipboard { get; set; }
 
         public List<WidgetProviderState> WidgetProviders { get; set; } = new List<WidgetProviderState>();
 
@@ -250,9 +246,6 @@ namespace Android
         internal View FocusedView { get; set; }
 
         internal bool SoftKeyboardShown { get; set; }
-
-        /// <summary>The activity on the screen, if the launcher is in front.</summary>
-        public Activity Activity => activity;
 
         /// <summary>What is in front: the launcher's activity class name, or the app or screen an intent opened.</summary>
         public string Foreground { get; private set; }
@@ -1229,15 +1222,6 @@ namespace Android
             foreach (var listener in services.Values.OfType<Android.Service.Notification.NotificationListenerService>().Where(l => State.NotificationAccess && !l.Connected))
             {
                 listener.Connect();
-            }
-        }
-
-        internal void StopService(Android.App.Service service)
-        {
-            foreach (var entry in services.Where(s => s.Value == service).ToList())
-            {
-                services.Remove(entry.Key);
-                service.OnDestroy();
             }
         }
 

@@ -47,7 +47,6 @@ namespace Java.Lang
         private readonly int value;
         public Integer(int value) { this.value = value; }
         internal override object Value => value;
-        public int IntValue() => value;
         public override bool Equals(object obj) => obj is Integer other && other.value == value;
         public override int GetHashCode() => value;
     }
@@ -99,7 +98,6 @@ namespace Java.Lang
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
-        public Throwable(string message, System.Exception cause) : base(message, cause) { }
     }
 
     public class Exception : Throwable
@@ -110,13 +108,11 @@ namespace Java.Lang
 
     public class RuntimeException : Exception
     {
-        public RuntimeException() { }
         public RuntimeException(string message) : base(message) { }
     }
 
     public class SecurityException : RuntimeException
     {
-        public SecurityException() { }
         public SecurityException(string message) : base(message) { }
     }
 

@@ -38,7 +38,6 @@ namespace Javax.Crypto
     public enum CipherMode
     {
         EncryptMode = 1,
-        DecryptMode = 2,
     }
 
     public interface ISecretKey : Java.Security.IKey { }

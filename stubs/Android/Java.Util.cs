@@ -62,8 +62,6 @@ namespace Java.Util
 
         public string ToLanguageTag() => string.IsNullOrEmpty(Country) ? Language : Language + "-" + Country;
 
-        public static Locale Default => new Locale(CultureInfo.CurrentCulture.TwoLetterISOLanguageName, new RegionInfo(CultureInfo.CurrentCulture.Name.Length > 0 ? CultureInfo.CurrentCulture.Name : "en-US").TwoLetterISORegionName);
-
         public override string ToString() => string.IsNullOrEmpty(Country) ? Language : Language + "_" + Country;
     }
 

@@ -48,8 +48,6 @@ namespace AndroidX.Fragment.App
 
         internal FragmentActivity Activity => activity;
 
-        public Fragment FindFragmentByTag(string tag) => fragments.FirstOrDefault(f => f.tag == tag).fragment;
-
         internal void Add(Fragment fragment, string tag) => fragments.Add((tag, fragment));
 
         internal void Remove(Fragment fragment) => fragments.RemoveAll(f => f.fragment == fragment);
@@ -71,8 +69,6 @@ namespace AndroidX.Fragment.App
 
         public bool RetainInstance { get; set; }
 
-        public bool IsAdded => Activity != null;
-
         public View View { get; internal set; }
 
         public virtual void OnCreate(Bundle savedInstanceState) { }
@@ -86,22 +82,14 @@ namespace AndroidX.Fragment.App
         public virtual void OnPause() { }
 
         public virtual void OnDestroyView() { }
-
-        public virtual void OnDestroy() { }
-
-        public string GetString(int resId) => Context.GetString(resId);
     }
 
     /// <summary>A fragment shown as a dialog: Show creates it, puts its view on the screen and resumes it.</summary>
     public class DialogFragment : Fragment, IDialogInterface
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
         public const int StyleNoFrame = 2;
 
         public Dialog Dialog { get; private set; }
-
-        public bool Cancelable { get; set; } = true;
 
         internal int Style { get; private set; }
 
@@ -239,13 +227,6 @@ namespace AndroidX.AppCompat.App
                 }
                 return dialog;
             }
-
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
-                return dialog;
-            }
         }
     }
 }
@@ -254,8 +235,6 @@ namespace AndroidX.AppCompat.Widget
 {
     public class SwitchCompat : CompoundButton
     {
-        public SwitchCompat(Context context) : base(context) { Clickable = true; }
-
         public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }

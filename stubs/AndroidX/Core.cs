@@ -10,8 +10,6 @@ namespace AndroidX.Core.Content
     public class ContextCompat : Java.Lang.Object
     {
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
-
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
     }
 
     /// <summary>A content:// URI for a file of the app's storage, named under the provider's authority.</summary>
@@ -50,10 +48,6 @@ namespace AndroidX.Core.Hardware.Fingerprint
 
         public static FingerprintManagerCompat From(Context context) => new FingerprintManagerCompat();
 
-        public bool IsHardwareDetected => false;
-
-        public bool HasEnrolledFingerprints => false;
-
         public void Authenticate(CryptoObject crypto, int flags, AndroidX.Core.OS.CancellationSignal cancel, AuthenticationCallback callback, Handler handler) =>
             Looper.MainLooper.Enqueue(() => callback.OnAuthenticationError(FingerprintErrorHwUnavailable, new Java.Lang.String("Fingerprint hardware not available.")), 0);
 
@@ -70,8 +64,6 @@ namespace AndroidX.Core.Hardware.Fingerprint
 
         public class AuthenticationResult : Java.Lang.Object
         {
-            public AuthenticationResult(CryptoObject crypto) { CryptoObject = crypto; }
-
             public CryptoObject CryptoObject { get; }
         }
 

@@ -73,8 +73,6 @@ namespace AndroidX.ViewPager.Widget
 
         public virtual void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
 
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
-
         public virtual void SetCurrentItem(int item, bool smoothScroll)
         {
             if (adapter == null || adapter.Count == 0)
@@ -207,8 +205,6 @@ namespace AndroidX.ViewPager.Widget
     /// <summary>The titles of the pages around the current one.</summary>
     public class PagerTitleStrip : LinearLayout
     {
-        public PagerTitleStrip(Context context) : base(context) { }
-
         public PagerTitleStrip(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
@@ -228,8 +224,6 @@ namespace AndroidX.ViewPager.Widget
 
     public class PagerTabStrip : PagerTitleStrip
     {
-        public PagerTabStrip(Context context) : base(context) { }
-
         public PagerTabStrip(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }

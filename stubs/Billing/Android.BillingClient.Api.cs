@@ -185,7 +185,6 @@ namespace Android.BillingClient.Api
 
         public partial class SkuType : Java.Lang.Object
         {
-            protected SkuType() { }
             public const string Inapp = "inapp";
             public const string Subs = "subs";
         }

@@ -11,7 +11,6 @@ namespace Xamarin.Essentials
 {
     public enum BatteryState
     {
-        Unknown = 0,
         Charging = 1,
         Discharging = 2,
         Full = 3,
@@ -20,7 +19,6 @@ namespace Xamarin.Essentials
 
     public enum EnergySaverStatus
     {
-        Unknown = 0,
         On = 1,
         Off = 2,
     }
@@ -28,7 +26,6 @@ namespace Xamarin.Essentials
     public enum BrowserLaunchMode
     {
         SystemPreferred = 0,
-        External = 1,
     }
 
     public static class Battery
@@ -102,8 +99,6 @@ namespace Xamarin.Essentials
         public double Longitude { get; set; }
 
         public double? Altitude { get; set; }
-
-        public DateTimeOffset Timestamp { get; set; } = DateTimeOffset.UtcNow;
     }
 
     public static class Geolocation
@@ -145,8 +140,6 @@ namespace Xamarin.Essentials
     public class ShareTextRequest : ShareRequestBase
     {
         public string Text { get; set; }
-
-        public string Uri { get; set; }
     }
 
     public class ShareMultipleFilesRequest : ShareRequestBase

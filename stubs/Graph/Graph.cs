@@ -89,7 +89,6 @@ namespace Microsoft.Graph
 
     public interface IUploadSession
     {
-        string UploadUrl { get; }
     }
 
     public class UploadSession : IUploadSession

@@ -161,7 +161,7 @@ namespace Microsoft.Identity.Client
 
     /// <summary>
     /// The signed-in account of each client id (MSAL's token cache), kept in the device's system folder across restarts.
-    /// The username is the setting WINX_MS_ACCOUNT, or "user@localhost".
+    /// The one local account is "user@localhost".
     /// </summary>
     public static class MsalLocalAccounts
     {
@@ -191,15 +191,6 @@ namespace Microsoft.Identity.Client
             System.IO.File.WriteAllText(path, System.Text.Json.JsonSerializer.Serialize(cache.ToDictionary(a => a.Key, a => new[] { a.Value.Username, a.Value.AccessToken })));
         }
 
-        private static string Username
-        {
-            get
-            {
-                var name = System.Environment.GetEnvironmentVariable("WINX_MS_ACCOUNT");
-                return string.IsNullOrWhiteSpace(name) ? "user@localhost" : name.Trim();
-            }
-        }
-
         /// <summary>Forgets every signed-in account (a test's fresh start).</summary>
         public static void Clear()
         {
@@ -208,7 +199,7 @@ namespace Microsoft.Identity.Client
 
         internal static LocalAccount SignIn(string clientId)
         {
-            var account = new LocalAccount(Username, Convert.ToBase64String(Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray()));
+            var account = new LocalAccount("user@localhost", Convert.ToBase64String(Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray()));
             lock (gate) { SignedIn[clientId ?? ""] = account; Save(); }
             return account;
         }

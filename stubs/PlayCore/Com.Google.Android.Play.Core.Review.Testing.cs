@@ -8,7 +8,6 @@ namespace Com.Google.Android.Play.Core.Review.Testing
 {
     public partial class FakeReviewManager : Java.Lang.Object, IReviewManager
     {
-        public FakeReviewManager(Context context) { }
         public virtual Task RequestReviewFlow() => ReviewFlow.Request();
         public virtual Task LaunchReviewFlow(Activity activity, ReviewInfo reviewInfo) => ReviewFlow.Launch(reviewInfo);
     }

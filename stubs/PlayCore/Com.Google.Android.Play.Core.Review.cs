@@ -25,7 +25,6 @@ namespace Com.Google.Android.Play.Core.Review
 
     public partial class ReviewManagerFactory : Java.Lang.Object
     {
-        protected ReviewManagerFactory() { }
         public static IReviewManager Create(Context context) => new LocalReviewManager();
     }
 

@@ -27,8 +27,6 @@ namespace Com.Syncfusion.Calendar
 
         public CalendarEventCollection() { }
 
-        public int Count => items.Count;
-
         public virtual bool Add(CalendarInlineEvent item)
         {
             items.Add(item);

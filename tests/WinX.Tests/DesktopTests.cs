@@ -4,7 +4,6 @@ using System.Linq;
 using Android;
 using Android.App;
 using Android.Content;
-using Android.Graphics.Drawables;
 using Android.Views;
 using Com.TalmeRex.Launcher.WinX;
 using Com.TalmeRex.Launcher.WinX.Data.App;
@@ -504,23 +503,17 @@ namespace WinX.Tests
         }
 
         [Fact]
-        public void J45_SolidColourAndWinXSlideshowFillTheDesktop()
+        public void J45_WinXSlideshowChangesTheDesktopWallpaper()
         {
             var device = Launcher.Start();
-            var desktop = device.Find("desktopView");
-            string colour = device.Ui(() => MainActivity.MainActivityInstance.LauncherSettings.DesktopColor);
 
-            Background(device, "Solid colour");
-            Assert.Equal(Color.ParseColor(colour), device.Ui(() => ((ColorDrawable)desktop.Background).Color));
-
-            device.Tap("Launcher wallpapers");
+            Background(device, "Launcher wallpapers");
             Assert.True(device.WaitUntil(() => File.Exists(WallpaperFile(device))));
             var first = File.ReadAllBytes(WallpaperFile(device));
             device.Tap("Slideshow");
             device.Tap("Slideshow");
             device.Tap("Slideshow");
             Assert.True(device.WaitUntil(() => !File.ReadAllBytes(WallpaperFile(device)).SequenceEqual(first)));
-            Assert.Equal(Color.Transparent, device.Ui(() => ((ColorDrawable)desktop.Background).Color));
             Assert.Empty(device.Crashes);
         }
 

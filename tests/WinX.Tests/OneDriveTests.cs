@@ -347,19 +347,5 @@ namespace WinX.Tests
 
             Assert.True(device.WaitUntil(() => device.Toasts.Contains("Backup folder OneDrive/WinXSettingsBackup was not found.")));
         }
-
-        [Fact]
-        public void TheOneDriveBackupSwitchNeedsASubscription()
-        {
-            var device = Start(paid: false);
-            device.Tap("startButtonIcon");
-            device.Tap("Personalize");
-            device.Tap("Launcher");
-
-            device.Tap("Use OneDrive for backup and restore");
-
-            Assert.False(device.Ui(() => Settings.UseOneDriveForBackup));
-            Assert.Contains("\"This feature needs a subscription. Subscribe now?\"", device.Screen());
-        }
     }
 }

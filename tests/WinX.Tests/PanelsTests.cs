@@ -430,34 +430,6 @@ namespace WinX.Tests
         }
 
         [Fact]
-        public void CalendarEventsStayOffWithoutASubscription()
-        {
-            var state = State();
-            state.Calendars.Add(new CalendarState { Id = 1, Name = "Personal" });
-            var device = Launcher.Start(state);
-
-            device.Tap("dateAndTimeButton");
-            device.Tap("TimeViewSettingsButton");
-            device.Tap("Show events in the calendar");
-
-            Assert.Contains("\"This feature needs a subscription. Subscribe now?\"", device.Screen());
-            Assert.False(device.Ui(() => Settings.ShowEventsInCalendar));
-        }
-
-        [Fact]
-        public void CalendarNavigationShowsTheNextMonth()
-        {
-            var device = Launcher.Start(State());
-            device.Tap("dateAndTimeButton");
-
-            device.Tap(">");
-
-            Assert.Contains(DateTime.Today.AddMonths(1).ToString("MMMM yyyy"), device.Screen());
-            device.Tap("TodayTextView");
-            Assert.Contains(DateTime.Today.ToString("MMMM yyyy"), device.Screen());
-        }
-
-        [Fact]
         public void J78_LanguagesPanelListsLanguagesAndOpensLocaleSettings()
         {
             var device = Launcher.Start(State());

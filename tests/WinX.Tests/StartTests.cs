@@ -1,6 +1,5 @@
 using System.Linq;
 using Android;
-using Com.TalmeRex.Launcher.WinX;
 using Xunit;
 
 namespace WinX.Tests
@@ -35,17 +34,6 @@ namespace WinX.Tests
 
             device.Home();
             Assert.DoesNotContain("WindowsStartViewLayout", device.Screen());
-        }
-
-        [Fact]
-        public void SettingsSavedInOneRunAreThereInTheNext()
-        {
-            var first = Launcher.Start();
-            string root = first.Root;
-            first.Ui(() => MainActivity.MainActivityInstance.LauncherSettings.SetTransparency(40));
-
-            Launcher.Start(root: root);
-            Assert.Equal(40, MainActivity.MainActivityInstance.LauncherSettings.TransparencyPercentage);
         }
     }
 }

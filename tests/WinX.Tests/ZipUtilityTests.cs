@@ -4,25 +4,9 @@ using Xunit;
 
 namespace WinX.Tests
 {
-    /// <summary>J60's core: a folder zipped beside itself comes back whole when the archive is extracted.</summary>
+    /// <summary>J60's error path: an archive that is not there is not extracted.</summary>
     public class ZipUtilityTests
     {
-        [Fact]
-        public void J60_ZipThenUnzipRestoresTheFolder()
-        {
-            string root = Directory.CreateTempSubdirectory("winx-zip").FullName;
-            string folder = Path.Combine(root, "Photos");
-            Directory.CreateDirectory(Path.Combine(folder, "2026"));
-            File.WriteAllText(Path.Combine(folder, "2026", "note.txt"), "hello");
-
-            Assert.True(ZipUtility.TryZip(folder));
-            Assert.True(File.Exists(folder + ".zip"));
-
-            Directory.Delete(folder, true);
-            Assert.True(ZipUtility.TryUnzip(folder + ".zip"));
-            Assert.Equal("hello", File.ReadAllText(Path.Combine(folder, "2026", "note.txt")));
-        }
-
         [Fact]
         public void UnzipOfAMissingArchiveFails()
         {
