@@ -58,13 +58,10 @@ namespace Android.Content.Res
         private readonly Dictionary<(string kind, string name), string> files = new Dictionary<(string, string), string>();
         private int nextId;
 
-        private readonly int smallestWidthDp;
-
         /// <summary>The package's table; values folders qualified by a smallest width (values-sw600dp) apply up to smallestWidthDp.</summary>
         public ResourceTable(string root, Type resourceClass, int packageId, int smallestWidthDp)
         {
             Root = root;
-            this.smallestWidthDp = smallestWidthDp;
             nextId = (packageId << 24) | 0x00ff0000;
             if (resourceClass != null)
             {
@@ -80,7 +77,7 @@ namespace Android.Content.Res
                     }
                 }
             }
-            Load();
+            Load(smallestWidthDp);
         }
 
         public string Root { get; }
@@ -91,7 +88,7 @@ namespace Android.Content.Res
             byName[(kind, name)] = id;
         }
 
-        private void Load()
+        private void Load(int smallestWidthDp)
         {
             if (!Directory.Exists(Root))
             {

@@ -307,7 +307,6 @@ namespace Android.Content
         {
             private readonly SharedPreferences prefs;
             private readonly Dictionary<string, object> changes = new Dictionary<string, object>();
-            private bool clear;
 
             public Editor(SharedPreferences prefs) { this.prefs = prefs; }
 
@@ -327,10 +326,6 @@ namespace Android.Content
             {
                 lock (prefs.values)
                 {
-                    if (clear)
-                    {
-                        prefs.values.Clear();
-                    }
                     foreach (var c in changes)
                     {
                         if (c.Value == null)

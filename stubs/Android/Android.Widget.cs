@@ -1568,9 +1568,7 @@ namespace Android.Widget
 
     public class RemoteViews : Java.Lang.Object, IParcelable
     {
-        private readonly string packageName;
-
-        public virtual View Apply(Context context, ViewGroup parent) => new TextView(context) { Text = packageName };
+        public virtual View Apply(Context context, ViewGroup parent) => new TextView(context);
     }
 
     /// <summary>A short message; the device records it.</summary>
