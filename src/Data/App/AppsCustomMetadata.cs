@@ -229,8 +229,8 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
             {
                 AppCustomMetadata appCustomMetadata = AppCustomMetadataDictionary[key];
                 appCustomMetadata.IconPackPackageName = null;
-                // Removal ignores IconBitmap, so a stored bitmap is dropped together with the
-                // entry.
+                appCustomMetadata.IconBitmap = null;
+                // The pack's bitmap goes with its name; the entry stays while a label is left.
                 if (string.IsNullOrEmpty(appCustomMetadata.Label))
                 {
                     AppCustomMetadataDictionary.Remove(key);
