@@ -729,8 +729,8 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         /// <summary>
         /// Copies recursively. A file keeps its name or the recommended one, made unique. A folder
-        /// is recreated under a unique name. Failures inside child copies are not reported back, so
-        /// true only means the top level was created. Any exception returns false and leaves
+        /// is recreated under a unique name. A failure in any child copy returns false. Any
+        /// exception returns false and leaves
         /// finalFileLabelName as far as it got.
         /// </summary>
         private static bool CopyFileOrDirectory(MainActivity mainActivity, string packageToMoveOrCopy, string destDirName, string recommendedName, out string finalFileLabelName)
@@ -779,7 +779,10 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     {
                         foreach (var file in filesInDirectory)
                         {
-                            CopyFileOrDirectory(mainActivity, file.AbsolutePath, destinationDirectory.AbsolutePath, null, out string _);
+                            if (!CopyFileOrDirectory(mainActivity, file.AbsolutePath, destinationDirectory.AbsolutePath, null, out string _))
+                            {
+                                return false;
+                            }
                         }
                     }
                 }
@@ -1530,13 +1533,13 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 try
                 {
                     var uri = GetMediaFileUri(mediaType);
-                    // Rows are matched by display name, one query per selected file. Every row in
-                    // the collection that has that name matches, not just the selected one.
-                    var where = "_display_name IN (?)";
+                    // Rows are matched by display name and row id, one query per selected file,
+                    // so only the selected row matches.
+                    var where = "_display_name = ? AND _id = ?";
                     int count = 0;
                     foreach(var file in selectedFiles)
                     {
-                        count += mainActivity.ContentResolver.Delete(uri, where, new[] { file.Label });
+                        count += mainActivity.ContentResolver.Delete(uri, where, new[] { file.Label, ((file as FileExplorerApp)?.FileId ?? 0).ToString() });
                     }
 
                     if (count > 0)

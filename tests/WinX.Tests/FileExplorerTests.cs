@@ -241,7 +241,7 @@ namespace WinX.Tests
         [Fact]
         public void DeleteInsideTheRecycleBinOrOfMediaIsPermanent()
         {
-            var device = OpenThisPc("DCIM/Camera/IMG_1.jpg", "DCIM/Camera/IMG_2.jpg");
+            var device = OpenThisPc("DCIM/Camera/IMG_1.jpg", "DCIM/Camera/IMG_2.jpg", "DCIM/Screenshots/IMG_1.jpg");
             File.WriteAllText(Path.Combine(Bin(device), "gone.txt"), "x");
             Open(device, "Pictures");
             Open(device, "Camera");
@@ -249,6 +249,8 @@ namespace WinX.Tests
             Assert.Contains("\"Permanently delete the selected item?\"", device.Screen());
             device.Tap("okay_button");
             Assert.False(File.Exists(Path.Combine(device.StorageRoot, "DCIM", "Camera", "IMG_1.jpg")));
+            // The same name in another album is another photo.
+            Assert.True(File.Exists(Path.Combine(device.StorageRoot, "DCIM", "Screenshots", "IMG_1.jpg")));
             Assert.Equal(new[] { "IMG_2.jpg" }, Labels(device));
 
             device.Tap("breadCrumThisPC");
