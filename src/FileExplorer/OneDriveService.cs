@@ -328,7 +328,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         public async Task<FileActionState> UploadToFileAsync(string directory, string fileName, string content, string replaceBehavior = "replace")
         {
-            using MemoryStream stream = new MemoryStream(Encoding.ASCII.GetBytes(content));
+            using MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(content));
             return await UploadStreamAsync(stream, directory, fileName, replaceBehavior);
         }
 
@@ -356,7 +356,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             }
             catch (ServiceException)
             {
-
+                return FileActionState.Failed;
             }
             catch (Exception)
             {
@@ -537,25 +537,29 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 newFolderName = string.IsNullOrEmpty(newFolderName) ? sourceFolderSplits[sourceFolderSplits.Length - 1] : newFolderName;
 
                 string newFolderPath = targetFolderPath + "/" + newFolderName;
-                // The result of creating the top folder decides the return value and whether the
-                // local source is deleted. A NoOp from an existing folder still uploads the
-                // contents into it, but the source is kept.
+                // The result of creating the top folder, or a failed child, decides the return
+                // value and whether the local source is deleted. A NoOp from an existing folder
+                // still uploads the contents into it, but the source is kept.
                 FileActionState fileActionState = await CreateFileOrFolderAsync(targetFolderPath, newFolderName, true, raiseEvent: false);
 
                 List<DesktopApp> sourceFoldersAndFiles = await mainActivity.FileExplorerService.GetListOfFoldersOrFilesAsync(StorageMediaType.Files, sourceFolderPath);
 
+                bool noChildFailed = true;
                 foreach (DesktopApp sourceFolderOrFile in sourceFoldersAndFiles)
                 {
+                    FileActionState childState;
                     if (sourceFolderOrFile.AppType == AppType.SystemFolder)
-                        await UploadFolderAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        childState = await UploadFolderAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
                     else
-                        await UploadFileAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        childState = await UploadFileAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                    if (childState == FileActionState.Failed || childState == FileActionState.Canceled)
+                        noChildFailed = false;
                 }
 
-                if (fileActionState == FileActionState.Succeeded && expectedAction == ClipboardExpectedAction.Cut)
+                if (fileActionState == FileActionState.Succeeded && noChildFailed && expectedAction == ClipboardExpectedAction.Cut)
                     mainActivity.FileExplorerService.DeleteConventionalFileOrFolder(sourceFolderPath);
 
-                return fileActionState;
+                return noChildFailed ? fileActionState : FileActionState.Failed;
             }
             catch
             {
@@ -678,20 +682,24 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
                 List<DesktopApp> sourceFoldersAndFiles = await GetDriveContentsAsync(sourceFolderPath);
 
+                bool noChildFailed = true;
                 foreach (DesktopApp sourceFolderOrFile in sourceFoldersAndFiles)
                 {
+                    FileActionState childState;
                     if (sourceFolderOrFile.AppType == AppType.SystemFolder)
-                        await DownloadFolderAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        childState = await DownloadFolderAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
                     else
-                        await DownloadFileAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                        childState = await DownloadFileAsync(sourceFolderOrFile.PackageName, newFolderPath, ClipboardExpectedAction.Copy, string.Empty);
+                    if (childState == FileActionState.Failed || childState == FileActionState.Canceled)
+                        noChildFailed = false;
                 }
 
-                if (fileActionState == FileActionState.Succeeded && expectedAction == ClipboardExpectedAction.Cut)
+                if (fileActionState == FileActionState.Succeeded && noChildFailed && expectedAction == ClipboardExpectedAction.Cut)
                 {
                     await graphClient.Me.Drive.Root.ItemWithPath(sourceFolderPath).Request().DeleteAsync();
                 }
 
-                return fileActionState;
+                return noChildFailed ? fileActionState : FileActionState.Failed;
             }
             catch
             {
