@@ -649,10 +649,9 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 return !securedUniqueAppInfoList.Any((s) =>
                 {
-                    // In this filter it is the installed app's own empty Name that widens the
-                    // match to every secured entry of the package. The filters below widen on the
-                    // secured entry's empty Name instead.
-                    return s.PackageName == t.PackageName && (string.IsNullOrEmpty(t.Name) || t.Name == s.Name);
+                    // As in the filters below, the secured entry's empty Name widens the match to
+                    // every activity of the package.
+                    return s.PackageName == t.PackageName && (string.IsNullOrEmpty(s.Name) || t.Name == s.Name);
                 });
             });
         }

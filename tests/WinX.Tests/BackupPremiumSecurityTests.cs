@@ -440,7 +440,9 @@ namespace WinX.Tests
         [Fact]
         public void J108_ALockedFolderShowsTheLockHidesItsAppsAndIsKeptAfterARestart()
         {
-            var device = Launcher.Start();
+            var state = Launcher.State();
+            state.Apps.Add(new InstalledApp { Package = "com.microsoft.office.word", Activity = "com.microsoft.office.word.Main", Label = "Word" });
+            var device = Launcher.Start(state);
             foreach (string item in new[] { "Pin to Start", "Add to desktop" })
             {
                 OpenStart(device);
@@ -456,10 +458,14 @@ namespace WinX.Tests
             device.LongTap("Welcome");
             device.Tap("Lock folder");
             device.AnswerActivity(ConfirmCredential, Result.Ok);
+            // The Office folder's entries name the package only.
+            device.LongTap("Microsoft Office");
+            device.Tap("Lock folder");
 
             Assert.Contains("{ic_fluent_folder_prohibited_24_filled}\"\n              TextView #labelTextView \"Welcome\"", device.Screen().Replace("\r", ""));
             device.Tap("startButtonIcon");
             Assert.DoesNotContain("\"Notes\"", device.Screen());
+            Assert.DoesNotContain("\"Word\"", device.Screen());
             Assert.Contains("\"Mail\"", device.Screen());
             var restarted = Launcher.Start(root: device.Root);
             Assert.True(restarted.Ui(() => App.AppService.GetDesktopApps().Single(a => a.Label == "Welcome").IsSecure));
