@@ -153,7 +153,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                         // The image is stretched to a square of the default icon size without
                         // keeping its aspect ratio.
                         var resized = Bitmap.CreateScaledBitmap(original, iconSize, iconSize, false);
-                        original.Recycle();
+                        if (resized != original)
+                        {
+                            original.Recycle();
+                        }
 
                         IconChangeDialogResultCallback(CurrentAppUniqueInfoForIconChange, IconPackService.UnknownIconPackForManualIcons, resized);
                     }
@@ -306,6 +309,9 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             appFilterIconsBack.Clear();
             appFilterIconsMask.Clear();
             appFilterIconsUpon.Clear();
+            supportIconBack = false;
+            supportIconMask = false;
+            supportIconUpon = false;
             // Resets the scale to 1 so a pack without a scale element does not inherit the
             // previous pack's factor.
             appFilterScaleFactor = 1f;
@@ -322,8 +328,8 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             int appFilterResId = iconPackResources.GetIdentifier(APPFILTER, RES_XML, iconPackPackageName);
             if (appFilterResId == 0)
             {
-                // Returns before the support flags and paint are updated, so those keep the
-                // previous pack's values.
+                // Returns before the paint is updated, so it keeps the previous pack's value; the
+                // support flags were already reset by ClearPrivateObjects.
                 return;
             }
 
