@@ -199,6 +199,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             // peg is cleared if it belonged to this window.
             this.windowsList[windowsViewLayout.WindowType].Remove(windowsViewLayout);
             this.desktopView.RemoveView(windowsViewLayout);
+            this.OpenWindowsBeforeDoubleTap?.Remove(windowsViewLayout);
+            if (this.ActiveWindowBeforeDoubleTap == windowsViewLayout)
+            {
+                this.ActiveWindowBeforeDoubleTap = null;
+            }
 
             var windowPeg = windowsViewLayout.PegView;
             if (windowPeg != null)
