@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Android;
 using Xunit;
@@ -34,6 +35,26 @@ namespace WinX.Tests
 
             device.Home();
             Assert.DoesNotContain("WindowsStartViewLayout", device.Screen());
+        }
+
+        [Fact]
+        public void J10_OnATurkishDeviceAnAppWhoseNameStartsWithASmallIIsListed()
+        {
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                var state = Launcher.State();
+                state.Apps.Add(new InstalledApp { Package = "com.example.ink", Activity = "com.example.ink.Main", Label = "ink" });
+                var device = Launcher.Start(state);
+
+                device.Tap("startButtonIcon");
+                Assert.Contains("\"ink\"", device.Screen());
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
         }
     }
 }

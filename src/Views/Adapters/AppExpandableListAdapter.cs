@@ -54,6 +54,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
         private readonly Regex numbersRegex;
 
         /// <summary>
+        /// Guards the original lists against the filter's worker thread
+        /// </summary>
+        private readonly object listsLock = new object();
+
+        /// <summary>
         /// On fresh apps list is cleared by pressing the button on header
         /// </summary>
         public event EventHandler OnFreshAppsClearButtonPressed;
@@ -122,39 +127,42 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
             // are rebuilt.
             NotifyDataSetInvalidated();
 
-            OriginalApps = new List<List<App>>();
-            OriginalGroupNames.Clear();
-            OriginalGroupIds.Clear();
-
-            // Empty or null inputs add no group at all, so no header is shown for an empty
-            // section.
-            if (updatedApps != null && updatedApps.Count > 0)
+            lock (listsLock)
             {
-                OriginalGroupIds.Add(UpdatedAppsGroupId);
-                OriginalApps.Add(updatedApps);
-                OriginalGroupNames.Add(mainActivity.GetString(Resource.String.list_header_fresh_apps));
+                OriginalApps = new List<List<App>>();
+                OriginalGroupNames.Clear();
+                OriginalGroupIds.Clear();
+
+                // Empty or null inputs add no group at all, so no header is shown for an empty
+                // section.
+                if (updatedApps != null && updatedApps.Count > 0)
+                {
+                    OriginalGroupIds.Add(UpdatedAppsGroupId);
+                    OriginalApps.Add(updatedApps);
+                    OriginalGroupNames.Add(mainActivity.GetString(Resource.String.list_header_fresh_apps));
+                }
+
+                if (recentlyUsedApps != null && recentlyUsedApps.Count > 0)
+                {
+                    OriginalGroupIds.Add(RecentAppsGroupId);
+                    OriginalApps.Add(recentlyUsedApps);
+                    OriginalGroupNames.Add(mainActivity.GetString(Resource.String.list_header_recently_used_apps));
+                }
+
+                if (allApps != null && allApps.Count > 0)
+                {
+                    // Letter groups are appended after fresh and recent, so fresh stays at index 0
+                    // whenever it is present.
+                    GroupAllApps(allApps, true);
+                }
+
+
+                // Assigning the originals drops any active search result; the list shows every group
+                // again.
+                FilteredApps = OriginalApps;
+                FilteredGroupNames = OriginalGroupNames;
+                FilteredGroupIds = OriginalGroupIds;
             }
-
-            if (recentlyUsedApps != null && recentlyUsedApps.Count > 0)
-            {
-                OriginalGroupIds.Add(RecentAppsGroupId);
-                OriginalApps.Add(recentlyUsedApps);
-                OriginalGroupNames.Add(mainActivity.GetString(Resource.String.list_header_recently_used_apps));
-            }
-
-            if (allApps != null && allApps.Count > 0)
-            {
-                // Letter groups are appended after fresh and recent, so fresh stays at index 0
-                // whenever it is present.
-                GroupAllApps(allApps, true);
-            }
-
-
-            // Assigning the originals drops any active search result; the list shows every group
-            // again.
-            FilteredApps = OriginalApps;
-            FilteredGroupNames = OriginalGroupNames;
-            FilteredGroupIds = OriginalGroupIds;
             NotifyDataSetChanged();
         }
 
@@ -164,44 +172,47 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
 
             if (recentlyUsedApps != null)
             {
-                var recentListGroupIndex = OriginalGroupIds.IndexOf(RecentAppsGroupId);
-                var freshListGroupItem = OriginalGroupIds.IndexOf(UpdatedAppsGroupId);
+                lock (listsLock)
+                {
+                    var recentListGroupIndex = OriginalGroupIds.IndexOf(RecentAppsGroupId);
+                    var freshListGroupItem = OriginalGroupIds.IndexOf(UpdatedAppsGroupId);
 
-                if (recentListGroupIndex == -1)
-                {
-                    if (recentlyUsedApps.Count > 0)
+                    if (recentListGroupIndex == -1)
                     {
-                        // Recent must sit right after fresh: index 1 if a fresh group exists,
-                        // otherwise index 0.
-                        var index = freshListGroupItem == -1 ? 0 : 1;
-                        OriginalApps.Insert(index, recentlyUsedApps);
-                        OriginalGroupNames.Insert(index, mainActivity.GetString(Resource.String.list_header_recently_used_apps));
-                        OriginalGroupIds.Insert(index, RecentAppsGroupId);
-                    }
-                }
-                else
-                {
-                    if (recentlyUsedApps.Count > 0)
-                    {
-                        // The existing inner list is refilled in place rather than replaced,
-                        // because the filtered lists may hold the same instance.
-                        var recentAppListItem = OriginalApps[recentListGroupIndex];
-                        recentAppListItem.Clear();
-                        recentAppListItem.AddRange(recentlyUsedApps);
+                        if (recentlyUsedApps.Count > 0)
+                        {
+                            // Recent must sit right after fresh: index 1 if a fresh group exists,
+                            // otherwise index 0.
+                            var index = freshListGroupItem == -1 ? 0 : 1;
+                            OriginalApps.Insert(index, recentlyUsedApps);
+                            OriginalGroupNames.Insert(index, mainActivity.GetString(Resource.String.list_header_recently_used_apps));
+                            OriginalGroupIds.Insert(index, RecentAppsGroupId);
+                        }
                     }
                     else
                     {
-                        // An empty recent list removes the group; all three parallel lists are
-                        // removed at the same index to keep them aligned.
-                        OriginalGroupNames.RemoveAt(recentListGroupIndex);
-                        OriginalGroupIds.RemoveAt(recentListGroupIndex);
-                        OriginalApps.RemoveAt(recentListGroupIndex);
+                        if (recentlyUsedApps.Count > 0)
+                        {
+                            // The existing inner list is refilled in place rather than replaced,
+                            // because the filtered lists may hold the same instance.
+                            var recentAppListItem = OriginalApps[recentListGroupIndex];
+                            recentAppListItem.Clear();
+                            recentAppListItem.AddRange(recentlyUsedApps);
+                        }
+                        else
+                        {
+                            // An empty recent list removes the group; all three parallel lists are
+                            // removed at the same index to keep them aligned.
+                            OriginalGroupNames.RemoveAt(recentListGroupIndex);
+                            OriginalGroupIds.RemoveAt(recentListGroupIndex);
+                            OriginalApps.RemoveAt(recentListGroupIndex);
+                        }
                     }
-                }
 
-                FilteredApps = OriginalApps;
-                FilteredGroupNames = OriginalGroupNames;
-                FilteredGroupIds = OriginalGroupIds;
+                    FilteredApps = OriginalApps;
+                    FilteredGroupNames = OriginalGroupNames;
+                    FilteredGroupIds = OriginalGroupIds;
+                }
                 NotifyDataSetChanged();
             }
         }
@@ -220,17 +231,20 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
         {
             NotifyDataSetInvalidated();
 
-            var freshListGroupItem = OriginalGroupIds.IndexOf(UpdatedAppsGroupId);
-            if (freshListGroupItem > -1)
+            lock (listsLock)
             {
-                OriginalGroupNames.RemoveAt(freshListGroupItem);
-                OriginalGroupIds.RemoveAt(freshListGroupItem);
-                OriginalApps.RemoveAt(freshListGroupItem);
-            }
+                var freshListGroupItem = OriginalGroupIds.IndexOf(UpdatedAppsGroupId);
+                if (freshListGroupItem > -1)
+                {
+                    OriginalGroupNames.RemoveAt(freshListGroupItem);
+                    OriginalGroupIds.RemoveAt(freshListGroupItem);
+                    OriginalApps.RemoveAt(freshListGroupItem);
+                }
 
-            FilteredApps = OriginalApps;
-            FilteredGroupNames = OriginalGroupNames;
-            FilteredGroupIds = OriginalGroupIds;
+                FilteredApps = OriginalApps;
+                FilteredGroupNames = OriginalGroupNames;
+                FilteredGroupIds = OriginalGroupIds;
+            }
             NotifyDataSetChanged();
         }
 
@@ -290,7 +304,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
                     var firstChar = $"{word[0]}";
                     // Only ASCII letters match, so accented or non-Latin first letters go under
                     // "~", not their own header.
-                    if (alphabetsRegex.IsMatch(firstChar)) return firstChar.ToUpper();
+                    if (alphabetsRegex.IsMatch(firstChar)) return firstChar.ToUpperInvariant();
                     if (numbersRegex.IsMatch(firstChar)) return "#";
                 }
             }
@@ -506,11 +520,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
             private readonly AppExpandableListAdapter adapter;
 
             /// <summary>
-            /// Lock object
-            /// </summary>
-            private readonly object lockObj = new object();
-
-            /// <summary>
             /// Constructor
             /// </summary>
             /// <param name="adapter"></param>
@@ -535,7 +544,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
                     // An empty term returns the original lists themselves, not copies.
                     if (constraint == null || constraint.Length() == 0)
                     {
-                        lock (lockObj)
+                        lock (adapter.listsLock)
                         {
                             returnedApps = adapter.OriginalApps;
                             returnedGroupNames = adapter.OriginalGroupNames;
@@ -544,21 +553,24 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
                     }
                     else
                     {
-                        if (adapter.OriginalApps.Any())
+                        lock (adapter.listsLock)
                         {
-                            returnedApps = new List<List<App>>();
-                            returnedGroupNames = new List<string>();
-                            returnedGroupIds = new List<int>();
-                            for (int i = 0; i < adapter.OriginalApps.Count; i++)
+                            if (adapter.OriginalApps.Any())
                             {
-                                // The group count and names come from the originals, and groups
-                                // with no matching app are left out.
-                                var apps = adapter.OriginalApps[i].Where(app => Utilities.SearchAppsFilterPredicate(app, constraint.ToString()));
-                                if (apps.Any())
+                                returnedApps = new List<List<App>>();
+                                returnedGroupNames = new List<string>();
+                                returnedGroupIds = new List<int>();
+                                for (int i = 0; i < adapter.OriginalApps.Count; i++)
                                 {
-                                    returnedApps.Add(apps.ToList());
-                                    returnedGroupNames.Add(adapter.OriginalGroupNames[i]);
-                                    returnedGroupIds.Add(adapter.OriginalGroupIds[i]);
+                                    // The group count and names come from the originals, and groups
+                                    // with no matching app are left out.
+                                    var apps = adapter.OriginalApps[i].Where(app => Utilities.SearchAppsFilterPredicate(app, constraint.ToString()));
+                                    if (apps.Any())
+                                    {
+                                        returnedApps.Add(apps.ToList());
+                                        returnedGroupNames.Add(adapter.OriginalGroupNames[i]);
+                                        returnedGroupIds.Add(adapter.OriginalGroupIds[i]);
+                                    }
                                 }
                             }
                         }
