@@ -33,7 +33,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Adapters
             var app = Apps[position];
 
             FolderedAppControl folderedAppControl;
-            if (appView != null)
+            if (appView != null && (appView is FileExplorerAppControl) == (app is FileExplorerApp))
             {
                 folderedAppControl = (FolderedAppControl)appView;
                 // A recycled row is re-pointed at the new app before anything else touches it.
