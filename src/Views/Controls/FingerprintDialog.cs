@@ -6,6 +6,7 @@ using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using AndroidX.Core.OS;
+using CancellationSignal = AndroidX.Core.OS.CancellationSignal;
 
 namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 {
