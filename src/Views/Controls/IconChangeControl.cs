@@ -369,6 +369,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     return;
                 }
 
+                this.IconBitmapForAppUsingNewIconPack = null;
+
                 var textView = new TextView(this.mainActivity)
                 {
                     Text = this.mainActivity.GetString(Resource.String.noIconPackChangeForThisApp)
