@@ -93,9 +93,15 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         protected override void OnAttachedToWindow()
         {
             base.OnAttachedToWindow();
-            // The handler is added on each attach, so a view that is detached and attached again
-            // raises CheckedChange once per attach.
-            SwitchView.CheckedChange += (s, e) => { CheckedChange?.Invoke(s, e); };
+            // The handler is added once, so a view that is detached and attached again
+            // raises CheckedChange once per toggle.
+            SwitchView.CheckedChange -= OnSwitchCheckedChange;
+            SwitchView.CheckedChange += OnSwitchCheckedChange;
+        }
+
+        private void OnSwitchCheckedChange(object s, CompoundButton.CheckedChangeEventArgs e)
+        {
+            CheckedChange?.Invoke(s, e);
         }
     }
 }
