@@ -110,6 +110,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             largeBitmapContainer.RemoveAllViews();
             TextView contentLabel = FindViewById<TextView>(Resource.Id.notificationItemContent);
             contentLabel.Text = string.Empty;
+            headerLayout.Click -= NotificationItemControl_Click;
 
             // For hidden apps, only a placeholder icon and a generic label are shown. The content,
             // the actions and the click handler are all withheld.
