@@ -64,10 +64,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
             text.Text = string.Empty;
             // For hidden apps only the time and the close button are set. Icon, name, content and
             // actions stay empty, and clicking the row does nothing.
+            Click -= NotificationRowItemControl_Click;
             if (!isHiddenApp)
             {
-                // Adds a handler on every Initialize for a visible app, so a reused row gets a new
-                // handler each time.
+                // The handler from an earlier Initialize was removed above, so a reused row keeps
+                // a single handler.
                 Click += NotificationRowItemControl_Click;
                 var content = GetContent(notificationData);
                 text.Text = content;
