@@ -98,7 +98,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     menu.HideMenuItem(Resource.Id.create_live_tile_control_sub_menu);
                     menu.HideMenuItem(Resource.Id.unpin_control_sub_menu);
                 }
-                if (mainActivity.AppService.IsAppTiled(this))
+                if (!mainActivity.AppService.IsAppTiled(this))
                 {
                     menu.HideMenuItem(Resource.Id.remove_live_tile_control_sub_menu);
                 }
