@@ -113,8 +113,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
 
         /// <summary>
         /// On press, the step fires once immediately, and RecurringCallback fires a second step
-        /// before scheduling more. A single tap therefore moves two steps. Cancel is not handled,
-        /// only Up stops the repeat.
+        /// before scheduling more. A single tap therefore moves two steps. Up or Cancel stops
+        /// the repeat.
         /// </summary>
         private void OnTouch(int buttonId, View.TouchEventArgs e)
         {
@@ -124,7 +124,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 OnButtonClicked(mainActivity, buttonId);
                 RecurringCallback();
             }
-            else if (e.Event.Action == MotionEventActions.Up)
+            else if (e.Event.Action == MotionEventActions.Up || e.Event.Action == MotionEventActions.Cancel)
             {
                 CurrentButtonPressed = NoButton;
             }
