@@ -116,8 +116,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         }
 
         /// <summary>
-        /// Only Down and Up are handled; a Cancel or Move event leaves CurrentButtonPressed set, so
-        /// the repeat loop keeps going until an Up arrives.
+        /// Only Down, Up and Cancel are handled; a Move event leaves CurrentButtonPressed set, so
+        /// the repeat loop keeps going until an Up or Cancel arrives.
         /// </summary>
         private void OnTouch(int buttonId, View.TouchEventArgs e)
         {
@@ -129,7 +129,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 this.OnButtonClicked(this.mainActivity, buttonId);
                 this.RecurringCallback();
             }
-            else if (e.Event.Action == MotionEventActions.Up)
+            else if (e.Event.Action == MotionEventActions.Up || e.Event.Action == MotionEventActions.Cancel)
             {
                 this.CurrentButtonPressed = NoButton;
             }
