@@ -950,9 +950,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             if (navigationStep.MediaType == StorageMediaType.FolderAppControl)
             {
-                // The secure check covers the ribbon selection only. It does not check
-                // appUniqueInfoToDelete.
-                if (selectedFiles.Any(t => t.IsSecure))
+                // The secure check covers the items that are deleted: the context-menu target or
+                // the ribbon selection.
+                if (VisibilityAssister(appUniqueInfoToDelete).Any(t => t.IsSecure))
                 {
                     MainActivity.FingerPrintService.ShowSecurityDialog(DeleteDesktopItemsCallBack);
                 }
@@ -1014,7 +1014,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private void DeleteDesktopItemsCallBack()
         {
             // We want the apps to be removed from data source only. This will ensure that the changes are propagated across the whole application
-            MainActivity.AppService.RemoveAppsFromDesktopView(selectedFiles);
+            MainActivity.AppService.RemoveAppsFromDesktopView(VisibilityAssister(appUniqueInfoToDelete));
             UpdateRibbonButtonsVisibility();
         }
 
