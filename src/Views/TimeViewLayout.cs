@@ -34,6 +34,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private DateTime currentMonthWithEventsPopulated;
         private TextView timeTextView;
         private TextView dateView;
+        private SfCalendar inlineTapHandlerCalendar;
 
         /// <summary>
         /// These ids are passed to ConfigureAsyncButtonHandlers and dispatched in OnButtonClicked,
@@ -414,8 +415,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     }
                 }
 
-                // DataSource is assigned from the worker thread.
-                sfCalendar.DataSource = events;
+                // DataSource is assigned on the UI thread.
+                mainActivity.RunOnUiThread(() => sfCalendar.DataSource = events);
             }
             catch { }
         }
@@ -445,8 +446,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            // This handler is added each time a load finishes. After several months, one tap
-            // starts the event viewer several times.
+            // The tap handler is added once per calendar instance.
+            if (inlineTapHandlerCalendar == sfCalendar)
+                return;
+            inlineTapHandlerCalendar = sfCalendar;
             sfCalendar.InlineItemTapped += delegate (object s, InlineItemTappedEventArgs a)
             { 
                 try

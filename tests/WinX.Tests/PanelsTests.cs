@@ -418,9 +418,13 @@ namespace WinX.Tests
                 device.Tap("Show events in the calendar");
                 device.Tap("dateAndTimeButton");
                 Assert.True(device.WaitUntil(() => device.Find("Dentist / Personal") != null));
+                // Each month shown loads its events again; a tap still opens the event once.
+                device.Tap(">");
+                device.Tap("<");
+                Assert.True(device.WaitUntil(() => device.Find("Dentist / Personal") != null));
 
                 device.Tap("Dentist / Personal");
-                Assert.Contains(device.StartedIntents, i => i.Data?.ToString() == "content://com.android.calendar/events/10");
+                Assert.Single(device.StartedIntents, i => i.Data?.ToString() == "content://com.android.calendar/events/10");
             }
             finally
             {
