@@ -145,10 +145,15 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             }
 
             // Fires on every checked change, including changes made in code by
-            // UpdateLatchingStatusOfDoNotDisturbButton, so refreshing the switch can also reapply
-            // the filter.
+            // UpdateLatchingStatusOfDoNotDisturbButton; a state that already matches the current
+            // filter is left alone.
             this.doNotDisturbSwitch.CheckedChange += (sender, e) =>
                 {
+                    if (this.doNotDisturbSwitch.Checked == (this.notificationManager.CurrentInterruptionFilter == Android.App.InterruptionFilter.None))
+                    {
+                        return;
+                    }
+
                     this.ToggleDoNotDisturbFeature();
                 };
 
