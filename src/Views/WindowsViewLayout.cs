@@ -325,11 +325,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         public void ReOrientWindow()
         {
             WindowViewLocation old = this.CurrentLocation;
+            WindowViewLocation previous = this.OldLocation;
             // Switching to FreeFlow first makes CurrentLocation differ from the saved location, so
             // the second call does not hit the equality early return and actually re-applies the
             // layout for the current desktop size.
             this.SetLocation(this.CurrentLocation.CloneAndUpdate(WindowLocation.FreeFlow), true);
             this.SetLocation(old, true);
+            this.OldLocation = previous;
         }
 
         /// <summary>
@@ -636,9 +638,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     this.MoveOrResize((int)e.Event.RawX, (int)e.Event.RawY);
                 }
 
-                // Markers are dismissed on every move event, even one that neither moves nor
-                // resizes.
-                this.RemoveWindowAlignmentMarkers();
+                // Markers are dismissed on every move event not coming from a marker, even one
+                // that neither moves nor resizes.
+                if (!resizeMarkersTouched)
+                {
+                    this.RemoveWindowAlignmentMarkers();
+                }
             }
             else if (e.Event.Action == MotionEventActions.Up)
             {
