@@ -38,7 +38,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
             Drawable previewIcon = null;
             try
             {
-                previewIcon = AppWidgetProviderInfo.LoadPreviewImage(mainActivity, 1);
+                previewIcon = AppWidgetProviderInfo.LoadPreviewImage(mainActivity, 0);
                 if (previewIcon != null && previewIcon.IntrinsicHeight > 10)
                 {
                     return previewIcon;
@@ -50,7 +50,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
             Drawable icon = null;
             try
             {
-                icon = AppWidgetProviderInfo.LoadIcon(mainActivity, 1);
+                icon = AppWidgetProviderInfo.LoadIcon(mainActivity, 0);
                 if (icon != null && icon.IntrinsicHeight > 10)
                 {
                     return icon;
