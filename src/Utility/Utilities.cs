@@ -558,27 +558,27 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		public static string GetIconTextForWifiSignal(MainActivity mainActivity)
 		{
 			var launcherWifiService = mainActivity.LauncherWifiService;
-			WifiSignalStrength signalStrengthInPercentage = WifiSignalStrength.NoSignal;
+			WifiSignalStrength signalStrength = WifiSignalStrength.NoSignal;
 			try
 			{
 				if (launcherWifiService != null)
 				{
 					if (launcherWifiService.IsAirplaneModeOn())
 					{
-						signalStrengthInPercentage = WifiSignalStrength.AirplaneMode;
+						signalStrength = WifiSignalStrength.AirplaneMode;
 					}
 					else
 					{
 						// No current network shows the no-signal icon. Any failure from the wifi
 						// service also leaves NoSignal.
 						var wiFiNetwork = launcherWifiService.GetCurrentNetWork();
-						signalStrengthInPercentage = wiFiNetwork == null ? WifiSignalStrength.NoSignal : wiFiNetwork.SignalStrength;
+						signalStrength = wiFiNetwork == null ? WifiSignalStrength.NoSignal : wiFiNetwork.SignalStrength;
 					}
 				}
 			}
 			catch { }
 
-			return GetIconTextForWifiSignal(signalStrengthInPercentage);
+			return GetIconTextForWifiSignal(signalStrength);
 		}
 		public static Java.Util.Locale DeviceLocale(MainActivity mainActivity)
 		{
@@ -625,7 +625,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		public static string ParsePackageNameForDualApps(string packageName, out bool isCurrentUser, out long userAgentId)
 		{
 			userAgentId = 0;
-			var akpackageName = packageName;
+			var packageNameOnly = packageName;
 			isCurrentUser = !packageName.Contains(':');
 			try
 			{
@@ -633,7 +633,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 				{
 					var parts = packageName.Split(':');
 					userAgentId = long.Parse(parts[1], CultureInfo.InvariantCulture);
-					akpackageName = parts[0];
+					packageNameOnly = parts[0];
 				}
 			}
 			catch (Exception ex)
@@ -641,7 +641,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 				// On a bad id the full input string is returned unchanged and the id stays 0.
 				SendEmailForBenignException(MainActivity.MainActivityInstance, ex, $"ParsePackageNameForDualApps. packageName: '{packageName}'");
 			}
-			return akpackageName;
+			return packageNameOnly;
 		}
 
 		public static string GetIconTextForVolumeButton(MainActivity mainActivity)
@@ -826,10 +826,10 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		{
 			try
 			{
-				var alue = GetSystemInt(mainActivity, Settings.System.ScreenBrightness);
+				var brightness = GetSystemInt(mainActivity, Settings.System.ScreenBrightness);
 				// Converts brightness on the 0..255 scale to a percentage with integer division.
 				// For example, 128 gives 50.
-				return alue * 100 / 255;
+				return brightness * 100 / 255;
 			}
 			catch
 			{
@@ -910,19 +910,19 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			return false;
 		}
 
-		public static bool IsTimeWithinThreshold(DateTime initialTime, int thresholdInMS, bool addToGivenTime = false)
+		public static bool IsTimeWithinThreshold(DateTime initialTime, int thresholdInMS, bool isUtc = false)
 		{
 			// thresholdInMS is milliseconds. For example, 1500 gives 1.5 seconds.
 			var timeSpanThreshold = new TimeSpan(0, 0, 0, 0, thresholdInMS);
-			return IsTimeWithinThreshold(initialTime, timeSpanThreshold, addToGivenTime);
+			return IsTimeWithinThreshold(initialTime, timeSpanThreshold, isUtc);
 		}
 
 		public static bool IsTimeWithinThreshold(DateTime initialTime, TimeSpan threshholdTimeSpan, bool isUtc = false)
 		{
-			var timeSpan = isUtc ? DateTime.UtcNow : DateTime.Now;
+			var now = isUtc ? DateTime.UtcNow : DateTime.Now;
 			// An initialTime in the future gives a negative span and so always counts as within
 			// the threshold.
-			return timeSpan - initialTime < threshholdTimeSpan;
+			return now - initialTime < threshholdTimeSpan;
 		}
 
 		public static void PlaySound(Context context)
@@ -957,8 +957,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		public static Rect ViewToRectangle(View view)
 		{
 			var rect = new Rect();
-			int idOne = (int)view.GetX();
-			int idTwo = (int)view.GetY();
+			int x = (int)view.GetX();
+			int y = (int)view.GetY();
 
 			view.GetDrawingRect(rect);
 
@@ -966,10 +966,10 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			// its size.
 			if (rect.Left == 0 && rect.Top == 0)
 			{
-				rect.Left = idOne;
-				rect.Top = idTwo;
-				rect.Right = idOne + rect.Right;
-				rect.Bottom = idTwo + rect.Bottom;
+				rect.Left = x;
+				rect.Top = y;
+				rect.Right = x + rect.Right;
+				rect.Bottom = y + rect.Bottom;
 			}
 			return rect;
 		}

@@ -370,7 +370,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 Move(currX, currY, true, true);
             }
             // This is a click
-            else if (Utilities.IsTimeWithinThreshold(timeOfClickingDown, 600, addToGivenTime: false))
+            else if (Utilities.IsTimeWithinThreshold(timeOfClickingDown, 600, isUtc: false))
             {
                 if (AppType != AppType.Widget)
                 {
