@@ -206,7 +206,7 @@ namespace Com.TalmeRex.Launcher.WinX
 
 		private void PopulateLatestFeatureVersion()
 		{
-			LocalStorageService.FeatureVersion = 2;
+			LocalStorageService.FeatureVersion = Constants.LatestFeatureVersion;
 		}
 
 		private void SetUncaughtExceptionHandler() => UnhandledExceptionHandler = new ExceptionHandler(this);
@@ -455,7 +455,7 @@ namespace Com.TalmeRex.Launcher.WinX
 					// that code is routed to PermissionsManager. If the permission is already
 					// granted, the SecurityException has another cause, so it falls through to the
 					// generic error handling.
-					if (!PermissionsManager.CheckPhoneCallPermission(108))
+					if (!PermissionsManager.CheckPhoneCallPermission(PermissionsManager.CallPermissionRequestId))
 					{
 						string message = string.Format(GetString(Resource.String.launcher_permissions_access_alert_message), "'Make and manage phone calls'");
 
@@ -469,7 +469,7 @@ namespace Com.TalmeRex.Launcher.WinX
 					// Read and write storage failures share this branch and request code 113. A
 					// denied permission only shows a toast. A granted one is reported as an
 					// ordinary failure.
-					if (!PermissionsManager.CheckWriteStoragePermission(113))
+					if (!PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestId))
 					{
 						string message = string.Format(GetString(Resource.String.launcher_permissions_access_alert_message), "'Storage'");
 

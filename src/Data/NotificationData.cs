@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Graphics;
 using Android.Widget;
+using Com.TalmeRex.Launcher.WinX.Utility;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
@@ -113,9 +114,9 @@ namespace Com.TalmeRex.Launcher.WinX.Data
             int totalCount = Notifications.Count;
             // Keeps the first 21 entries; that is one more than the badge shows, so the "20+" text
             // can still appear.
-            if (totalCount > 21)
+            if (totalCount > Constants.NotificationLimitPerApp)
             {
-                Notifications.RemoveRange(21, totalCount - 21);
+                Notifications.RemoveRange(Constants.NotificationLimitPerApp, totalCount - Constants.NotificationLimitPerApp);
             }
             // Copies the newest entry's fields onto this record so it shows the latest
             // notification.

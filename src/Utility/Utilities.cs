@@ -379,17 +379,17 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			{
 				case ViewState.Press:
 				case ViewState.HoverEnter:
-					newColor = AddAlphaToColor(backgroundColor, 80);
+					newColor = AddAlphaToColor(backgroundColor, Constants.HoverAlpha);
 					break;
 				case ViewState.ViewMadeActive:
-					newColor = AddAlphaToColor(backgroundColor, 100);
+					newColor = AddAlphaToColor(backgroundColor, Constants.ActiveAlpha);
 					break;
 				case ViewState.Unpress:
 				case ViewState.HoverExit:
-					newColor = AddAlphaToColor(backgroundColor, -80);
+					newColor = AddAlphaToColor(backgroundColor, -Constants.HoverAlpha);
 					break;
 				case ViewState.ViewMadeInactive:
-					newColor = AddAlphaToColor(backgroundColor, -100);
+					newColor = AddAlphaToColor(backgroundColor, -Constants.ActiveAlpha);
 					break;
 				default:
 					break;
@@ -511,10 +511,10 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 			// Up to 1024 bytes is shown in bytes. Each later unit is used only below 10 of the
 			// next unit. For example, 5,242,880 bytes shows "5120 KB" and 20 MB shows "20 MB".
 			// Division truncates.
-			if (sizeInBytes <= 1024)
+			if (sizeInBytes <= Constants.OneKB)
 				return $"{sizeInBytes} Bytes";
 
-			var sizeInKB = sizeInBytes / 1024;
+			var sizeInKB = sizeInBytes / Constants.OneKB;
 			var sizeInMB = sizeInKB / 1024;
 
 			if (sizeInMB < 10)
@@ -584,7 +584,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 		{
 			// Configuration.Locales exists from API 24. Up to and including 24 the single legacy
 			// Locale is read; above it the first preferred locale is used.
-			if ((int)Android.OS.Build.VERSION.SdkInt <= 24)
+			if ((int)Android.OS.Build.VERSION.SdkInt <= Constants.BuildVersionN)
 				return mainActivity.Resources.Configuration.Locale;
 
 			return mainActivity.Resources.Configuration.Locales.Get(0);
@@ -829,7 +829,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 				var brightness = GetSystemInt(mainActivity, Settings.System.ScreenBrightness);
 				// Converts brightness on the 0..255 scale to a percentage with integer division.
 				// For example, 128 gives 50.
-				return brightness * 100 / 255;
+				return brightness * 100 / Constants.MaxBrightnessScale;
 			}
 			catch
 			{

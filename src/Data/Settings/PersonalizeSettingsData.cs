@@ -116,9 +116,9 @@ namespace Com.TalmeRex.Launcher.WinX.Data.Settings
             get;
         } = new List<int>
         {
-            2131230877,
-            2131230879,
-            2131230881,
+            Resource.Drawable.wallpaper_1,
+            Resource.Drawable.wallpaper_2,
+            Resource.Drawable.wallpaper_3,
         };
 
         public static IList<int> WallPaperThumbnails
@@ -126,9 +126,9 @@ namespace Com.TalmeRex.Launcher.WinX.Data.Settings
             get;
         } = new List<int>
         {
-            2131230878,
-            2131230880,
-            2131230882,
+            Resource.Drawable.wallpaper_1_thumb,
+            Resource.Drawable.wallpaper_2_thumb,
+            Resource.Drawable.wallpaper_3_thumb,
         };
     }
 }
