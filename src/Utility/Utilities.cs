@@ -394,8 +394,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 				default:
 					break;
 			}
-			var newBackgroundColor = newColor;
-			view.SetBackgroundColor(newBackgroundColor);
+			view.SetBackgroundColor(newColor);
 		}
 
 		public static Color ConvertColorResourceToColor(Context context, int colorResource)
@@ -447,9 +446,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
 			DateTime dateTime = ConvertLongToDateTime(dateNum);
 
-			var formattedString = DateTimeToLocalString(mainActivity, dateTime, format);
-
-			return formattedString;
+			return DateTimeToLocalString(mainActivity, dateTime, format);
 		}
 
 		public static string DateTimeToLocalString(MainActivity mainActivity, DateTime dateAndTime, string timeFormat)
@@ -459,8 +456,7 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 
 			// timeFormat is a composite format where {0} is the short date and {1} is the short
 			// time, for example "{0} {1}".
-			var formattedString = string.Format(timeFormat, formattedDateString, formattedTimeString);
-			return formattedString;
+			return string.Format(timeFormat, formattedDateString, formattedTimeString);
 		}
 
 		//Note: The 't' returns 4:00 PM if time was 16:00 and device is not in 24 hour mode.
@@ -1027,8 +1023,8 @@ namespace Com.TalmeRex.Launcher.WinX.Utility
 					var controller = window.DecorView.WindowInsetsController;
 					if (controller != null)
 					{
-						var flags = (mainActivity.LauncherSettings.ShowAndroidNavigationBar ? 0 : (int)WindowInsets.Type.NavigationBars())
-														| (mainActivity.LauncherSettings.HideAndroidStatusBar ? (int)WindowInsets.Type.StatusBars() : 0);
+						var flags = (mainActivity.LauncherSettings.ShowAndroidNavigationBar ? 0 : WindowInsets.Type.NavigationBars())
+														| (mainActivity.LauncherSettings.HideAndroidStatusBar ? WindowInsets.Type.StatusBars() : 0);
 
 						controller.Hide(flags);
 

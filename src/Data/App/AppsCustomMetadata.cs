@@ -155,8 +155,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
             string key = CreateKey(appUniqueInfo);
             if (AppCustomMetadataDictionary.ContainsKey(key))
             {
-                AppCustomMetadata appCustomMetadata = AppCustomMetadataDictionary[key];
-                return appCustomMetadata;
+                return AppCustomMetadataDictionary[key];
             }
             else
             {
