@@ -290,12 +290,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             // The argument is true when the label should be shown, which is the opposite of the
             // HideDesktopFoldersLabel setting.
-            var hideAppName = !mainActivity.LauncherSettings.HideDesktopFoldersLabel;
+            var showLabel = !mainActivity.LauncherSettings.HideDesktopFoldersLabel;
             foreach (var appView in appViewList)
             {
                 if (FileExplorerService.IsFolder(appView.AppType))
                 {
-                    appView.UpdateLabelVisibility(hideAppName);
+                    appView.UpdateLabelVisibility(showLabel);
                 }
             }
         }
@@ -304,12 +304,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             // Same inversion as for folders. This one applies only to entries that are not
             // folders.
-            var hideAppName = !mainActivity.LauncherSettings.HideDesktopAppsLabel;
+            var showLabel = !mainActivity.LauncherSettings.HideDesktopAppsLabel;
             foreach (var appView in appViewList)
             {
                 if (!FileExplorerService.IsFolder(appView.AppType))
                 {
-                    appView.UpdateLabelVisibility(hideAppName);
+                    appView.UpdateLabelVisibility(showLabel);
                 }
             }
         }

@@ -140,17 +140,17 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             bool isLegacyMode = this.mainActivity.LauncherSettings.IsLegacyWindows10Mode;
             // The cast assumes the parent is a RelativeLayout; any other parent would throw here.
-            var thisUICParams = (RelativeLayout.LayoutParams)this.LayoutParameters;
+            var layoutParams = (RelativeLayout.LayoutParams)this.LayoutParameters;
             var innerMarigins = isLegacyMode ? 0 : this.mainActivity.DeviceConstants.SideMargin;
             // For example, with ButtonSize 48 and SideMargin 8, legacy mode gives side 0 and
             // bottom 48, while other modes give side 8 and bottom 56.
             var totalMargin = isLegacyMode ? this.mainActivity.DeviceConstants.ButtonSize : (this.mainActivity.DeviceConstants.ButtonSize + innerMarigins);
 
-            thisUICParams.MarginEnd = innerMarigins;
-            thisUICParams.RightMargin = innerMarigins;
-            thisUICParams.MarginStart = innerMarigins;
-            thisUICParams.LeftMargin = innerMarigins;
-            thisUICParams.BottomMargin = totalMargin;
+            layoutParams.MarginEnd = innerMarigins;
+            layoutParams.RightMargin = innerMarigins;
+            layoutParams.MarginStart = innerMarigins;
+            layoutParams.LeftMargin = innerMarigins;
+            layoutParams.BottomMargin = totalMargin;
 
             int radius = isLegacyMode ? 0 : this.mainActivity.DeviceConstants.WideRadius;
             var themeColorWithTransparency = ThemeUtilities.ThemeColorWithTransparency;

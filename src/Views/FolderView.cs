@@ -898,7 +898,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     // Each item is restored on its own: it is cut to the clipboard, then pasted
                     // into the parent of its recorded original path under its original file name.
                     // Items without a recorded original path are skipped and stay in the bin.
-                    DesktopApp[] itemsToRestore = VisibilityAssister(appUniqueInfoToRestore).ToArray();
+                    DesktopApp[] itemsToRestore = GetSelectedAppsOrOneAppControl(appUniqueInfoToRestore).ToArray();
 
                     foreach (DesktopApp itemToRestore in itemsToRestore)
                     {
@@ -952,7 +952,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 // The secure check covers the items that are deleted: the context-menu target or
                 // the ribbon selection.
-                if (VisibilityAssister(appUniqueInfoToDelete).Any(t => t.IsSecure))
+                if (GetSelectedAppsOrOneAppControl(appUniqueInfoToDelete).Any(t => t.IsSecure))
                 {
                     MainActivity.FingerPrintService.ShowSecurityDialog(DeleteDesktopItemsCallBack);
                 }
@@ -988,7 +988,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
                 FileActionState result = FileActionState.NA;
 
-                List<DesktopApp> itemsToDelete = VisibilityAssister(appUniqueInfoToDelete);
+                List<DesktopApp> itemsToDelete = GetSelectedAppsOrOneAppControl(appUniqueInfoToDelete);
                 progressBar.Visibility = ViewStates.Visible;
                 // Only OneDrive refreshes the view here. Other media types rely on the service
                 // raising its own update events.
@@ -1014,7 +1014,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private void DeleteDesktopItemsCallBack()
         {
             // We want the apps to be removed from data source only. This will ensure that the changes are propagated across the whole application
-            MainActivity.AppService.RemoveAppsFromDesktopView(VisibilityAssister(appUniqueInfoToDelete));
+            MainActivity.AppService.RemoveAppsFromDesktopView(GetSelectedAppsOrOneAppControl(appUniqueInfoToDelete));
             UpdateRibbonButtonsVisibility();
         }
 
@@ -1175,7 +1175,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             createShortcutButtonVisibility = false;
             findShortcutButtonVisibility = false;
 
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             if (IsRecycleBinFolder || selectedAppsOrOneAppControl.Count != 1)
             {
                 return;
@@ -1264,7 +1264,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 {
                     createButtonVisible = true;
 
-                    List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+                    List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
 
                     // Zip and Unzip need exactly one selected item in a writable Files folder. A
                     // folder offers Zip; a file whose name contains ".zip" offers Unzip.
@@ -1291,12 +1291,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public bool IsOriginalLocationButtonVisible(IAppUniqueInfo appUniqueInfo = null)
         {
-            return VisibilityAssister(appUniqueInfo).Count == 1 && IsRecycleBinFolder;
+            return GetSelectedAppsOrOneAppControl(appUniqueInfo).Count == 1 && IsRecycleBinFolder;
         }
 
         public bool IsRestoreBackButtonVisible(IAppUniqueInfo appUniqueInfo = null)
         {
-            return VisibilityAssister(appUniqueInfo).Count > 0 && IsRecycleBinFolder;
+            return GetSelectedAppsOrOneAppControl(appUniqueInfo).Count > 0 && IsRecycleBinFolder;
         }
 
         public bool IsEmptyRecyclebinButtonVisible()
@@ -1306,7 +1306,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public bool IsDeleteButtonVisible(IAppUniqueInfo appUniqueInfo = null)
         {
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             if (selectedAppsOrOneAppControl.Count == 0)
             {
                 return false;
@@ -1330,7 +1330,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public bool IsSignoutButtonVisible(IAppUniqueInfo appUniqueInfo = null)
         {
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             bool isSignedIn = MainActivity.OneDriveService.IsUserSignedIn();
 
             // Inside OneDrive, Sign out shows whenever a user is signed in. Elsewhere it shows
@@ -1354,7 +1354,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 return false;
             }
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             // Visible if at least one item is selected
             if (selectedAppsOrOneAppControl.Count == 0)
             {
@@ -1382,7 +1382,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 return false;
             }
 
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             // Visible if
             // 1. One control (file or folder or shortcut) is selected
             if (selectedAppsOrOneAppControl.Count != 1)
@@ -1415,7 +1415,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 return false;
             }
 
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             return (navigationStep.MediaType == StorageMediaType.Files || navigationStep.MediaType == StorageMediaType.OneDrive) && selectedAppsOrOneAppControl.Count > 0;
         }
 
@@ -1426,7 +1426,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 return false;
             }
 
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             if (navigationStep.MediaType == StorageMediaType.FolderAppControl)
             {
                 // no folder included
@@ -1497,7 +1497,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// folderApps, or an empty list if none matches. Without it (ribbon), it returns the
         /// selectedFiles instance itself, so callers that change the result change the selection.
         /// </summary>
-        private List<DesktopApp> VisibilityAssister(IAppUniqueInfo appUniqueInfo)
+        private List<DesktopApp> GetSelectedAppsOrOneAppControl(IAppUniqueInfo appUniqueInfo)
         {
             List<DesktopApp> selectedAppsOrOneAppControl;
             if (appUniqueInfo != null)
@@ -1686,7 +1686,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// <param name="appUniqueInfo"></param>
         public void SaveSelectedItemsToClipboard(ClipboardExpectedAction clipboardExpectedAction, IAppUniqueInfo appUniqueInfo = null)
         {
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             MainActivity.LauncherClipboardService.SaveToClipboard(selectedAppsOrOneAppControl, clipboardExpectedAction, navigationStep.MediaType);
         }
 
@@ -1696,7 +1696,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             // kept in a field for DeleteSelectedItemsHandlerAsync. A ribbon delete stores null
             // here, which means "use the selection".
             appUniqueInfoToDelete = appUniqueInfo;
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
 
             int messageId = -1;
             if (navigationStep.MediaType == StorageMediaType.Files && !IsRecycleBinFolder)
@@ -1720,7 +1720,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
         public void DisplayOriginalLocation(IAppUniqueInfo appUniqueInfo = null)
         {
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
             int messageId = -1;
 
             if (selectedAppsOrOneAppControl != null && selectedAppsOrOneAppControl.Count > 0)
@@ -1754,7 +1754,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             // Kept for RestoreSelectedItemsHandlerAsync for the same reason: the dialog callback
             // takes no arguments.
             appUniqueInfoToRestore = appUniqueInfo;
-            List<DesktopApp> selectedAppsOrOneAppControl = VisibilityAssister(appUniqueInfo);
+            List<DesktopApp> selectedAppsOrOneAppControl = GetSelectedAppsOrOneAppControl(appUniqueInfo);
 
             int messageId = -1;
             messageId = selectedAppsOrOneAppControl.Count > 1 ?

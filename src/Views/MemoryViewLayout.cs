@@ -85,10 +85,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private async Task OnAParticularDriveClick(MainActivity  mainActivity, string breadCrumPath, StorageMediaType mediaType)
         {
             var viewId = FolderView.GetWindowViewId(breadCrumPath, mediaType.ToString(), null);
-            var mockNavigationStep = new NavigationStep(mediaType, viewId, breadCrumPath, breadCrumPath);
+            var navigationStep = new NavigationStep(mediaType, viewId, breadCrumPath, breadCrumPath);
             // Open dynamic panels are closed before the folder window is created.
             Utilities.UpdateDynamicViewsVisibility(mainActivity, null, out bool hasLaunchedDialog);
-            await mainActivity.WindowsManager.CreateNewWindowAsync(nameof(FolderView), viewId, mockNavigationStep);
+            await mainActivity.WindowsManager.CreateNewWindowAsync(nameof(FolderView), viewId, navigationStep);
         }
 
         private async Task OnDiskSpaceSettingsButtonClicked(MainActivity mainActivity, View button, int? currentViewId)

@@ -233,9 +233,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // Bing Wallpaper Change Time
             var changeDateTime = ConvertUtcDateTimeToLocalString(MainActivity.LauncherSettings.BingWallpaperToChangeAtDateTimeUtc);
-            var message1 = string.Format(MainActivity.GetString(Resource.String.wallpapertochangeon_string), changeDateTime);
+            var changeTimeMessage = string.Format(MainActivity.GetString(Resource.String.wallpapertochangeon_string), changeDateTime);
             bingWallpaperChangeTimeLabel.Visibility = ViewStates.Visible;
-            bingWallpaperChangeTimeLabel.Text = message1;
+            bingWallpaperChangeTimeLabel.Text = changeTimeMessage;
         }
 
         /// <summary>

@@ -242,12 +242,12 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
                 // INLINE ITEMS
                 sfCalendar.ShowEventsInline = settings.ShowEventsInCalendar;
-                var non_bgColor = Utilities.ConvertColorResourceToColor(mainActivity, Resource.Color.launcher_navbar_button_underlay);
+                var todaySelectionBackgroundColor = Utilities.ConvertColorResourceToColor(mainActivity, Resource.Color.launcher_navbar_button_underlay);
 
                 #region COLOR SETTINGS
                 var palette = ThemeUtilities.ThemeColorWithNoTransparency;
                 var titleBackground = Utilities.ChangeColorWeight(palette, 60, false);
-                var deTransparentPalette30 = Utilities.ChangeColorWeight(palette, 10, false);
+                var deTransparentPalette10 = Utilities.ChangeColorWeight(palette, 10, false);
                 var deTransparentPalette20 = Utilities.ChangeColorWeight(palette, 20, false);
                 var deTransparentPalette40 = Utilities.ChangeColorWeight(palette, 40, false);
                 var yearViewSetting = new YearViewSettings()
@@ -273,13 +273,13 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                     TodayBorderColor = ThemeUtilities.MyTextColor,
                     WeekDayTextColor = ThemeUtilities.MyTextColor,
                     DayHeight = mainActivity.DeviceConstants.ButtonSize,
-                    WeekEndBackgroundColor = (settings.DoNotHighlightWeekendColumns) ? palette : deTransparentPalette30,
+                    WeekEndBackgroundColor = (settings.DoNotHighlightWeekendColumns) ? palette : deTransparentPalette10,
                     CurrentMonthBackgroundColor = palette,
                     DisabledBackgroundColor = palette,
                     PreviousMonthBackgroundColor = palette,
                     PreviousMonthTextColor = ThemeUtilities.MyDullTextColor,
                     WeekDayBackgroundColor = deTransparentPalette40,
-                    TodaySelectionBackgroundColor = non_bgColor,
+                    TodaySelectionBackgroundColor = todaySelectionBackgroundColor,
                     TodaySelectionTextColor = ThemeUtilities.MyTextColor,
                     SelectedDayTextColor = ThemeUtilities.MyTextColor,
                     MonthViewLabelSetting = labelSettings,

@@ -252,9 +252,9 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             if (!mainActivity.LauncherSettings.HideAppIndex)
             {
                 // always fit to window content according to window width
-                var params2 = alphabetRowScrollView.LayoutParameters;
-                params2.Width = ViewGroup.LayoutParams.WrapContent;
-                alphabetRowScrollView.LayoutParameters = params2;
+                var alphabetRowScrollViewParams = alphabetRowScrollView.LayoutParameters;
+                alphabetRowScrollViewParams.Width = ViewGroup.LayoutParams.WrapContent;
+                alphabetRowScrollView.LayoutParameters = alphabetRowScrollViewParams;
             }
         }
 

@@ -77,8 +77,8 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         {
             // Inflates with the main activity instance rather than the given context, so the view
             // uses the activity's theme.
-            var context2 = MainActivity.MainActivityInstance;
-            var li = (LayoutInflater)context2.GetSystemService(Context.LayoutInflaterService);
+            var activity = MainActivity.MainActivityInstance;
+            var li = (LayoutInflater)activity.GetSystemService(Context.LayoutInflaterService);
             li.Inflate(Resource.Layout.view_change_app_icon, this, true);
         }
 
