@@ -401,8 +401,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             // Uses the page count, not viewPages.Count, so pages beyond the count keep their
             // children.
-            var totalPages = totalDesktopCount;
-            for (int ic = 0; ic < totalPages; ic++)
+            for (int ic = 0; ic < totalDesktopCount; ic++)
             {
                 viewPages[ic].RemoveAllViews();
             }

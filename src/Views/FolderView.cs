@@ -1040,11 +1040,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             if (navigationStep != null)
             {
-                NavigationStep childNavigationStep = navigationStep;
-                if (childNavigationStep != null)
-                {
-                    resultListView.SetSelectionFromTop(childNavigationStep.ScrollPosition, 0);
-                }
+                resultListView.SetSelectionFromTop(navigationStep.ScrollPosition, 0);
             }
         }
 

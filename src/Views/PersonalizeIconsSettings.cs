@@ -100,8 +100,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // A null saved package is changed to empty and saved, so it matches the Default button
             // whose package is empty.
-            var iconAppPackage = MainActivity.LauncherSettings.IconAppPackage ?? (MainActivity.LauncherSettings.IconAppPackage = string.Empty);
-            var selectedButtonIconPack = iconAppPackage;
+            var selectedButtonIconPack = MainActivity.LauncherSettings.IconAppPackage ?? (MainActivity.LauncherSettings.IconAppPackage = string.Empty);
             var iconPackPackageNameInUse = MainActivity.IconPackService.IconPackPackageNameInUse;
 
             // The Default entry has an empty package name and is the fallback for both the checked

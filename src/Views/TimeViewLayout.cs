@@ -118,8 +118,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             }
 
             var today = DateTime.Now.Date;
-            var dt = Utilities.DateToLocalString(mainActivity, today, "D");
-            dateView.Text = dt;
+            dateView.Text = Utilities.DateToLocalString(mainActivity, today, "D");
         }
 
         protected override async Task<bool> RecurringPopulationWorkAsync()
@@ -128,8 +127,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             // synchronously.
             await Task.Delay(0); // await usage to suppress warnings
 
-            var dateTImeString = Utilities.TimeToLocalString(mainActivity, DateTime.Now, "T");
-            timeTextView.Text = dateTImeString;
+            timeTextView.Text = Utilities.TimeToLocalString(mainActivity, DateTime.Now, "T");
             return true;
         }
 
@@ -437,8 +435,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 var b = global::Android.Graphics.Color.GetBlueComponent(colorRgb);
                 // Only the RGB channels are kept from the stored color. A fixed alpha argument of
                 // 100 replaces the original alpha.
-                var event_color = Utilities.GetColorFromRGBA(r, g, b, 100, true);
-                return event_color;
+                return Utilities.GetColorFromRGBA(r, g, b, 100, true);
             }
             catch { }
             return this.defaultEventColor;

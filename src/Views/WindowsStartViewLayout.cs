@@ -571,7 +571,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// </summary>
         static void ExpandOrContractLeftPanel(MainActivity mainActivity, bool expand)
         {
-            var winx10Layout = ((MainActivity)mainActivity).FindViewById<WindowsStartViewLayout>(Resource.Id.windowsStartView);
+            var winx10Layout = mainActivity.FindViewById<WindowsStartViewLayout>(Resource.Id.windowsStartView);
             var middleListView = winx10Layout.FindViewById<LinearLayout>(Resource.Id.middleListViewLayout);
             var alphabetGridView = winx10Layout.FindViewById<ScrollView>(Resource.Id.windows10StyleStartView_alphabetGridScrollView);
             var alphabetTableView = winx10Layout.FindViewById<ScrollView>(Resource.Id.windows10StyleStartView_alphabetRowScrollView);

@@ -141,7 +141,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         /// </summary>
         private void RecurringCallback()
         {
-            this.OnButtonClicked(this.mainActivity, (int)this.CurrentButtonPressed);
+            this.OnButtonClicked(this.mainActivity, this.CurrentButtonPressed);
 
             if (this.CurrentButtonPressed != NoButton)
             {
