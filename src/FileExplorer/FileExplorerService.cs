@@ -964,7 +964,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             // Request code 110 identifies this permission prompt. A PermissionException passes
             // through GetListOfFoldersOrFilesAsync to the caller, while other exceptions become an
             // empty list.
-            if (!mainActivity.PermissionsManager.CheckWriteStoragePermission(110))
+            if (!mainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestIdFromFileExplorer))
             {
                 throw new PermissionException("PermissionDenied");
             }
@@ -1249,13 +1249,13 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         private async Task<List<DesktopApp>> GetFolderOrFilesAsync(StorageMediaType mediaType, string albumToShow, FilesSortOption sortOption)
         {
-            if (!mainActivity.PermissionsManager.CheckWriteStoragePermission(110))
+            if (!mainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestIdFromFileExplorer))
             {
                 throw new PermissionException("PermissionDenied");
             }
 
             // Media listings also need the media location permission, with request code 111.
-            if (IsMediaRelatedFoldersOrFiles(mediaType) && !mainActivity.PermissionsManager.CheckAccessMediaLocationPermission(111))
+            if (IsMediaRelatedFoldersOrFiles(mediaType) && !mainActivity.PermissionsManager.CheckAccessMediaLocationPermission(PermissionsManager.AccessMediaLocationPermissionRequestIdFromFileExplorer))
             {
                 throw new PermissionException("PermissionDenied");
             }

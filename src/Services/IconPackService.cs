@@ -141,7 +141,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             // 1100 is the request code matched for a gallery image pick; other results are
             // ignored.
-            if (e.RequestCode == 1100 && e.ResultCode == Result.Ok && e.Data != null && CurrentAppUniqueInfoForIconChange != null)
+            if (e.RequestCode == ActivityRequestCodes.PICK_IMAGE_FOR_ICON && e.ResultCode == Result.Ok && e.Data != null && CurrentAppUniqueInfoForIconChange != null)
             {
                 try
                 {

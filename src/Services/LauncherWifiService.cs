@@ -240,7 +240,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 					if (context is MainActivity activity)
 					{
 						Utilities.ShowToast(context, Resource.String.NotAbleToScanTryRoutingToPermission);
-						activity.PermissionsManager.CheckLocationPermission(102);
+						activity.PermissionsManager.CheckLocationPermission(PermissionsManager.LocationPermissionRequestIdFromWifiView);
 					}
 				}
 

@@ -113,7 +113,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             // starts. A cloud folder only has to exist.
             if (!MainActivity.LauncherSettings.UseOneDriveForBackup)
             {
-                if (!MainActivity.PermissionsManager.CheckWriteStoragePermission(113))
+                if (!MainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestId))
                 {
                     return;
                 }

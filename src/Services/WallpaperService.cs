@@ -167,7 +167,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             // Request code 1000 must match the code passed to SelectImage; other results are
             // ignored here.
-            if (e.RequestCode == 1000 && (int)e.ResultCode == (int)Android.App.Result.Ok && e.Data != null)
+            if (e.RequestCode == ActivityRequestCodes.PICK_IMAGE_FOR_WALLPAPER && (int)e.ResultCode == (int)Android.App.Result.Ok && e.Data != null)
             {
                 try
                 {
@@ -196,7 +196,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             // Request code 113 identifies the storage permission prompt; without the permission no
             // picker opens.
-            if (this.mainActivity.PermissionsManager.CheckWriteStoragePermission(113))
+            if (this.mainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestId))
             {
                 Intent getImageIntent = new Intent(Intent.ActionPick);
                 getImageIntent.SetType("image/*");

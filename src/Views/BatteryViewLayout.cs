@@ -66,7 +66,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             // The handler signature needs a Task, but the work itself is synchronous.
             await Task.Delay(0);
-            ((MainActivity)Context).TryStartActivityForResult(new Android.Content.Intent(Android.Provider.Settings.ActionDisplaySettings), 0, Resource.String.cannotAccessDisplaySettings);
+            ((MainActivity)Context).TryStartActivityForResult(new Android.Content.Intent(Android.Provider.Settings.ActionDisplaySettings), RequestCode.StartActivityForResult, Resource.String.cannotAccessDisplaySettings);
         }
 
         async Task OnPowerSaverButtonClicked(MainActivity mainActivity, View button, int? currentViewId)
@@ -76,11 +76,11 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             // Some devices have no handler for the battery saver settings action; the explicit
             // Settings component is tried as a fallback, and only that second attempt shows an
             // error message.
-            if (!mainActivity.TryStartActivityForResult(new Android.Content.Intent(Android.Provider.Settings.ActionBatterySaverSettings), 0))
+            if (!mainActivity.TryStartActivityForResult(new Android.Content.Intent(Android.Provider.Settings.ActionBatterySaverSettings), RequestCode.StartActivityForResult))
             {
                 Intent powerUsageIntent = new Intent();
                 powerUsageIntent.SetComponent(new ComponentName("com.android.settings", "com.android.settings.Settings$BatterySaverSettingsActivity"));
-                this.mainActivity.TryStartActivityForResult(powerUsageIntent, 0, Resource.String.errorOpeningXViewSettings);
+                this.mainActivity.TryStartActivityForResult(powerUsageIntent, RequestCode.StartActivityForResult, Resource.String.errorOpeningXViewSettings);
             }
         }
 
@@ -137,7 +137,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// Battery, brightness and power saver values are polled every 10000 ms rather than pushed,
         /// so the display can lag a change by up to 10 seconds.
         /// </summary>
-        protected override int RecurringIntervalInMilliSeconds => 10000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.BATTERY_REFRESH_DURATION_MS;
         protected override async Task OneTimePopulationWorkAsync()
         {
             await Task.Delay(0);

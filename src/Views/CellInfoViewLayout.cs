@@ -60,19 +60,19 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             RecurringPopulationWorkAsync();
         }
 
-        protected override int RecurringIntervalInMilliSeconds => 10000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.TELEPHONY_REFRESH_DURATION_MS;
 
         protected async override Task OneTimePopulationWorkAsync()
         {
             // Location and phone-state permissions are both required. When either is missing, the
             // panel hides and wifiService stays null.
-            if (!mainActivity.PermissionsManager.CheckLocationPermission(103))
+            if (!mainActivity.PermissionsManager.CheckLocationPermission(PermissionsManager.LocationPermissionRequestIdFromCellInfoView))
             {
                 Visibility = ViewStates.Gone;
                 return;
             }
 
-            if (!mainActivity.PermissionsManager.CheckReadPhoneStatePermission(114))
+            if (!mainActivity.PermissionsManager.CheckReadPhoneStatePermission(PermissionsManager.ReadPhoneStatePermissionRequestIdFromCellView))
             {
                 Visibility = ViewStates.Gone;
                 return;

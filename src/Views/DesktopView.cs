@@ -393,7 +393,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 appViewList.RemoveAll(t => t.PackageName == appUniqueInfo.PackageName && (string.IsNullOrEmpty(appUniqueInfo.Name) || t.Name == appUniqueInfo.Name));
             }
             //let the user see the flicker animation first
-            await Task.Delay(2000);
+            await Task.Delay(Constants.DESKTOPVIEW_DESKTOP_DELETE_DELAY_MS);
             DeleteAllEmptyDesktopsFromTheEnd();
         }
 
@@ -501,7 +501,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             RefreshWallPaperIfItIsTime();
             // 120000 ms, so the wallpaper check runs every 2 minutes.
-            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, 120000);
+            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, Constants.DESKTOPVIEW_REFRESH_DURATION_MS);
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 // The slideshow interval converts hours to ms. For example, 2 hours is 2 *
                 // 3,600,000 = 7,200,000 ms.
                 if (!Utilities.IsTimeWithinThreshold(launcherSettings.WinXWallpaperLastRefreshDateTimeInUtc, 
-                    mainActivity.LauncherSettings.SlideshowTimerHours * 60 * 60 * 1000, true))
+                    mainActivity.LauncherSettings.SlideshowTimerHours * Constants.ONEHOUR_IN_MS, true))
                 {
                     SetDesktopBackgroundAsync();
                     return;
@@ -531,7 +531,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 // Bing wallpaper uses a fixed 5 minute window (300,000 ms) around its scheduled
                 // change time.
-                if (!Utilities.IsTimeWithinThreshold(launcherSettings.BingWallpaperToChangeAtDateTimeUtc, 5 * 60 * 1000, true))
+                if (!Utilities.IsTimeWithinThreshold(launcherSettings.BingWallpaperToChangeAtDateTimeUtc, Constants.BINGWALLPAPER_REFRESH_AFTER_MS, true))
                 {
                     SetDesktopBackgroundAsync();
                     return;
@@ -817,7 +817,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 CheckAppsRotationCallback(forceRotate);
             };
-            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, 100);
+            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, Constants.APP_ROTATION_DELAY_MS);
         }
 
         private void CheckAppsRotationCallback(bool forceRotate)

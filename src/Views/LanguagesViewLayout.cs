@@ -73,7 +73,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 			// Completes synchronously; this only satisfies the async signature the button helper
 			// expects.
 			await Task.Delay(0);
-			mainActivity.TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionLocaleSettings), 0, Resource.String.DefaultLanguageDisplaySettingsFailure, "Displaying languages setting", true);
+			mainActivity.TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionLocaleSettings), RequestCode.StartActivityForResult, Resource.String.DefaultLanguageDisplaySettingsFailure, "Displaying languages setting", true);
 		}
 
 		/// <summary>

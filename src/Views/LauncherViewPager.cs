@@ -106,7 +106,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 					touchDownHappened = true;
 					// The same 600 ms as the long-press threshold checked in OnTouchCallback, so
 					// the callback runs once the press can already count as long.
-					Utilities.TriggerRunnableAfterDelay(ref handler, runnable, 600);
+					Utilities.TriggerRunnableAfterDelay(ref handler, runnable, Constants.DurationThresholdForLongClickInMilliSeconds);
 					break;
 
 				case MotionEventActions.Move:
@@ -158,7 +158,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
 				// A long press needs the finger still down, at least 600 ms since touch down, and
 				// no move beyond the app-motion distance.
-				bool tooLongSincePress = !Utilities.IsTimeWithinThreshold(timeOfClickingDown, 600, false);
+				bool tooLongSincePress = !Utilities.IsTimeWithinThreshold(timeOfClickingDown, Constants.DurationThresholdForLongClickInMilliSeconds, false);
 				bool longEnoughMove = moveHappened && Utilities.IsQualifiedForMotion(locationBeforeMove, locationDuringMove, mainActivity.DeviceConstants.DistanceThresholdForAppMotion);
 
 				if (touchDownHappened && tooLongSincePress && !longEnoughMove)

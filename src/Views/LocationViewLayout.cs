@@ -12,6 +12,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
     using Android.Widget;
 
     using Com.TalmeRex.Launcher.WinX.Services;
+    using Com.TalmeRex.Launcher.WinX.Utility;
     using Com.TalmeRex.Launcher.WinX.Views.Controls;
 
     using Xamarin.Essentials;
@@ -102,7 +103,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// Gets the recurring interval in milli seconds.
         /// </summary>
         /// <value>The recurring interval in milli seconds.</value>
-        protected override int RecurringIntervalInMilliSeconds => 30000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.GPS_LOCATION_REFRESH_DURATION_MS;
 
         /// <summary>
         /// Initializes this instance.
@@ -212,7 +213,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // Without location permission the refresh does nothing, yet still returns true so the
             // 30-second timer keeps running.
-            if (this.mainActivity.PermissionsManager.CheckLocationPermission(101))
+            if (this.mainActivity.PermissionsManager.CheckLocationPermission(PermissionsManager.LocationPermissionRequestIdFromLocationView))
             {
                 await this.GetLocationAsync();
             }

@@ -95,20 +95,20 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             await Task.Delay(0);
             var intent = new Intent("android.settings.MEMORY_CARD_SETTINGS");
-            mainActivity.TryStartActivityForResult(intent, 0, Resource.String.disk_usage_something_wrong, "OnDiskSpaceSettingsButtonClicked", true);
+            mainActivity.TryStartActivityForResult(intent, RequestCode.StartActivityForResult, Resource.String.disk_usage_something_wrong, "OnDiskSpaceSettingsButtonClicked", true);
         }
 
         protected override int RecurringIntervalInMilliSeconds
         {
             // Drive details and the low-space warning refresh every 3 seconds.
-            get => 3000;
+            get => Constants.MEMORY_REFRESH_DURATION_MS;
         }
 
         protected async override Task OneTimePopulationWorkAsync()
         {
             // Without storage permission the whole panel is hidden and no drive controls are
             // created. PopulationFields then finds no children.
-            if (mainActivity.PermissionsManager.CheckWriteStoragePermission(112))
+            if (mainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestIdFromMemoryView))
             {
                 await Task.Delay(0);
                 MemoryService.InitializeMemoryControls(mainActivity, memoryControlLayout, true, OnMemoryControlClick);

@@ -159,7 +159,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             var buttonAddWinXWallpaper = FindViewById<IconizedButton>(Resource.Id.personalize_background_addwinxwallpaper_button);
             buttonAddWinXWallpaper.Click += (s, e) =>
             {
-                MainActivity.WinXWallpaperService.SelectImage(1000);
+                MainActivity.WinXWallpaperService.SelectImage(ActivityRequestCodes.PICK_IMAGE_FOR_WALLPAPER);
             };
 
             var buttonConfigureWallpaper = FindViewById<IconizedButton>(Resource.Id.personalize_background_configurewallpaper_button);
@@ -371,7 +371,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private void ConfigureWallpaperButton_Click(object sender, EventArgs e)
         {
             // If the user clicks this while in the application, open the native settings
-            ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionSettings), 0, Resource.String.ResetWallpaper_errorMessage, "ConfigureWallpaperButton_Click", true);
+            ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionSettings), RequestCode.StartActivityForResult, Resource.String.ResetWallpaper_errorMessage, "ConfigureWallpaperButton_Click", true);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using System;
@@ -97,7 +98,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// </summary>
         private async Task OnBackupButtonClickedAsync(MainActivity mainActivity, View button, int? currentViewId)
         {
-            if (MainActivity.PermissionsManager.CheckWriteStoragePermission(113))
+            if (MainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestId))
             {
                 try
                 {

@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.Settings;
+using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using System.Collections.Generic;
@@ -107,7 +108,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 // Turning the switch on needs write-storage permission; 115 is the request code
                 // passed to the check. Setting Checked back to false raises this handler again. In
                 // that call the switch is off, so the check is skipped and false is saved.
-                if (takeThemeColorFromWallpaperSwitch.Checked && !MainActivity.PermissionsManager.CheckWriteStoragePermission(115))
+                if (takeThemeColorFromWallpaperSwitch.Checked && !MainActivity.PermissionsManager.CheckWriteStoragePermission(PermissionsManager.StoragePermissionRequestIdToReadWallpaperThemeColor))
                 {
                     takeThemeColorFromWallpaperSwitch.Checked = false;
                     return;

@@ -189,7 +189,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private async System.Threading.Tasks.Task OnTimeSettingsButtonClickedAsync(MainActivity mainActivity, View button, int? currentViewId)
         {
             await System.Threading.Tasks.Task.Delay(0);
-            ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionDateSettings), 0, Resource.String.appDetailsSettingsIntentExceptionMsg, "OnDateSettingsButtonClicked");
+            ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionDateSettings), RequestCode.StartActivityForResult, Resource.String.appDetailsSettingsIntentExceptionMsg, "OnDateSettingsButtonClicked");
         }
     }
 

@@ -10,6 +10,7 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using Com.TalmeRex.Launcher.WinX.Data;
 using Com.TalmeRex.Launcher.WinX.Data.App;
+using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Adapters;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
@@ -444,7 +445,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
                     this.mainActivity.LauncherWifiService.LaunchAirplanModeSettings();
                     break;
                 case BrightnessControlButtonId:
-                    ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionDisplaySettings), 0, Resource.String.notLaunchApppErrorFormat, null, false);
+                    ((MainActivity)Context).TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionDisplaySettings), RequestCode.StartActivityForResult, Resource.String.notLaunchApppErrorFormat, null, false);
                     break;
                 case DoNotDisturbButtonId:
                     ToggleDoNotDisturbFeature(buttonControl);
@@ -477,7 +478,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
     {
         // The public Bluetooth settings action is tried first; when no activity handles it, the
         // Settings component is started directly.
-        bool success = mainActivity.TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionBluetoothSettings), 0, null, string.Empty, false);
+        bool success = mainActivity.TryStartActivityForResult(new Intent(Android.Provider.Settings.ActionBluetoothSettings), RequestCode.StartActivityForResult, null, string.Empty, false);
         if (!success)
         {
             Intent intent = new Intent(Intent.ActionMain, null);
@@ -644,7 +645,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
     {
         // Returns early with a toast when the phone permission is missing; the settings screen is
         // not opened.
-        if (!mainActivity.PermissionsManager.CheckPhoneCallPermission(108))
+        if (!mainActivity.PermissionsManager.CheckPhoneCallPermission(PermissionsManager.CallPermissionRequestId))
         {
             string message = string.Format(mainActivity.GetString(Resource.String.actionRequiredPermissionFormat), "'Make and manage phone calls'");
             Utilities.ShowToast(mainActivity, message);
@@ -656,13 +657,13 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
         ComponentName componentName = new ComponentName("com.android.settings", "com.android.settings.TetherSettings");
         intent.SetComponent(componentName);
         intent.SetFlags(ActivityFlags.NewTask);
-        mainActivity.TryStartActivityForResult(intent, 0, Resource.String.notLaunchApppErrorFormat, "MobileHotspotId", true);
+        mainActivity.TryStartActivityForResult(intent, RequestCode.StartActivityForResult, Resource.String.notLaunchApppErrorFormat, "MobileHotspotId", true);
     }
 
     public static async Task FlashlightToggleAsync(MainActivity mainActivity, CompoundButtonControl flashlightButtonControl)
     {
         // The flashlight needs camera permission; without it the tile state is left as is.
-        if (!mainActivity.PermissionsManager.CheckCameraPermission(109))
+        if (!mainActivity.PermissionsManager.CheckCameraPermission(PermissionsManager.CameraPermissionRequestIdFromFlashlightQuickAction))
         {
             string message = string.Format(mainActivity.GetString(Resource.String.actionRequiredPermissionFormat), "'Access Camera'");
             Utilities.ShowToast(mainActivity, message);
@@ -691,7 +692,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
         try
         {
             // Returns without a message when the policy permission is missing.
-            if (!mainActivity.PermissionsManager.CheckDontDisurbPermission(107))
+            if (!mainActivity.PermissionsManager.CheckDontDisurbPermission(PermissionsManager.DoNotDisturbPermissionRequestId))
             {
                 return;
             }
@@ -783,7 +784,7 @@ public class QuickActionViewLayout : DynamicViewLayoutBase, IResizableControl
             // Screen brightness in system settings runs 0 to 255, while the seek bar works in
             // percent, so the value is scaled; integer division truncates, so 50% gives 127 and
             // 100% gives 255.
-            int brightnessValue = (percentage * 255) / 100;
+            int brightnessValue = (percentage * Constants.MaxBrightnessScale) / 100;
             Settings.System.PutInt(mainActivity.ContentResolver, Settings.System.ScreenBrightness, brightnessValue);
             // Refreshes the tile text, the bar and the auto switch from the stored value; the
             // switch handler is detached inside that refresh, so turning auto off here does not

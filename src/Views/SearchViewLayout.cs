@@ -405,7 +405,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 // Each keystroke restarts a 1000 ms timer. The callback then checks that at least
                 // 950 ms have passed since the last change, so only the final edit in a burst of
                 // typing asks for suggestions.
-                Utilities.TriggerRunnableAfterDelay(ref delayHandler, callbackRunnable, 1000);
+                Utilities.TriggerRunnableAfterDelay(ref delayHandler, callbackRunnable, Constants.TRIGGER_QUERY_SUGGESTION_WEB_CALL_THREASHOLD_MS);
             }
             catch
             {

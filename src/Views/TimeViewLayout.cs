@@ -7,6 +7,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Com.TalmeRex.Launcher.WinX.Data;
+using Com.TalmeRex.Launcher.WinX.Services;
 using Com.TalmeRex.Launcher.WinX.Utility;
 using Com.TalmeRex.Launcher.WinX.Views.Controls;
 using Com.Syncfusion.Calendar;
@@ -102,7 +103,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// <summary>
         /// The clock text is refreshed once per second.
         /// </summary>
-        protected override int RecurringIntervalInMilliSeconds => 1000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.CLOCK_REFRESH_DURATION_MS;
 
         public bool SupportSmoothResize => true;
         public bool IsWidthChangeable => true;
@@ -330,7 +331,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             var dateTimeMonth = new DateTime(year, month, day, 0, 0, 0, DateTimeKind.Local);
             // The marker is not updated when permission is missing, so a later month change will
             // try again.
-            if (!sfCalendar.ShowEventsInline || !mainActivity.PermissionsManager.CheckReadCalendarPermission(116))
+            if (!sfCalendar.ShowEventsInline || !mainActivity.PermissionsManager.CheckReadCalendarPermission(PermissionsManager.ReadCalendarPermissionRequestIdFromTimeSettings))
                 return;
 
             if (currentMonthWithEventsPopulated == dateTimeMonth)

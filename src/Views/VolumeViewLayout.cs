@@ -119,7 +119,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// Gets the recurring interval in milli seconds.
         /// </summary>
         /// <value>The recurring interval in milli seconds.</value>
-        protected override int RecurringIntervalInMilliSeconds => 1000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.VOLUME_REFRESH_DURATION_MS;
 
         /// <summary>
         /// Initializes this instance.
@@ -225,7 +225,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             {
                 // Without DND permission the switch is left in whatever position the user moved it
                 // to; no filter is applied.
-                if (!this.mainActivity.PermissionsManager.CheckDontDisurbPermission(107))
+                if (!this.mainActivity.PermissionsManager.CheckDontDisurbPermission(PermissionsManager.DoNotDisturbPermissionRequestId))
                 {
                     return;
                 }
@@ -305,7 +305,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // Without DND permission the whole volume panel hides, which also stops the base from
             // starting the refresh timer.
-            if (!this.mainActivity.PermissionsManager.CheckDontDisurbPermission(106))
+            if (!this.mainActivity.PermissionsManager.CheckDontDisurbPermission(PermissionsManager.DoNotDisturbPermissionRequestIdFromVolumeView))
             {
                 this.Visibility = Android.Views.ViewStates.Gone;
                 return;

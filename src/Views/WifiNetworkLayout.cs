@@ -57,7 +57,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             MainActivity mainActivity = (MainActivity)Context;
             WifiViewLayout wifiViewLayout = mainActivity.FindViewById<WifiViewLayout>(Resource.Id.wifiView);
             wifiViewLayout.Visibility = ViewStates.Gone;
-            mainActivity.TryStartActivityForResult(new Intent(global::Android.Provider.Settings.ActionWifiSettings), 0, Resource.String.intent_data_write_failed_message, nameof(ConnectButton_Click), true);
+            mainActivity.TryStartActivityForResult(new Intent(global::Android.Provider.Settings.ActionWifiSettings), RequestCode.StartActivityForResult, Resource.String.intent_data_write_failed_message, nameof(ConnectButton_Click), true);
         }
 
         public void Initialize(WifiNetwork wifiConnection)

@@ -92,7 +92,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         /// Gets the recurring interval in milli seconds.
         /// </summary>
         /// <value>The recurring interval in milli seconds.</value>
-        protected override int RecurringIntervalInMilliSeconds => 10000;
+        protected override int RecurringIntervalInMilliSeconds => Constants.WIFI_REFRESH_DURATION_MS;
 
         /// <summary>
         /// Initializes this instance.
@@ -159,7 +159,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         {
             // Toggling Wi-Fi directly is used only below API 29; on 29 and above the user gets a
             // toast instead and the state is left unchanged.
-            if ((int)Build.VERSION.SdkInt < 29)
+            if ((int)Build.VERSION.SdkInt < Constants.BuildVersionQ)
             {
                 await Task.Delay(0);
                 // Reads the current state at click time rather than trusting the button, so the
@@ -226,7 +226,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // Without location permission the panel hides itself, and PopulateViewAsync then
             // returns early on every later call, so the refresh timer is not started from there.
-            if (!this.mainActivity.PermissionsManager.CheckLocationPermission(102))
+            if (!this.mainActivity.PermissionsManager.CheckLocationPermission(PermissionsManager.LocationPermissionRequestIdFromWifiView))
             {
                 // The permission name is inserted into the format string's first placeholder.
                 var message = string.Format(this.mainActivity.GetString(Resource.String.essential_permission_string), "'Access Location'");

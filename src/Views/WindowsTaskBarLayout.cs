@@ -142,7 +142,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 // changes on the minute while the other indicators still refresh often. At second
                 // 50 the delay is 10000 ms; at second 5 the 55000 ms is cut to 20000 ms.
                 int msToNextMinute = (60 - DateTime.Now.Second) * 1000;
-                int milliseconds = msToNextMinute < 20000 ? msToNextMinute : 20000;
+                int milliseconds = msToNextMinute < Constants.STATUSBAR_REFRESH_DURATION_MS ? msToNextMinute : Constants.STATUSBAR_REFRESH_DURATION_MS;
                 handler.PostDelayed(runnable, milliseconds);
             };
 
@@ -164,7 +164,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
 
             // The first refresh runs 3 seconds after start-up; after that the runnable keeps
             // rescheduling itself.
-            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, 3000);
+            Utilities.TriggerRunnableAfterDelay(ref handler, runnable, Constants.STATUSBAR_FIRST_TIME_REFRESH_DURATION_MS);
 
             WinXSettingsChanged();
 
@@ -711,7 +711,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             if (this.Visibility == ViewStates.Visible && !startingTheHideTaskbarCallback)
             {
                 startingTheHideTaskbarCallback = true;
-                Utilities.TriggerRunnableAfterDelay(ref taskbarHideHandler, taskbarHideRunnable, 3000);
+                Utilities.TriggerRunnableAfterDelay(ref taskbarHideHandler, taskbarHideRunnable, Constants.TASKBAR_VISIBLE_DURATION_MS);
             }
         }
 

@@ -345,7 +345,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                     touchDownHappened = true;
                     // Long press fires 600 ms after down unless OnLongClick finds the touch
                     // released or moved.
-                    Utilities.TriggerRunnableAfterDelay(ref handler, runnable, respondAfterMilliSeconds: 600);
+                    Utilities.TriggerRunnableAfterDelay(ref handler, runnable, respondAfterMilliSeconds: Constants.DurationThresholdForLongClickInMilliSeconds);
                     break;
                 case MotionEventActions.Up:
                     return OnUp(currTouchX, currTouchY, v);
@@ -370,7 +370,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 Move(currX, currY, true, true);
             }
             // This is a click
-            else if (Utilities.IsTimeWithinThreshold(timeOfClickingDown, 600, isUtc: false))
+            else if (Utilities.IsTimeWithinThreshold(timeOfClickingDown, Constants.DurationThresholdForLongClickInMilliSeconds, isUtc: false))
             {
                 if (AppType != AppType.Widget)
                 {
@@ -516,7 +516,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
         public override bool OnLongClick(View v)
         {
             isMoving = false;
-            bool isQualifiedforLongClick = !Utilities.IsTimeWithinThreshold(timeOfClickingDown, 600, false);
+            bool isQualifiedforLongClick = !Utilities.IsTimeWithinThreshold(timeOfClickingDown, Constants.DurationThresholdForLongClickInMilliSeconds, false);
             bool isItASwipe = Utilities.IsQualifiedForMotion(rawLocationAtDown, rawLocationDuringMove, mainActivity.DeviceConstants.DistanceThresholdForAppMotion);
             Android.Util.Log.Debug(TAG, $"isItASwipe: {isItASwipe}, rawLocationAtDown: {rawLocationAtDown} rawLocationDuringMove: {rawLocationDuringMove}");
             // Long press is ignored while the desktop scrolls, after release, before 600 ms, or

@@ -195,7 +195,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views.Controls
                 this.mainActivity.IconPackService.CurrentAppUniqueInfoForIconChange = this.appUniqueInfo;
                 // The app is stored on the service first so the image result can be tied to it
                 // once the picker returns.
-                this.mainActivity.WinXWallpaperService.SelectImage(1100);
+                this.mainActivity.WinXWallpaperService.SelectImage(ActivityRequestCodes.PICK_IMAGE_FOR_ICON);
             };
         }
 
