@@ -70,7 +70,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     Intent intent;
                     Android.Net.Uri fileUri1;
                            
-                    if (mimeType.Contains("vnd.android.package-archive") && (int)Build.VERSION.SdkInt >= 24)
+                    if (mimeType.Contains("vnd.android.package-archive") && (int)Build.VERSION.SdkInt >= Constants.BuildVersionN)
                     {
                         fileUri1 = FileProvider.GetUriForFile(mainActivity, mainActivity.ApplicationContext.PackageName + ".com.package.name.provider", fileToOPen);
                         intent = new Intent(Intent.ActionInstallPackage);
@@ -313,9 +313,9 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
             // At most 10 files can be shared at once. The limit applies to every type except
             // desktop app folders, which share store links instead.
-            if (selectedFiles.Count > 10)
+            if (selectedFiles.Count > Constants.ShareFilesCountLimit)
             {
-                var maxFilesLimitText = string.Format(mainActivity.GetString(Resource.String.messageCanNotShareMoreThanXFileAtOnce), 10);
+                var maxFilesLimitText = string.Format(mainActivity.GetString(Resource.String.messageCanNotShareMoreThanXFileAtOnce), Constants.ShareFilesCountLimit);
                 Utilities.ShowToast(mainActivity, maxFilesLimitText);
                 return;
             }
@@ -696,7 +696,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     Bitmap bitmap = null;
                     // From API 29, thumbnails load from the content URI. Older versions use the
                     // legacy thumbnail tables, which are keyed by the row id in fileId.
-                    if ((int)Build.VERSION.SdkInt >= 29)
+                    if ((int)Build.VERSION.SdkInt >= Constants.BuildVersionQ)
                     {
                         if (!string.IsNullOrEmpty(fileUri))
                         {
@@ -896,7 +896,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         public static bool IsAudioDatabaseOldStyle()
         {
-            return (int)Build.VERSION.SdkInt < 29;
+            return (int)Build.VERSION.SdkInt < Constants.BuildVersionQ;
         }
 
         private static string GetFolderName(MainActivity mainActivity, StorageMediaType mediaType)
@@ -1553,7 +1553,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     // On API 29 and later, a RecoverableSecurityException asks the user to grant
                     // access, using request code 1. The result stays Failed here, so no refresh
                     // event fires; the delete has to be retried after the activity result.
-                    if ((int)Build.VERSION.SdkInt >= 29)
+                    if ((int)Build.VERSION.SdkInt >= Constants.BuildVersionQ)
                     {
                         if (securityException is Android.App.RecoverableSecurityException recoverableSecurityException)
                         {

@@ -196,8 +196,8 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     // Both values are divided by 1024*1024, so they are MiB rather than GB. The
                     // second value is the remaining space, not the used space, so
                     // ConvertToMemoryDetails receives free MiB.
-                    int spaceTotalGigaBytes = (int)(quota.Total / (1024 * 1024));
-                    int spaceUsedGigaBytes = (int)(quota.Remaining / (1024 * 1024));
+                    int spaceTotalGigaBytes = (int)(quota.Total / Constants.OneMB);
+                    int spaceUsedGigaBytes = (int)(quota.Remaining / Constants.OneMB);
                     return spaceTotalGigaBytes.ConvertToMemoryDetails(spaceUsedGigaBytes);
                 }
             }

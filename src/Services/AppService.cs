@@ -507,14 +507,14 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             // FeatureVersion gates one-time additions for stored layouts. Below 1, This PC is
             // added if the stored desktop lacks it. Below 2, the recycle bin is added the same
             // way. At 2 or above neither is added again, even if the user deleted them.
-            if (this.mainActivity.LocalStorageService.FeatureVersion < 1)
+            if (this.mainActivity.LocalStorageService.FeatureVersion < Constants.FeatureVersionForShowingThisPCShortcut)
             {
                 if (!initialDesktopApps.Any(t => t.PackageName == AppService.ThisPCPackageName))
                 {
                     this.desktopApps.Add(this.thisPCDesktopApp);
                 }
             }
-            if (this.mainActivity.LocalStorageService.FeatureVersion < 2
+            if (this.mainActivity.LocalStorageService.FeatureVersion < Constants.FeatureVersionForShowingRecycleBinShortcut
                 && !initialDesktopApps.Any(t => t.PackageName == this.mainActivity.MemoryService.RecycleBinFolderPath))
             {
                 this.desktopApps.Add(this.recycleBinDesktopApp);

@@ -39,7 +39,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 intent.PutExtra(DevicePolicyManager.ExtraAddExplanation, "You should enable the app!");
                 // Request code 500 and the "EnableDevice" tag identify this request when its
                 // result returns.
-                return mainActivity.TryStartActivityForResult(intent, 500, Resource.String.dialog_title_unable_to_enable_device_admin, "EnableDevice", false);
+                return mainActivity.TryStartActivityForResult(intent, ActivityRequestCodes.ADD_DEVICE_ADMIN, Resource.String.dialog_title_unable_to_enable_device_admin, "EnableDevice", false);
             }
             return true;
         }

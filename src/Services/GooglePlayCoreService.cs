@@ -49,7 +49,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         public void LaunchReview()
         {
             DateTime dateOfInstall = mainActivity.LocalStorageService.GetDateOfInstallInUtc();
-            TimeSpan timeSpanToLaunchReview = new TimeSpan(30, 0, 0, 0);
+            TimeSpan timeSpanToLaunchReview = new TimeSpan(Constants.AppReviewAgeThresholdInDays, 0, 0, 0);
 
             // The review is requested only once the install date is outside the 30-day window.
             bool shouldLaunchReview = !Utilities.IsTimeWithinThreshold(dateOfInstall, timeSpanToLaunchReview, true);

@@ -115,7 +115,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			{
 				// This only has an effect below API 29 and only with write-settings permission.
 				// Otherwise the call silently does nothing.
-				if ((int)Build.VERSION.SdkInt < 29)
+				if ((int)Build.VERSION.SdkInt < Constants.BuildVersionQ)
 				{
 					if (mainActivity.PermissionsManager.CheckSystemWritePermission())
 					{
@@ -132,7 +132,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			// From API 23, ActiveNetwork and its capabilities are used. Older versions fall back
 			// to ActiveNetworkInfo.Type. Both paths return null unless the active transport is
 			// Wi-Fi.
-			if ((int)Build.VERSION.SdkInt >= 23)
+			if ((int)Build.VERSION.SdkInt >= Constants.BuildVersionM)
 			{
 				var capabilities = connectivityManager.ActiveNetwork;
 				if (capabilities == null)

@@ -417,7 +417,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 if (DoesDoNotDisturbIntentExistOnDevice())
                 {
                     var notificationManager = (Android.App.NotificationManager)mainActivity.GetSystemService(Context.NotificationService);
-                    if ((int)Android.OS.Build.VERSION.SdkInt >= 23 && !notificationManager.IsNotificationPolicyAccessGranted)
+                    if ((int)Android.OS.Build.VERSION.SdkInt >= Constants.BuildVersionM && !notificationManager.IsNotificationPolicyAccessGranted)
                     {
                         Utilities.ShowDialogForConfirmation(mainActivity, () =>
                         {

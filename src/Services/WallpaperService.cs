@@ -329,7 +329,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 // The delay gives the wallpaper manager time to apply the new picture before its
                 // colours are read; reading at once can return the previous wallpaper's colours.
-                await Task.Delay(2000);
+                await Task.Delay(Constants.WALLPAPER_THEME_UPDATE_DELAY_MS);
                 // A solid colour background is handled by SetThemeColorFromSolidColorBackground,
                 // so it is skipped here to avoid two competing theme colours.
                 if (this.mainActivity.LauncherSettings.TakeWallpaperTheme && this.mainActivity.LauncherSettings.DesktopBackgroundType != DesktopBackgroundType.Color)

@@ -59,7 +59,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
             var binder = new Intent(AppWidgetManager.ActionAppwidgetBind);
             binder.PutExtra(AppWidgetManager.ExtraAppwidgetId, widgetId);
             binder.PutExtra(AppWidgetManager.ExtraAppwidgetProvider, widgetInfo.AppWidgetProviderInfo.Provider);
-            mainActivity.StartActivityForResult(binder, 1200);
+            mainActivity.StartActivityForResult(binder, ActivityRequestCodes.REQUEST_BIND_APPWIDGET);
         }
 
         internal AppWidgetProviderInfo GetAppWidgeInfo(int widgetId)
@@ -79,7 +79,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
                 {
                     // The configure intent built above is never passed here. The host's own
                     // configure-activity start uses the widget id and request code 900.
-                    StartAppWidgetConfigureActivityForResult(mainActivity, widgetId, 0, 900, null);
+                    StartAppWidgetConfigureActivityForResult(mainActivity, widgetId, 0, ActivityRequestCodes.CONFIGURE_APPWIDGET, null);
                 }
                 catch (Exception e)
                 {
