@@ -84,12 +84,10 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 		/// </summary>
 		public async Task PasteToRecycleBinAsync()
 		{
-			// Despite the variable name, this holds the recycle bin folder path, used as the
-			// destination.
-			string recycleBinPackageName = this.mainActivity.MemoryService.RecycleBinFolderPath;
+			string recycleBinFolderPath = this.mainActivity.MemoryService.RecycleBinFolderPath;
 
 			// Strictly derived from Files storage
-			var result = await ExecuteDesktopAppPasteAsync(recycleBinPackageName, StorageMediaType.Files, isDestinationRecycleBin: true);
+			var result = await ExecuteDesktopAppPasteAsync(recycleBinFolderPath, StorageMediaType.Files, isDestinationRecycleBin: true);
 			if (result == FileActionState.Succeeded) 
 			{
 				// Refresh window

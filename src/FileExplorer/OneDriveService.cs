@@ -193,12 +193,11 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 if (details != null)
                 {
                     Quota quota = details.Quota;
-                    // Both values are divided by 1024*1024, so they are MiB rather than GB. The
-                    // second value is the remaining space, not the used space, so
+                    // Both values are in MiB. The second is the remaining space, so
                     // ConvertToMemoryDetails receives free MiB.
-                    int spaceTotalGigaBytes = (int)(quota.Total / Constants.OneMB);
-                    int spaceUsedGigaBytes = (int)(quota.Remaining / Constants.OneMB);
-                    return spaceTotalGigaBytes.ConvertToMemoryDetails(spaceUsedGigaBytes);
+                    int totalMiB = (int)(quota.Total / Constants.OneMB);
+                    int remainingMiB = (int)(quota.Remaining / Constants.OneMB);
+                    return totalMiB.ConvertToMemoryDetails(remainingMiB);
                 }
             }
 

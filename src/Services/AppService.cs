@@ -524,7 +524,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 // The flag starts true so that non-App entries (folders, files, shortcuts,
                 // widgets) are copied as they are. Entries of type App are never copied here: they
                 // reached desktopApps during the profile scan, and only if still installed.
-                var isMicrosoftAppMatch = true;
+                var keepStoredEntry = true;
                 if (app.AppType != AppType.App)
                 {
                     // Placeholder "Install ..." file entries inside the Microsoft folder are
@@ -544,7 +544,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                                 var installedMicrosoftApp = this.allInstalledApps.FirstOrDefault(t => t.PackageName == this.MicrosoftAppPackages[i]);
                                 if (installedMicrosoftApp != null)
                                 {
-                                    isMicrosoftAppMatch = false;
+                                    keepStoredEntry = false;
                                     var currentMatchedMicrosoftApp = new DesktopApp()
                                     {
                                         PackageName = installedMicrosoftApp.PackageName,
@@ -561,9 +561,9 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 }
                 else
                 {
-                    isMicrosoftAppMatch = false;
+                    keepStoredEntry = false;
                 }
-                if (isMicrosoftAppMatch)
+                if (keepStoredEntry)
                 {
                     this.desktopApps.Add(app);
                 }

@@ -34,7 +34,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         /// </summary>
         public async Task<bool> CheckIfLauncherRequiresUpdateAsync()
         {
-            var task = await System.Threading.Tasks.Task.Run(() =>
+            var result = await System.Threading.Tasks.Task.Run(() =>
             {
                 TaskCompletionSource<bool> taskCompletionSource = new TaskCompletionSource<bool>();
                 CheckIfLauncherRequiresUpdate();
@@ -43,7 +43,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             });
 
             LaunchAppUpdateFlow(false);
-            return task;
+            return result;
         }
 
         public void LaunchReview()

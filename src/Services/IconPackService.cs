@@ -213,7 +213,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         public Drawable FetchIconBitmap(IAppUniqueInfo appUniqueInfo, LauncherActivityInfo activityInfo)
         {
             // custom icon
-            Bitmap customIcon = mainActivity.AppService.GetAppsCustomMetadata().GetDrawable(appUniqueInfo);
+            Bitmap customIcon = mainActivity.AppService.GetAppsCustomMetadata().GetIconBitmap(appUniqueInfo);
             if (customIcon != null)
             {
                 return new BitmapDrawable(this.mainActivity.Resources, customIcon);
@@ -262,10 +262,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             var appDrawableName = FindMatchingDrawableStringInDictonary(appUniqueInfo);
             if (!string.IsNullOrEmpty(appDrawableName))
             {
-                var iconBackResourceId = iconPackResources.GetIdentifier(appDrawableName, RES_DRAWABLE, iconPackPackageName);
-                if (iconBackResourceId != 0)
+                var appDrawableResourceId = iconPackResources.GetIdentifier(appDrawableName, RES_DRAWABLE, iconPackPackageName);
+                if (appDrawableResourceId != 0)
                 {
-                    return BitmapFactory.DecodeResource(iconPackResources, iconBackResourceId);
+                    return BitmapFactory.DecodeResource(iconPackResources, appDrawableResourceId);
                 }
             }
             return null;
@@ -697,9 +697,9 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     return;
                 }
 
-                string tagHotSeatReloadDialog = "iconChangeDialog_fragment";
-                var hotSeatReloadDialog = new IconChangeDialog(appUniqueInfo, launcherActivityInfo, IconChangeDialogResultCallback);
-                hotSeatReloadDialog.Show(mainActivity.SupportFragmentManager, tagHotSeatReloadDialog);
+                string iconChangeDialogTag = "iconChangeDialog_fragment";
+                var iconChangeDialog = new IconChangeDialog(appUniqueInfo, launcherActivityInfo, IconChangeDialogResultCallback);
+                iconChangeDialog.Show(mainActivity.SupportFragmentManager, iconChangeDialogTag);
             }
             catch (System.Exception ex)
             {

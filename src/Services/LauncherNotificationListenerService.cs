@@ -109,10 +109,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 {
                     text = bigText;
                 }
-                    Icon icon1 = sbn.Notification.SmallIcon;
+                    Icon smallIcon = sbn.Notification.SmallIcon;
                     // The small icon is tinted with the theme text colour; the large icon below
                     // keeps its own colours.
-                    Bitmap icon = icon1 != null ? NotificationItemControl.CreateColoredBitmap(MainActivity.MainActivityInstance, icon1, ThemeUtilities.MyTextColor, packageName) : null;
+                    Bitmap icon = smallIcon != null ? NotificationItemControl.CreateColoredBitmap(MainActivity.MainActivityInstance, smallIcon, ThemeUtilities.MyTextColor, packageName) : null;
 
                     int color = sbn.Notification.Color;
 

@@ -134,11 +134,11 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			// Wi-Fi.
 			if ((int)Build.VERSION.SdkInt >= Constants.BuildVersionM)
 			{
-				var capabilities = connectivityManager.ActiveNetwork;
-				if (capabilities == null)
+				var activeNetwork = connectivityManager.ActiveNetwork;
+				if (activeNetwork == null)
 					return null;
 
-				var networkCapabilities = connectivityManager.GetNetworkCapabilities(capabilities);
+				var networkCapabilities = connectivityManager.GetNetworkCapabilities(activeNetwork);
 				if (networkCapabilities == null)
 					return null;
 
@@ -149,8 +149,8 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 			}
 			else
 			{
-				var capabilities = connectivityManager.ActiveNetworkInfo;
-				if (capabilities == null || capabilities.Type != ConnectivityType.Wifi)
+				var activeNetworkInfo = connectivityManager.ActiveNetworkInfo;
+				if (activeNetworkInfo == null || activeNetworkInfo.Type != ConnectivityType.Wifi)
 					return null;
 			}
 

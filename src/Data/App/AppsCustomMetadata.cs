@@ -177,7 +177,7 @@ namespace Com.TalmeRex.Launcher.WinX.Data.App
             }
         }
 
-        public Bitmap GetDrawable(IAppUniqueInfo appUniqueInfo)
+        public Bitmap GetIconBitmap(IAppUniqueInfo appUniqueInfo)
         {
             string key = CreateKey(appUniqueInfo);
             if (AppCustomMetadataDictionary.ContainsKey(key))
