@@ -245,10 +245,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
 
         public async Task<FileCopyResultData> MoveConventionalFileOrFolderToNewFolderAsync(string packageToMove, string newFolderPackageName, ClipboardExpectedAction expectedAction, string recommendedName)
         {
-            return await Task.Run(() => {
-                var result = MoveConventionalFileOrFolderToNewFolder(packageToMove, newFolderPackageName, expectedAction, recommendedName);
-                return result;
-            });
+            return await Task.Run(() => MoveConventionalFileOrFolderToNewFolder(packageToMove, newFolderPackageName, expectedAction, recommendedName));
         }
 
         private FileCopyResultData MoveConventionalFileOrFolderToNewFolder(string packageToMove, string newFolderPackageName, ClipboardExpectedAction expectedAction, string recommendedName)

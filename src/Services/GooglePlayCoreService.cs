@@ -151,8 +151,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         /// </summary>
         void IOnCompleteListener.OnComplete(Com.Google.Android.Play.Core.Tasks.Task task)
         {
-            bool isSuccessful = task.IsSuccessful;
-            if (isSuccessful)
+            if (task.IsSuccessful)
             {
                 try
                 {

@@ -218,10 +218,8 @@ namespace Com.TalmeRex.Launcher.WinX.Services
             {
                 return new BitmapDrawable(this.mainActivity.Resources, customIcon);
             }
-            string packageName = IconPackPackageNameInUse;
-            Bitmap iconBitmap = GetIconBitmap(appUniqueInfo, activityInfo, packageName);
-            var drawable = new BitmapDrawable(this.mainActivity.Resources, iconBitmap);
-            return drawable;
+            Bitmap iconBitmap = GetIconBitmap(appUniqueInfo, activityInfo, IconPackPackageNameInUse);
+            return new BitmapDrawable(this.mainActivity.Resources, iconBitmap);
         }
 
         private Bitmap GetIconBitmap(IAppUniqueInfo appUniqueInfo, LauncherActivityInfo activityInfo, string iconPackPackageName)

@@ -30,8 +30,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         public override IBinder OnBind(Intent intent)
         {
             Log.Debug(TAG, "OnBind called");
-            IBinder iBinder = base.OnBind(intent);
-            return iBinder;
+            return base.OnBind(intent);
         }
 
         public override void OnListenerConnected()

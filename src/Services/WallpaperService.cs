@@ -167,7 +167,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
         {
             // Request code 1000 must match the code passed to SelectImage; other results are
             // ignored here.
-            if (e.RequestCode == ActivityRequestCodes.PICK_IMAGE_FOR_WALLPAPER && (int)e.ResultCode == (int)Android.App.Result.Ok && e.Data != null)
+            if (e.RequestCode == ActivityRequestCodes.PICK_IMAGE_FOR_WALLPAPER && e.ResultCode == Android.App.Result.Ok && e.Data != null)
             {
                 try
                 {
@@ -286,8 +286,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 {
                     return null;
                 }
-                var bitmap = BitmapFactory.DecodeStream(new Java.Net.URL(wallpaperUrl).OpenStream());
-                return bitmap;
+                return BitmapFactory.DecodeStream(new Java.Net.URL(wallpaperUrl).OpenStream());
             }
             catch
             {
@@ -367,9 +366,9 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                             if (swatch != null)
                             {
                                 int rgb = swatch.Rgb;
-                                red = (int)Color.GetRedComponent(rgb);
-                                green = (int)Color.GetGreenComponent(rgb);
-                                blue = (int)Color.GetBlueComponent(rgb);
+                                red = Color.GetRedComponent(rgb);
+                                green = Color.GetGreenComponent(rgb);
+                                blue = Color.GetBlueComponent(rgb);
                                 this.SetThemeColor(red, green, blue);
                             }
                         }

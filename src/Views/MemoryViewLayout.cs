@@ -87,7 +87,7 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             var viewId = FolderView.GetWindowViewId(breadCrumPath, mediaType.ToString(), null);
             var navigationStep = new NavigationStep(mediaType, viewId, breadCrumPath, breadCrumPath);
             // Open dynamic panels are closed before the folder window is created.
-            Utilities.UpdateDynamicViewsVisibility(mainActivity, null, out bool hasLaunchedDialog);
+            Utilities.UpdateDynamicViewsVisibility(mainActivity, null, out _);
             await mainActivity.WindowsManager.CreateNewWindowAsync(nameof(FolderView), viewId, navigationStep);
         }
 

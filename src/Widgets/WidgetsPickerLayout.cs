@@ -75,7 +75,7 @@ namespace Com.TalmeRex.Launcher.WinX.Widgets
             );
             closeIcon.Click += (sender, e) =>
             {
-                Utilities.UpdateDynamicViewsVisibility(mainActivity, null, out bool hasLaunchedDialog);
+                Utilities.UpdateDynamicViewsVisibility(mainActivity, null, out _);
             };
         }
 
