@@ -68,23 +68,23 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 {
                     var mimeType = MimeHelper.GetMimeType(fileName);
                     Intent intent;
-                    Android.Net.Uri fileUri1;
+                    Android.Net.Uri dataUri;
                            
                     if (mimeType.Contains("vnd.android.package-archive") && (int)Build.VERSION.SdkInt >= Constants.BuildVersionN)
                     {
-                        fileUri1 = FileProvider.GetUriForFile(mainActivity, mainActivity.ApplicationContext.PackageName + ".com.package.name.provider", fileToOPen);
+                        dataUri = FileProvider.GetUriForFile(mainActivity, mainActivity.ApplicationContext.PackageName + ".com.package.name.provider", fileToOPen);
                         intent = new Intent(Intent.ActionInstallPackage);
                     }
                     else
                     {
-                        fileUri1 = Android.Net.Uri.FromFile(fileToOPen);
+                        dataUri = Android.Net.Uri.FromFile(fileToOPen);
                         intent = new Intent(Intent.ActionView);
                     }
 
                     // NewTask is set because the intent may start outside the current task. The
                     // grant flags let the receiving app read the FileProvider URI.
                     intent.SetFlags(ActivityFlags.GrantReadUriPermission | ActivityFlags.GrantWriteUriPermission | ActivityFlags.GrantPersistableUriPermission | ActivityFlags.NewTask);
-                    intent.SetDataAndTypeAndNormalize(fileUri1, mimeType);
+                    intent.SetDataAndTypeAndNormalize(dataUri, mimeType);
 
                     mainActivity.TryStartActivity(intent, Resource.String.messageNoAppFound);
                 }
@@ -576,12 +576,12 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         {
                             childCount = DesktopFolderChildCount(filePath);
                             
-                            string icon1 = childCount <= 0 ? settings.FolderEmptyIcon : settings.FolderIcon;
-                            return new FileMetadata { Icon = icon1, ChildCount = childCount, IsFolder = true };
+                            string folderIcon = childCount <= 0 ? settings.FolderEmptyIcon : settings.FolderIcon;
+                            return new FileMetadata { Icon = folderIcon, ChildCount = childCount, IsFolder = true };
                         }
 
-                        string icon2 = childCount <= 0 ? settings.LockedFolderEmpty : settings.LockedFolderIcon;
-                        return new FileMetadata { Icon = icon2, ChildCount = childCount, IsFolder = true };
+                        string lockedFolderIcon = childCount <= 0 ? settings.LockedFolderEmpty : settings.LockedFolderIcon;
+                        return new FileMetadata { Icon = lockedFolderIcon, ChildCount = childCount, IsFolder = true };
                     }
 
                     // Folder types other than desktop folders, such as the root entry for this
@@ -1066,22 +1066,22 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 var newFilePath = ProcessFolderName(filePath);
                 if (new Java.IO.File(filePath).IsDirectory)
                 {
-                    var familyDirectory = new DirectoryInfo(newFilePath);
-                    if (!familyDirectory.Exists)
+                    var directoryToDelete = new DirectoryInfo(newFilePath);
+                    if (!directoryToDelete.Exists)
                     {
                         return FileActionState.NoOp;
                     }
 
                     // The scanner is given the path before the folder is deleted, and scans after
                     // the delete so the media store drops its entries.
-                    SingleMediaScanner singleMediaScanner = new SingleMediaScanner(mainActivity, familyDirectory.FullName, true);
-                    familyDirectory.Delete(true);
-                    familyDirectory.Refresh();
+                    SingleMediaScanner singleMediaScanner = new SingleMediaScanner(mainActivity, directoryToDelete.FullName, true);
+                    directoryToDelete.Delete(true);
+                    directoryToDelete.Refresh();
                     singleMediaScanner.Scan();
 
                     // Refresh is needed because DirectoryInfo caches Exists. Without it, a
                     // successful delete would still read as existing.
-                    if (familyDirectory.Exists)
+                    if (directoryToDelete.Exists)
                     {
                         return FileActionState.Failed;
                     }
@@ -1089,17 +1089,17 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     return FileActionState.Succeeded;
                 }
 
-                var familyFile = new FileInfo(newFilePath);
-                if (!familyFile.Exists)
+                var fileToDelete = new FileInfo(newFilePath);
+                if (!fileToDelete.Exists)
                 {
                     return FileActionState.NoOp;
                 }
 
-                familyFile.Delete();
+                fileToDelete.Delete();
                 // FileInfo also caches Exists, so it is refreshed before the check below.
-                familyFile.Refresh();
-                new SingleMediaScanner(mainActivity, familyFile.FullName, false).Scan();
-                if (familyFile.Exists)
+                fileToDelete.Refresh();
+                new SingleMediaScanner(mainActivity, fileToDelete.FullName, false).Scan();
+                if (fileToDelete.Exists)
                 {
                     return FileActionState.Failed;
                 }

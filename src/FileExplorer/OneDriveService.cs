@@ -224,7 +224,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                 // Declared outside the loop, so a file keeps the icon of the last folder seen
                 // before it, or the empty string if none came first.
                 string icon = string.Empty;
-                long iconSizeInBytes = 0;
+                long sizeOrChildCount = 0;
 
                 foreach (DriveItem item in driveItemFolders)
                 {
@@ -233,12 +233,12 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     {
                         // For folders, SizeInBytes holds the child count, not a byte size. A count
                         // of zero selects the empty-folder icon.
-                        iconSizeInBytes = item.Folder.ChildCount.Value;
-                        icon = iconSizeInBytes > 0 ? mainActivity.LauncherSettings.FolderIcon : mainActivity.LauncherSettings.FolderEmptyIcon;
+                        sizeOrChildCount = item.Folder.ChildCount.Value;
+                        icon = sizeOrChildCount > 0 ? mainActivity.LauncherSettings.FolderIcon : mainActivity.LauncherSettings.FolderEmptyIcon;
                     }
                     else
                     {
-                        iconSizeInBytes = item.Size.Value;
+                        sizeOrChildCount = item.Size.Value;
                     }
 
                     long modifiedDate = 0;
@@ -250,7 +250,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                         PackageName = inputPath + "/" + item.Name,
                         Label = item.Name,
                         TextIcon = icon,
-                        SizeInBytes = iconSizeInBytes,
+                        SizeInBytes = sizeOrChildCount,
                         ModifiedDate = modifiedDate,
                         AppType = isFolder ? AppType.SystemFolder : AppType.SystemFile,
                         Name = StorageMediaType.OneDrive.ToString(),

@@ -390,7 +390,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                     // Only the profile whose serial equals the calling user's serial counts as
                     // primary. Every other profile returned by UserProfiles takes the suffixed
                     // identity.
-                    bool isUserQueryable = primaryUserId == userId;
+                    bool isPrimaryUser = primaryUserId == userId;
                     // Each serial is recorded once per LoadApps run, because InitializeAppsList
                     // recreates the dictionary first. A second Add with the same serial in one run
                     // would throw.
@@ -407,7 +407,7 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                             // number appended, e.g. "com.example.mail:10". This keeps the same
                             // package in a work profile a separate entry everywhere the identity
                             // is used as a key.
-                            var identity = isUserQueryable ? appInfoApp.PackageName :  appInfoApp.PackageName + ':' + userId;
+                            var identity = isPrimaryUser ? appInfoApp.PackageName :  appInfoApp.PackageName + ':' + userId;
 
                             var activityName = appInfo.Name;
                             AppUniqueInfo appUniqueInfo = new AppUniqueInfo(identity, activityName);

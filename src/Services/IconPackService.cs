@@ -386,10 +386,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                                     reader.MoveToAttribute(i);
                                     if (ATTR_IMGS.Any(t => reader.Name == t))
                                     {
-                                        var s2 = reader.Value;
-                                        if (!string.IsNullOrEmpty(s2))
+                                        var imageName = reader.Value;
+                                        if (!string.IsNullOrEmpty(imageName))
                                         {
-                                            appFilterIconsBack.Add(s2);
+                                            appFilterIconsBack.Add(imageName);
                                         }
                                     }
                                 }
@@ -401,10 +401,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                                     reader.MoveToAttribute(i);
                                     if (ATTR_IMGS.Any(t => reader.Name == t))
                                     {
-                                        var s3 = reader.Value;
-                                        if (!string.IsNullOrEmpty(s3))
+                                        var imageName = reader.Value;
+                                        if (!string.IsNullOrEmpty(imageName))
                                         {
-                                            appFilterIconsMask.Add(s3);
+                                            appFilterIconsMask.Add(imageName);
                                         }
                                     }
                                 }
@@ -416,10 +416,10 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                                     reader.MoveToAttribute(i);
                                     if (ATTR_IMGS.Any(t => reader.Name == t))
                                     {
-                                        var s4 = reader.Value;
-                                        if (!string.IsNullOrEmpty(s4))
+                                        var imageName = reader.Value;
+                                        if (!string.IsNullOrEmpty(imageName))
                                         {
-                                            appFilterIconsUpon.Add(s4);
+                                            appFilterIconsUpon.Add(imageName);
                                         }
                                     }
                                 }
@@ -625,20 +625,20 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
             if (iconMask != null)
             {
-                Bitmap tmp = Bitmap.CreateBitmap(appIconSize, appIconSize, Bitmap.Config.Argb8888);
-                var canvas2 = new Canvas(tmp);
-                canvas2.DrawBitmap(appIcon, GetResizeTranslateMatrix(appIcon, maskScaleSize, maskScaleSize, bitmapPositionInMask, bitmapPositionInMask), this.paint);
+                Bitmap maskedIcon = Bitmap.CreateBitmap(appIconSize, appIconSize, Bitmap.Config.Argb8888);
+                var maskedIconCanvas = new Canvas(maskedIcon);
+                maskedIconCanvas.DrawBitmap(appIcon, GetResizeTranslateMatrix(appIcon, maskScaleSize, maskScaleSize, bitmapPositionInMask, bitmapPositionInMask), this.paint);
                 // DstOut removes the app icon wherever the mask is opaque, so opaque mask areas
                 // cut holes in the icon.
                 this.paint.SetXfermode(new PorterDuffXfermode(PorterDuff.Mode.DstOut));
-                canvas2.DrawBitmap(iconMask, GetResizeMatrix(iconMask, appIconSize, appIconSize), this.paint);
+                maskedIconCanvas.DrawBitmap(iconMask, GetResizeMatrix(iconMask, appIconSize, appIconSize), this.paint);
                 // Resets the shared paint so later draws use normal blending.
                 this.paint.SetXfermode(null);
                 iconMask.Recycle();
                 // The masked icon is composited onto a separate bitmap first, so the mask does not
                 // cut into the background.
-                canvas.DrawBitmap(tmp, 0, 0, this.paint);
-                tmp.Recycle();
+                canvas.DrawBitmap(maskedIcon, 0, 0, this.paint);
+                maskedIcon.Recycle();
             }
             else
             {

@@ -268,22 +268,22 @@ namespace Com.TalmeRex.Launcher.WinX.Services
 
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var launcherSettingsJsonString = JsonConvert.SerializeObject(MainActivity.LauncherSettings);
-                var success = await WriteSettingsAsync(directoryPath, LauncherSettingsFileName, launcherSettingsJsonString);
+                var settingsSaved = await WriteSettingsAsync(directoryPath, LauncherSettingsFileName, launcherSettingsJsonString);
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var tiledAppsJsonString = JsonConvert.SerializeObject(MainActivity.AppService.GetTiledApps());
-                var success2 = await WriteSettingsAsync(directoryPath, TiledAppsFileName, tiledAppsJsonString);
+                var tiledAppsSaved = await WriteSettingsAsync(directoryPath, TiledAppsFileName, tiledAppsJsonString);
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var pinnedAppsJsonString = JsonConvert.SerializeObject(MainActivity.AppService.GetPinnedApps());
-                var success3 = await WriteSettingsAsync(directoryPath, PinnedAppsFileName, pinnedAppsJsonString);
+                var pinnedAppsSaved = await WriteSettingsAsync(directoryPath, PinnedAppsFileName, pinnedAppsJsonString);
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var desktopAppsJsonString = JsonConvert.SerializeObject(MainActivity.AppService.GetDesktopApps());
-                var success4 = await WriteSettingsAsync(directoryPath, DesktopAppsFileName, desktopAppsJsonString);
+                var desktopAppsSaved = await WriteSettingsAsync(directoryPath, DesktopAppsFileName, desktopAppsJsonString);
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var hiddenAppsJsonString = JsonConvert.SerializeObject(GetHiddenAppsFromStorage());
-                var success5 = await WriteSettingsAsync(directoryPath, HiddenAppsFileName, hiddenAppsJsonString); ;
+                var hiddenAppsSaved = await WriteSettingsAsync(directoryPath, HiddenAppsFileName, hiddenAppsJsonString); ;
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 var appsCustomMetadataJsonString = JsonConvert.SerializeObject(GetAppsCustomMetadataFromStorage());
-                var success6 = await WriteSettingsAsync(directoryPath, AppsCustomMetadataFileName, appsCustomMetadataJsonString);
+                var appsMetadataSaved = await WriteSettingsAsync(directoryPath, AppsCustomMetadataFileName, appsCustomMetadataJsonString);
                 backupProgressHander?.Invoke((currentStep++) * 100 / totalSteps);
                 // The breadcrumb path is worked out for the same storage type used for writing, so
                 // the message points to where the files went.
@@ -292,12 +292,12 @@ namespace Com.TalmeRex.Launcher.WinX.Services
                 // Listeners are told the folder changed even if some writes failed, because the
                 // folder has already been cleared.
                 MainActivity.FileExplorerService.InvokeConventionalFolderUpdated();
-                if (success && success2 && success3 && success4 && success5 && success6)
+                if (settingsSaved && tiledAppsSaved && pinnedAppsSaved && desktopAppsSaved && hiddenAppsSaved && appsMetadataSaved)
                 {
                     var msg = string.Format(MainActivity.GetString(Resource.String.settings_saved_successfully_message), fileExplorerPath);
                     Utilities.ShowToast(MainActivity, msg);
                 }
-                else if (success || success2 || success3 || success4 || success5 || success6)
+                else if (settingsSaved || tiledAppsSaved || pinnedAppsSaved || desktopAppsSaved || hiddenAppsSaved || appsMetadataSaved)
                 {
                     var msg = string.Format(MainActivity.GetString(Resource.String.settings_saved_partially_successfully_message), fileExplorerPath);
                     Utilities.ShowToast(MainActivity, msg);
