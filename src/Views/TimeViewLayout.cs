@@ -35,7 +35,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views
         private DateTime currentMonthWithEventsPopulated;
         private TextView timeTextView;
         private TextView dateView;
-        private SfCalendar inlineTapHandlerCalendar;
 
         /// <summary>
         /// These ids are passed to ConfigureAsyncButtonHandlers and dispatched in OnButtonClicked,
@@ -295,9 +294,10 @@ namespace Com.TalmeRex.Launcher.WinX.Views
                 sfCalendar.HeaderTextColor = ThemeUtilities.MyTextColor;
                 #endregion
 
-                // The handler is attached to the new instance only. Older instances were removed
+                // The handlers are attached to the new instance only. Older instances were removed
                 // from the layout above.
                 sfCalendar.MonthChanged += SfCalendar_MonthChanged;
+                sfCalendar.InlineItemTapped += SfCalendar_InlineItemTapped;
             }
             catch (Exception ex)
             {
@@ -347,7 +347,6 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             // any order.
             var bw = new System.ComponentModel.BackgroundWorker();
             bw.DoWork += new System.ComponentModel.DoWorkEventHandler(BackgroundWorker_DoWork);
-            bw.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(BackgroundWorker_RunWorkerCompleted);
             bw.RunWorkerAsync(month);
         }
 
@@ -442,25 +441,18 @@ namespace Com.TalmeRex.Launcher.WinX.Views
             return this.defaultEventColor;
         }
 
-        private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        private void SfCalendar_InlineItemTapped(object sender, InlineItemTappedEventArgs a)
         {
-            // The tap handler is added once per calendar instance.
-            if (inlineTapHandlerCalendar == sfCalendar)
-                return;
-            inlineTapHandlerCalendar = sfCalendar;
-            sfCalendar.InlineItemTapped += delegate (object s, InlineItemTappedEventArgs a)
-            { 
-                try
-                {
-                    var calendarEvent = (LauncherCalendarInlineEvent)a.InlineEvent;
-                    var intent = new Intent(Intent.ActionView);
-                    var data = $"{CalendarContract.Events.ContentUri}/{calendarEvent.EventId}";
-                    intent.SetData(global::Android.Net.Uri.Parse(data));
-                    intent.SetFlags(ActivityFlags.NewTask);
-                    mainActivity.TryStartActivity(intent);
-                }
-                catch { }
-            };
+            try
+            {
+                var calendarEvent = (LauncherCalendarInlineEvent)a.InlineEvent;
+                var intent = new Intent(Intent.ActionView);
+                var data = $"{CalendarContract.Events.ContentUri}/{calendarEvent.EventId}";
+                intent.SetData(global::Android.Net.Uri.Parse(data));
+                intent.SetFlags(ActivityFlags.NewTask);
+                mainActivity.TryStartActivity(intent);
+            }
+            catch { }
         }
 
         private Java.Util.Calendar ConvertDateTimeToCalender(DateTime dateTime, bool allday)
