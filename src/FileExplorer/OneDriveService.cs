@@ -353,10 +353,6 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
                     await graphClient.Me.Drive.Root.ItemWithPath(processedPath).Request().DeleteAsync();
                 }
             }
-            catch (ServiceException)
-            {
-                return FileActionState.Failed;
-            }
             catch (Exception)
             {
                 return FileActionState.Failed;
