@@ -727,8 +727,7 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
         /// <summary>
         /// Copies recursively. A file keeps its name or the recommended one, made unique. A folder
         /// is recreated under a unique name. A failure in any child copy returns false. Any
-        /// exception returns false and leaves
-        /// finalFileLabelName as far as it got.
+        /// exception returns false and leaves finalFileLabelName as far as it got.
         /// </summary>
         private static bool CopyFileOrDirectory(MainActivity mainActivity, string packageToMoveOrCopy, string destDirName, string recommendedName, out string finalFileLabelName)
         {
