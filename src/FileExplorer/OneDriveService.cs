@@ -262,11 +262,11 @@ namespace Com.TalmeRex.Launcher.WinX.FileExplorer
             catch (ServiceException)
             {
                 // Any Graph service error, such as an expired login or a missing item, is turned
-                // into PermissionException for callers. Other errors leave an empty or partial
-                // list.
+                // into PermissionException for callers. Without a subscription the list is empty;
+                // other errors reach the caller.
                 throw new Xamarin.Essentials.PermissionException("test");
             }
-            catch (Exception)
+            catch (Xamarin.Essentials.PermissionException)
             { }
 
             return fileExplorerApps;
